@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no members of its own.
+/// </summary>
+public class UseCarBackCameraTrigger : MonoBehaviour {
+}
