@@ -1,5 +1,4 @@
 using UnityEngine;
-using MissionSystem;
 using DarkTonic.MasterAudio;
 
 public class DoorNode : MissionNode {

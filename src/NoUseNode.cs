@@ -1,5 +1,4 @@
 using UnityEngine;
-using MissionSystem;
 
 public class NoUseNode : MissionNode {
 	//初始化

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MissionSystem;
 
 public class SuccessNode : MissionNode {
 	//初始化

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MissionSystem;
 using DG.Tweening;
 
 public class TipNode : MissionNode {

@@ -1,7 +1,5 @@
 using GameDataEditor;
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
-using I2.Loc;
 using UnityEngine.UI;
 using milaTor.Widget;
 using DarkTonic.MasterAudio;
