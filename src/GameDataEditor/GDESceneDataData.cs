@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace GameDataEditor
+{
+	/// <summary>
+	/// Data record for one world scene (MultiSceneManage.sceneDataDatas).
+	/// </summary>
+	[System.Serializable]
+	public class GDESceneDataData : IGDEData
+	{
+		public GDESceneDataData ()
+		{
+			_key = string.Empty;
+		}
+		
+		public GDESceneDataData (string key)
+		{
+			_key = key;
+		}
+		
+		public override void LoadFromDict (string dataKey, Dictionary<string, object> dict)
+		{
+			LoadFromSavedData (dataKey);
+		}
+		
+		public override void LoadFromSavedData (string dataKey)
+		{
+			_key = dataKey;
+		}
+	}
+}
