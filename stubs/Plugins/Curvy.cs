@@ -1,0 +1,181 @@
+// Stand-in for the Curvy spline plug-in (not Curvy itself): a spline runs straight from control point to control point (its child segments, in child order); TF runs 0..1 with an equal share per segment.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace FluffyUnderware.Curvy
+{
+    public class CurvySpline : MonoBehaviour
+    {
+        public bool Closed;
+
+        public List<CurvySplineSegment> ControlPoints
+        {
+            get
+            {
+                List<CurvySplineSegment> list = new List<CurvySplineSegment>();
+                for (int i = 0; i < transform.childCount; i++)
+                {
+                    CurvySplineSegment s = transform.GetChild(i).GetComponent<CurvySplineSegment>();
+                    if (s != null) list.Add(s);
+                }
+                return list;
+            }
+        }
+
+        public int Count { get { return ControlPoints.Count; } }
+
+        public int SegmentCount
+        {
+            get
+            {
+                int n = Count;
+                return n < 2 ? 0 : Closed ? n : n - 1;
+            }
+        }
+
+        public List<CurvySplineSegment> Segments
+        {
+            get
+            {
+                List<CurvySplineSegment> cps = ControlPoints;
+                return cps.GetRange(0, SegmentCount);
+            }
+        }
+
+        public float Length
+        {
+            get
+            {
+                float sum = 0f;
+                foreach (CurvySplineSegment s in Segments) sum += s.Length;
+                return sum;
+            }
+        }
+
+        public CurvySplineSegment TFToSegment(float tf, out float localF)
+        {
+            localF = 0f;
+            List<CurvySplineSegment> segs = Segments;
+            if (segs.Count == 0)
+            {
+                List<CurvySplineSegment> cps = ControlPoints;
+                return cps.Count > 0 ? cps[0] : null;
+            }
+            float f = Mathf.Clamp01(tf) * segs.Count;
+            int i = Mathf.Min((int)f, segs.Count - 1);
+            localF = f - i;
+            return segs[i];
+        }
+
+        public float SegmentToTF(CurvySplineSegment segment, float localF = 0f)
+        {
+            int n = SegmentCount;
+            if (n == 0 || segment == null) return 0f;
+            return (segment.ControlPointIndex + Mathf.Clamp01(localF)) / n;
+        }
+
+        public Vector3 Interpolate(float tf)
+        {
+            float localF;
+            CurvySplineSegment s = TFToSegment(tf, out localF);
+            return s == null ? transform.position : s.Interpolate(localF);
+        }
+
+        public Vector3 GetTangent(float tf)
+        {
+            float localF;
+            CurvySplineSegment s = TFToSegment(tf, out localF);
+            return s == null ? Vector3.forward : s.GetTangent(localF);
+        }
+
+        public float GetNearestPointTF(Vector3 p)
+        {
+            float best = float.MaxValue, bestTF = 0f;
+            foreach (CurvySplineSegment s in Segments)
+            {
+                float f = s.GetNearestPointF(p);
+                float d = (s.Interpolate(f) - p).sqrMagnitude;
+                if (d < best) { best = d; bestTF = s.LocalFToTF(f); }
+            }
+            return bestTF;
+        }
+    }
+
+    public class CurvySplineSegment : MonoBehaviour
+    {
+        public CurvySpline Spline
+        {
+            get { return transform.parent == null ? null : transform.parent.GetComponent<CurvySpline>(); }
+        }
+
+        public int ControlPointIndex
+        {
+            get { return Spline == null ? 0 : Spline.ControlPoints.IndexOf(this); }
+        }
+
+        public CurvySplineSegment NextControlPoint
+        {
+            get
+            {
+                if (Spline == null) return null;
+                List<CurvySplineSegment> cps = Spline.ControlPoints;
+                int i = cps.IndexOf(this) + 1;
+                return i < cps.Count ? cps[i] : Spline.Closed && cps.Count > 1 ? cps[0] : null;
+            }
+        }
+
+        public CurvySplineSegment PreviousControlPoint
+        {
+            get
+            {
+                if (Spline == null) return null;
+                List<CurvySplineSegment> cps = Spline.ControlPoints;
+                int i = cps.IndexOf(this) - 1;
+                return i >= 0 ? cps[i] : Spline.Closed && cps.Count > 1 ? cps[cps.Count - 1] : null;
+            }
+        }
+
+        public bool IsValidSegment { get { return NextControlPoint != null; } }
+
+        public float Length
+        {
+            get
+            {
+                CurvySplineSegment next = NextControlPoint;
+                return next == null ? 0f : Vector3.Distance(transform.position, next.transform.position);
+            }
+        }
+
+        public Vector3 Interpolate(float localF)
+        {
+            CurvySplineSegment next = NextControlPoint;
+            return next == null ? transform.position : Vector3.Lerp(transform.position, next.transform.position, localF);
+        }
+
+        public Vector3 GetTangent(float localF)
+        {
+            CurvySplineSegment next = NextControlPoint;
+            if (next == null)
+            {
+                CurvySplineSegment prev = PreviousControlPoint;
+                return prev == null ? Vector3.forward : prev.GetTangent(1f);
+            }
+            Vector3 d = next.transform.position - transform.position;
+            return d.sqrMagnitude > 0f ? d.normalized : Vector3.forward;
+        }
+
+        public float LocalFToTF(float localF)
+        {
+            return Spline == null ? 0f : Spline.SegmentToTF(this, localF);
+        }
+
+        public float GetNearestPointF(Vector3 p)
+        {
+            CurvySplineSegment next = NextControlPoint;
+            if (next == null) return 0f;
+            Vector3 a = transform.position, d = next.transform.position - a;
+            float len2 = d.sqrMagnitude;
+            return len2 > 0f ? Mathf.Clamp01(Vector3.Dot(p - a, d) / len2) : 0f;
+        }
+    }
+}
