@@ -102,6 +102,7 @@ namespace UnityEngine
             {
                 if (v is null) return null;
                 if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
+                if (v is Delegate d && d.Target is Object to && map.TryGetValue(to, out var tm)) return Delegate.CreateDelegate(d.GetType(), tm, d.Method);
                 if (v is Array a && a.Rank == 1)
                 {
                     var na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
