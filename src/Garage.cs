@@ -1,0 +1,121 @@
+using UnityEngine;
+using System.Collections.Generic;
+using GameDataEditor;
+
+/// <summary>
+/// The garage scene's hub: the car records, the index of the user's car and the item chosen in the
+/// detail rows. An item picked in ItemView or ItemBuyButton becomes the current car's temp item for
+/// the preview, and its now item once it is unlocked; PartyBus is told through its notices.
+/// </summary>
+public class Garage : MonoBehaviour
+{
+    public static Garage garage;
+    public List<GDECarData> cars = new List<GDECarData>();
+    public int nowCar;
+    public GDEItemData choosedInDetail;
+
+    // The detail rows (paint, wheel, image) and the shop cells built for the current car.
+    public List<ViewRoot> viewRoots = new List<ViewRoot>();
+    public ItemListCtrl paintCells, wheelCells;
+
+    void Awake()
+    {
+        garage = this;
+        // Main loads the data on first use.
+        string key = Main.Sington().GetUserData().nowcar;
+        cars = GDEDataExtensions.GetDataList<GDECarData>();
+        // An unknown nowcar falls back to the first car.
+        nowCar = Mathf.Max(0, cars.FindIndex(car => car.Key == key));
+        NotificationCenter.DefaultCenter.AddObserver(this, "ChangeColor");
+        NotificationCenter.DefaultCenter.AddObserver(this, "ChangeWheel");
+        NotificationCenter.DefaultCenter.AddObserver(this, "ChangeImage");
+        NotificationCenter.DefaultCenter.AddObserver(this, "ChangeBoard");
+        NotificationCenter.DefaultCenter.AddObserver(this, "FreashPage");
+    }
+
+    void Start()
+    {
+        FreashPage(null);
+    }
+
+    void OnDestroy()
+    {
+        if (garage == this)
+            garage = null;
+    }
+
+    /// <summary>
+    /// Rebuilds the rows and cells of the current car, e.g. after an offer unlocked something.
+    /// </summary>
+    void FreashPage(NotificationCenter.Notification note)
+    {
+        if (cars.Count == 0)
+            return;
+        for (int i = 0; i < viewRoots.Count; i++)
+        {
+            if (viewRoots[i] != null)
+                viewRoots[i].AddItems();
+        }
+        if (paintCells != null)
+            paintCells.CreatList(cars[nowCar].paint_list);
+        if (wheelCells != null)
+            wheelCells.CreatList(cars[nowCar].wheel_list);
+    }
+
+    static GDEItemData ItemOf(NotificationCenter.Notification note)
+    {
+        ItemView view = note.sender as ItemView;
+        if (view != null)
+            return view._data;
+        ItemBuyButton button = note.sender as ItemBuyButton;
+        return button != null ? button.data : null;
+    }
+
+    void ChangeColor(NotificationCenter.Notification note)
+    {
+        GDEItemData item = ItemOf(note);
+        if (item == null) return;
+        cars[nowCar].temppaint = item;
+        if (item.isunlcok) cars[nowCar].nowpaint = item;
+        TellBus(item, "FreashPartyBusSurface_Temp_Color");
+    }
+
+    void ChangeWheel(NotificationCenter.Notification note)
+    {
+        GDEItemData item = ItemOf(note);
+        if (item == null) return;
+        cars[nowCar].tempwheel = item;
+        if (item.isunlcok) cars[nowCar].nowwheel = item;
+        TellBus(item, "FreashPartyBusSurface_Temp_Wheel");
+    }
+
+    void ChangeImage(NotificationCenter.Notification note)
+    {
+        GDEItemData item = ItemOf(note);
+        if (item == null) return;
+        cars[nowCar].tempimage = item;
+        if (item.isunlcok) cars[nowCar].nowimage = item;
+        TellBus(item, "FreashPartyBusSurface_Temp_Image");
+    }
+
+    /// <summary>
+    /// A side rail has no slot on the car record; an installed one only refreshes the bus.
+    /// </summary>
+    void ChangeBoard(NotificationCenter.Notification note)
+    {
+        GDEItemData item = ItemOf(note);
+        if (item != null && item.isunlcok)
+            NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
+    }
+
+    /// <summary>
+    /// An unlocked item refreshes the whole surface from the now items first; the temp notice
+    /// then previews the chosen item.
+    /// </summary>
+    void TellBus(GDEItemData item, string tempNotice)
+    {
+        if (item.isunlcok)
+            NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
+        NotificationCenter.DefaultCenter.PostNotification(this, tempNotice);
+    }
+}

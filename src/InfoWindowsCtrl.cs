@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// A message window: OK sends okMethod to the target (and posts the notification given to the long
+/// form); a notice with onlyOk hides the cancel button.
+/// </summary>
+public class InfoWindowsCtrl : MonoBehaviour
+{
+    static InfoWindowsCtrl instance;
+
+    public GameObject window;
+    public Text infoText;
+    public GameObject cancelButton;
+
+    GameObject target;
+    string okMethod, notification;
+
+    void Awake()
+    {
+        instance = this;
+        if (window == null)
+            window = gameObject;
+    }
+
+    public static void AddInfo(GameObject target, string message, string okMethod)
+    {
+        AddInfo(target, message, okMethod, false, "");
+    }
+
+    public static void AddInfo(GameObject target, string message, string okMethod, bool onlyOk, string notification)
+    {
+        if (instance == null)
+        {
+            Debug.LogWarning("No InfoWindowsCtrl in the scene");
+            return;
+        }
+        instance.target = target;
+        instance.okMethod = okMethod;
+        instance.notification = notification;
+        if (instance.infoText != null) instance.infoText.text = message;
+        if (instance.cancelButton != null) instance.cancelButton.SetActive(!onlyOk);
+        instance.window.SetActive(true);
+    }
+
+    public void OnOk()
+    {
+        window.SetActive(false);
+        if (target != null && !string.IsNullOrEmpty(okMethod))
+            target.SendMessage(okMethod, SendMessageOptions.DontRequireReceiver);
+        if (!string.IsNullOrEmpty(notification))
+            NotificationCenter.DefaultCenter.PostNotification(this, notification);
+    }
+
+    public void OnCancel()
+    {
+        window.SetActive(false);
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// LoadScene opens the loading scene; its Loading then loads the target scene after a short wait
+/// (unscaled), with progress going from 0 to 1 for the loading animation.
+/// </summary>
+public class Loading : MonoBehaviour
+{
+    static string targetScene;
+    public float minTime = 0.5f;
+    public float progress;
+
+    public static void LoadScene(string target, string loadingScene)
+    {
+        if (string.IsNullOrEmpty(loadingScene))
+        {
+            Application.LoadLevel(target);
+            return;
+        }
+        targetScene = target;
+        Application.LoadLevel(loadingScene);
+    }
+
+    void Start()
+    {
+        // A loading scene opened on its own has nothing to load.
+        if (!string.IsNullOrEmpty(targetScene))
+            StartCoroutine(LoadTarget(targetScene));
+        targetScene = null;
+    }
+
+    IEnumerator LoadTarget(string target)
+    {
+        for (float t = 0; t < minTime; t += Time.unscaledDeltaTime)
+        {
+            progress = t / minTime;
+            yield return null;
+        }
+        progress = 1;
+        Application.LoadLevel(target);
+    }
+}
