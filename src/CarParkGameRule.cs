@@ -430,6 +430,12 @@ public class CarParkGameRule : MonoBehaviour
 			Invoke("ShowTip2", 1f);
 	}
 
+	// Level 1's second tip, a second after the first stop's passengers are on board.
+	void ShowTip2()
+	{
+		uiCtrl.ShowInfo("Passengers on board! Follow the arrow to the next point.");
+	}
+
 	void MissionComplete(NotificationCenter.Notification note)
 	{
 		TimeManager.scale=0.5f;

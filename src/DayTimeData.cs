@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using UnityEngine;
 
@@ -107,4 +108,187 @@ public class SunLightDirectionRange
     }
 
 
+}
+
+/// <summary>
+/// One weather's day: curves over the 24 hours of the day for the sun's colour, intensity and
+/// shadow strength, the sky box's tint and exposure, the ambient sky colour and the water colour,
+/// the sky boxes keyed at their times and the sun's angle ranges.
+/// </summary>
+[Serializable]
+public class DayTimeData
+{
+    public string name = string.Empty;
+
+    public ColorCurveData sunColor = new ColorCurveData();
+    public AnimationCurve sunIntensity = new AnimationCurve();
+    public AnimationCurve shadowStrength = new AnimationCurve();
+
+    public List<SkyBoxData> skyBoxs = new List<SkyBoxData>();
+    public ColorCurveData skyBoxColor = new ColorCurveData();
+    public AnimationCurve skyBoxExposure = new AnimationCurve();
+
+    public ColorCurveData ambientSkyColor = new ColorCurveData();
+    public ColorCurveData waterColor = new ColorCurveData();
+
+    public List<SunLightDirectionRange> sunAngleRanges = new List<SunLightDirectionRange>();
+
+    /// <summary>
+    /// Rain, snow or fog of this weather; only the weather in use has it on.
+    /// </summary>
+    public GameObject specialWeatherEffect;
+
+    /// <summary>
+    /// The first angle range holding the time gives the angle; outside all of them the sun turns
+    /// evenly from -90 at 0h to 270 at 24h.
+    /// </summary>
+    public float GetSundAngle(float time)
+    {
+        for (int i = 0; i < sunAngleRanges.Count; i++)
+        {
+            if (sunAngleRanges[i].IsInTimeRange(time))
+            {
+                return sunAngleRanges[i].GetAngle(time);
+            }
+        }
+        return Mathf.Lerp(-90, 270, time / 24);
+    }
+
+    public void ApplyDataToCurrentScene(float time, Light sun)
+    {
+        sun.color = sunColor.GetColor(time);
+        sun.intensity = sunIntensity.Evaluate(time);
+        sun.shadowStrength = shadowStrength.Evaluate(time);
+
+        RenderSettings.ambientSkyColor = ambientSkyColor.GetColor(time);
+
+        SkyBoxData sky = GetSkyBox(time);
+        if (sky != null)
+        {
+            RenderSettings.skybox = sky.skyBoxMaterial;
+        }
+        if (RenderSettings.skybox != null)
+        {
+            RenderSettings.skybox.SetColor("_Tint", GetSkyBoxColor(time));
+            RenderSettings.skybox.SetFloat("_Exposure", GetSkyBoxExposure(time));
+        }
+    }
+
+    /// <summary>
+    /// Of the sky boxes whose range holds the time, the one keyed nearest to it.
+    /// </summary>
+    SkyBoxData GetSkyBox(float time)
+    {
+        SkyBoxData result = null;
+        for (int i = 0; i < skyBoxs.Count; i++)
+        {
+            if (skyBoxs[i].InTimeRange(time) && (result == null || Mathf.Abs(skyBoxs[i].timeRange.y - time) < Mathf.Abs(result.timeRange.y - time)))
+            {
+                result = skyBoxs[i];
+            }
+        }
+        return result;
+    }
+
+    public Color GetWaterColor(float time)
+    {
+        return waterColor.GetColor(time);
+    }
+
+    public Color GetSkyBoxColor(float time)
+    {
+        return skyBoxColor.GetColor(time);
+    }
+
+    public float GetSkyBoxExposure(float time)
+    {
+        return skyBoxExposure.Evaluate(time);
+    }
+
+    /// <summary>
+    /// Keys every curve at the time with the given look; a key already at that time is replaced,
+    /// and so is a sky box keyed there.
+    /// </summary>
+    public void SetData(float time, Light sun, Material skyBox, Color skyBoxTint, float exposure, Color ambientColor, Color water)
+    {
+        sunColor.AddColor(sun.color, time);
+        AnimationCurveAddKey(ref sunIntensity, time, sun.intensity);
+        AnimationCurveAddKey(ref shadowStrength, time, sun.shadowStrength);
+
+        skyBoxs.RemoveAll(x => x.timeRange.y == time);
+        if (skyBox != null)
+        {
+            skyBoxs.Add(new SkyBoxData(skyBox, time));
+        }
+        skyBoxColor.AddColor(skyBoxTint, time);
+        AnimationCurveAddKey(ref skyBoxExposure, time, exposure);
+
+        ambientSkyColor.AddColor(ambientColor, time);
+        waterColor.AddColor(water, time);
+    }
+
+    public void DeleteData(float time)
+    {
+        sunColor.DeleteColor(time);
+        AnimationCurveDeleteKey(ref sunIntensity, time);
+        AnimationCurveDeleteKey(ref shadowStrength, time);
+        skyBoxs.RemoveAll(x => x.timeRange.y == time);
+        skyBoxColor.DeleteColor(time);
+        AnimationCurveDeleteKey(ref skyBoxExposure, time);
+        ambientSkyColor.DeleteColor(time);
+        waterColor.DeleteColor(time);
+    }
+
+    public void ClearData()
+    {
+        sunColor.Clear();
+        sunIntensity = new AnimationCurve();
+        shadowStrength = new AnimationCurve();
+        skyBoxs.Clear();
+        skyBoxColor.Clear();
+        skyBoxExposure = new AnimationCurve();
+        ambientSkyColor.Clear();
+        waterColor.Clear();
+    }
+
+    public void ToggleSpecialWeatherEffect(bool flag)
+    {
+        if (specialWeatherEffect != null)
+        {
+            specialWeatherEffect.SetActive(flag);
+        }
+    }
+
+    /// <summary>
+    /// Wraps a time into the day, [0, 24): 25 gives 1 and -1 gives 23.
+    /// </summary>
+    public static float RepeatDayTime(float time)
+    {
+        return Mathf.Repeat(time, 24);
+    }
+
+    /// <summary>
+    /// Adds a key, replacing the one already at that exact time; a missing curve is made.
+    /// </summary>
+    public static void AnimationCurveAddKey(ref AnimationCurve curve, float time, float value)
+    {
+        AnimationCurveDeleteKey(ref curve, time);
+        curve.AddKey(time, value);
+    }
+
+    public static void AnimationCurveDeleteKey(ref AnimationCurve curve, float time)
+    {
+        if (curve == null)
+        {
+            curve = new AnimationCurve();
+        }
+        Keyframe[] keys = curve.keys;
+        for (int i = keys.Length - 1; i >= 0; i--)
+        {
+            if (keys[i].time == time)
+            {
+                curve.RemoveKey(i);
+            }
+        }
+    }
 }

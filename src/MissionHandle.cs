@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// Root of a level's mission nodes: inits every node under it and starts the first. nowTarget is
+/// the running node's object. SaveNodes/LoadNode write and rebuild the node layout in a level file.
+/// </summary>
+public class MissionHandle : MonoBehaviour {
+	public GameObject nowTarget;
+	public MissionNode firstNode;
+	public string levelFile;
+
+	void Start () {
+		MissionNode[] nodes = GetComponentsInChildren<MissionNode>(true);
+		for(int i=0;i<nodes.Length;i++)
+			nodes[i].MissionInit();
+		if(firstNode==null && nodes.Length>0)
+			firstNode = nodes[0];
+		if(firstNode!=null)
+			firstNode.MissionStart();
+	}
+
+	public string LevelPath () {
+		string file = string.IsNullOrEmpty(levelFile) ? name : levelFile;
+		return Path.Combine(Path.Combine(Application.persistentDataPath, "Levels"), file+".txt");
+	}
+
+	// One line per node: type|name|position|euler angles|next node names (comma separated).
+	public void SaveNodes () {
+		StringBuilder sb = new StringBuilder();
+		foreach(MissionNode node in GetComponentsInChildren<MissionNode>(true)){
+			List<string> next = new List<string>();
+			foreach(MissionNode n in node.nextNodes)
+				if(n!=null) next.Add(NodeName(n));
+			sb.Append(node.GetType().Name).Append('|').Append(NodeName(node)).Append('|')
+				.Append(V(node.transform.position)).Append('|').Append(V(node.transform.eulerAngles)).Append('|')
+				.Append(string.Join(",", next.ToArray())).Append('\n');
+		}
+		string path = LevelPath();
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.WriteAllText(path, sb.ToString());
+		Debug.Log("Saved mission nodes to "+path);
+	}
+
+	// Nodes already under the handle keep their object and references; missing ones are created.
+	public void LoadNode () {
+		string path = LevelPath();
+		if(!File.Exists(path)){
+			Debug.LogError("No level file "+path);
+			return;
+		}
+		Dictionary<string, MissionNode> nodes = new Dictionary<string, MissionNode>();
+		foreach(MissionNode node in GetComponentsInChildren<MissionNode>(true))
+			nodes[NodeName(node)] = node;
+		List<string[]> lines = new List<string[]>();
+		foreach(string line in File.ReadAllLines(path)){
+			string[] f = line.Split('|');
+			if(f.Length<5) continue;
+			lines.Add(f);
+			MissionNode node;
+			if(!nodes.TryGetValue(f[1], out node) || node.GetType().Name!=f[0]){
+				Type type = Type.GetType(f[0]);
+				if(type==null || !typeof(MissionNode).IsAssignableFrom(type)){
+					Debug.LogError("Unknown node type "+f[0]);
+					continue;
+				}
+				GameObject go = new GameObject(f[1]);
+				go.transform.SetParent(transform, false);
+				node = (MissionNode)go.AddComponent(type);
+				nodes[f[1]] = node;
+			}
+			node.nodeName = f[1];
+			node.transform.position = P(f[2]);
+			node.transform.eulerAngles = P(f[3]);
+		}
+		foreach(string[] f in lines){
+			MissionNode node;
+			if(!nodes.TryGetValue(f[1], out node)) continue;
+			List<MissionNode> next = new List<MissionNode>();
+			foreach(string n in f[4].Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries)){
+				MissionNode nextNode;
+				if(nodes.TryGetValue(n, out nextNode)) next.Add(nextNode);
+			}
+			node.nextNodes = next.ToArray();
+		}
+	}
+
+	static string NodeName (MissionNode node) {
+		return string.IsNullOrEmpty(node.nodeName) ? node.name : node.nodeName;
+	}
+
+	static string V (Vector3 v) {
+		return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", v.x, v.y, v.z);
+	}
+
+	static Vector3 P (string s) {
+		string[] p = s.Split(',');
+		return new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture));
+	}
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using GameDataEditor;
+
+/// <summary>
+/// The mission panel of mission mode: lists the missions of the point the car is at, one copy of
+/// itemTemplate (a Button with a Text) each; clicking one takes that mission.
+/// </summary>
+public class MissionUIManager : MonoBehaviour
+{
+	public static MissionUIManager single;
+
+	public GameObject panel;
+	public Text titleText;
+	public Transform listRoot;
+	public GameObject itemTemplate;
+	public List<GDEMissionItemData> missions = new List<GDEMissionItemData>();
+	List<GameObject> items = new List<GameObject>();
+
+	void Awake()
+	{
+		single = this;
+	}
+
+	/// <summary>
+	/// Opens the panel with the missions of the GDEMissionPointData whose key or FactoryName is
+	/// pointName, or closes it.
+	/// </summary>
+	public void OpenMissionPanel(bool open, string pointName)
+	{
+		panel.SetActive(open);
+		for (int i = 0; i < items.Count; i++)
+		{
+			Destroy(items[i]);
+		}
+		items.Clear();
+		missions.Clear();
+		if (!open)
+		{
+			return;
+		}
+		foreach (GDEMissionPointData point in GDEDataExtensions.GetDataList<GDEMissionPointData>())
+		{
+			if ((point.Key == pointName || point.FactoryName == pointName) && point.MissionItems != null)
+			{
+				missions.AddRange(point.MissionItems);
+				if (titleText != null)
+				{
+					titleText.text = point.FactoryName;
+				}
+			}
+		}
+		for (int i = 0; i < missions.Count; i++)
+		{
+			int index = i;
+			GameObject item = Instantiate(itemTemplate);
+			item.transform.SetParent(listRoot, false);
+			item.SetActive(true);
+			item.GetComponentInChildren<Text>().text = missions[i].MissionName + "  $" + missions[i].Reward;
+			item.GetComponent<Button>().onClick.AddListener(() => TakeMission(index));
+			items.Add(item);
+		}
+	}
+
+	/// <summary>
+	/// Takes the listed mission at index and closes the panel.
+	/// </summary>
+	public void TakeMission(int index)
+	{
+		MissionManager.single.StartMission(missions[index]);
+		OpenMissionPanel(false, null);
+	}
+
+	public void ClosePanel()
+	{
+		OpenMissionPanel(false, null);
+	}
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// A rest stop. When the car's "ParkCube" stops inside it, the park bar is shown with this
+/// point's wait: pointInfo.time real seconds standing for pointInfo.unrealtime seconds of the game
+/// clock. In mission mode the stop also saves the car there. It waits again only after the car
+/// has left.
+/// </summary>
+public class SavePoint : MonoBehaviour
+{
+	[System.Serializable]
+	public class PointnfoClass
+	{
+		public float time = 3;
+		public float unrealtime = 8 * 3600;
+	}
+
+	public PointnfoClass pointInfo = new PointnfoClass();
+	/// <summary>
+	/// The park bar (a ParkInfo); read from Resources at parkinfoPath when unset.
+	/// </summary>
+	public GameObject parkinfo;
+	public string parkinfoPath = "ParkInfo";
+	public ParkInfo bar;
+	Transform car;
+	bool used;
+
+	void OnTriggerEnter(Collider col)
+	{
+		if (col.name == "ParkCube")
+		{
+			car = col.transform;
+		}
+	}
+
+	void OnTriggerExit(Collider col)
+	{
+		if (col.name == "ParkCube")
+		{
+			car = null;
+			used = false;
+		}
+	}
+
+	void Update()
+	{
+		if (car == null || used)
+		{
+			return;
+		}
+		// Horizontal speed of the car's body, which carries the Rigidbody as ParkArea reads it.
+		Vector3 s = car.parent.GetComponent<Rigidbody>().velocity;
+		s.y = 0;
+		if (s.magnitude < 0.1f)
+		{
+			used = true;
+			if (MissionManager.single != null)
+			{
+				MissionManager.single.SaveCarPosition();
+				CarInfo.GetSingle().PreIsSave = true;
+			}
+			if (parkinfo == null)
+			{
+				parkinfo = Resources.Load<GameObject>(parkinfoPath);
+			}
+			bar = Instantiate(parkinfo).GetComponent<ParkInfo>();
+			bar.SetBarBg(pointInfo);
+		}
+	}
+}

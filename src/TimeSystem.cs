@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// The game clock in seconds, running with scaled time at speed game seconds per second. A wait
+/// (a rest stop) stops it and resumes it moved on by the time the wait stood for.
+/// </summary>
+public class TimeSystem : MonoBehaviour
+{
+	public double nowTime = 8 * 3600;
+	public float speed = 60;
+	public bool isStop;
+
+	static TimeSystem single;
+
+	/// <summary>
+	/// The scene's clock; made on first use on a new object kept across scene loads.
+	/// </summary>
+	public static TimeSystem GetSingle()
+	{
+		if (single == null)
+		{
+			single = FindObjectOfType<TimeSystem>();
+			if (single == null)
+			{
+				GameObject go = new GameObject("TimeSystem");
+				DontDestroyOnLoad(go);
+				single = go.AddComponent<TimeSystem>();
+			}
+		}
+		return single;
+	}
+
+	void Update()
+	{
+		if (!isStop)
+		{
+			nowTime += Time.deltaTime * speed;
+		}
+	}
+
+	public void StopunrealTime()
+	{
+		isStop = true;
+	}
+
+	/// <summary>
+	/// Resumes the clock, moved on by the unreal seconds that passed in the game during the wait.
+	/// </summary>
+	public void StartunrealTime(float unrealtime)
+	{
+		nowTime += unrealtime;
+		isStop = false;
+	}
+}
