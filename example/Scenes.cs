@@ -1,0 +1,703 @@
+// The scenes and prefabs the game's code loads, built in code (Unity would load them from its assets):
+// each holds just the objects, components, names, tags and references the scripts look up or are handed.
+// Register() hands them to the engine stand-in's host side; the example and the tests both use it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using CnControls;
+using FluffyUnderware.Curvy;
+using GameDataEditor;
+using milaTor.Widget;
+using Object = UnityEngine.Object;
+
+public static class Scenes
+{
+    public static readonly string[] Names = { "Cover", "SceneSelect", "Garage", "Loading", "ingame", "scene1" };
+
+    /// <summary>
+    /// Registers every scene and prefab; needs EngineHost.ResourcesFolder set (the car and level
+    /// records decide which Bus/ and Level/ prefabs exist).
+    /// </summary>
+    public static void Register()
+    {
+        EngineHost.RegisterScene("Cover", Cover);
+        EngineHost.RegisterScene("SceneSelect", SceneSelect);
+        EngineHost.RegisterScene("Garage", Garage);
+        EngineHost.RegisterScene("Loading", LoadingScene);
+        EngineHost.RegisterScene("ingame", Ingame);
+        EngineHost.RegisterScene("scene1", Scene1);
+        foreach (string key in Main.Sington().GetKeysBySchema("Car"))
+            EngineHost.RegisterPrefab("Bus/" + key, () => Bus(key));
+        foreach (string key in Main.Sington().GetKeysBySchema("LevelData"))
+        {
+            int n = int.Parse(key.Remove(0, 5));
+            EngineHost.RegisterPrefab("Level/Level" + n, () => Level(n));
+        }
+        EngineHost.RegisterPrefab("Level/FreeMode", FreeMode);
+        EngineHost.RegisterPrefab("Level/MissionModel", MissionModel);
+        EngineHost.RegisterPrefab("ParkInfo", ParkBar);
+        EngineHost.RegisterPrefab("Skin/Tree", () => Skin("Tree"));
+        EngineHost.RegisterPrefab("Skin/House", () => Skin("House"));
+        EngineHost.RegisterPrefab("RoadMapData/0Road", () => RoadData("0Road", false));
+        EngineHost.RegisterPrefab("RoadMapData/90Road", () => RoadData("90Road", true));
+        EngineHost.RegisterPrefab("UI/DailyPanel", DailyPanel);
+    }
+
+    // ---------- building blocks ----------
+
+    static GameObject Go(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
+    {
+        var g = new GameObject(name);
+        if (parent != null) g.transform.SetParent(parent.transform, false);
+        g.transform.localPosition = new Vector3(x, y, z);
+        return g;
+    }
+
+    static T Add<T>(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) where T : Component
+        => Go(name, parent, x, y, z).AddComponent<T>();
+
+    static GameObject Hidden(GameObject g) { g.SetActive(false); return g; }
+
+    static GameObject Ui(string name, GameObject parent)
+    {
+        var g = Go(name, parent);
+        g.AddComponent<RectTransform>();
+        return g;
+    }
+
+    // A UI panel (a UITween known by its name): shown at scale one, hidden at scale zero.
+    static GameObject Panel(GameObject parent, string name, bool shown = true)
+    {
+        var g = Ui(name, parent);
+        g.AddComponent<UITween>();
+        if (!shown) g.transform.localScale = Vector3.zero;
+        return g;
+    }
+
+    static Text Label(GameObject parent, string name, string text = "")
+    {
+        var t = Add<Text>(name, parent);
+        t.text = text;
+        return t;
+    }
+
+    static Image Img(GameObject parent, string name) => Add<Image>(name, parent);
+
+    static T Trigger<T>(string name, GameObject parent, float x = 0, float y = 0, float z = 0) where T : Component
+    {
+        var c = Add<T>(name, parent, x, y, z);
+        c.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        return c;
+    }
+
+    static T Node<T>(GameObject handle, string name, float x, float z) where T : MissionNode
+    {
+        var node = Add<T>(name, handle, x, 0, z);
+        node.nodeName = name;
+        return node;
+    }
+
+    // A parking zone: its center trigger counts the car's ParkCube; the park bar comes from Resources.
+    static ParkArea Area(GameObject parent, string name, string center)
+    {
+        var area = Add<ParkArea>(name, parent);
+        area.Sides = new ParkTriger[0];
+        area.center = Trigger<ParkTriger>(center, area.gameObject);
+        area.parkinfo = Resources.Load<GameObject>("ParkInfo");
+        return area;
+    }
+
+    // The fade every scene change and the getting on and off go through; it lives across scenes.
+    static void Fade()
+    {
+        if (FadeEffect.fadeEffect != null) return;
+        var fade = Add<FadeEffect>("Fade");
+        fade.img = Img(fade.gameObject, "Black");
+        fade.img.color = new Color(0, 0, 0, 0);
+        fade.needTime = 0.5f;
+    }
+
+    static Sprite[] Sprites(int n) => Enumerable.Range(0, n).Select(i => new Sprite { name = "sprite" + i }).ToArray();
+
+    static GameObject NoAdDialog(GameObject ui)
+    {
+        var dialog = Panel(ui, "NoAdDialog");
+        dialog.AddComponent<noad_dialog>().okbutton = Go("Ok", dialog);
+        Label(dialog, "Text", "No video is available now, try again later.");
+        return dialog;
+    }
+
+    // ---------- scenes ----------
+
+    static void Cover()
+    {
+        Fade();
+        var ui = Go("Canvas");
+        var menu = Panel(ui, "Menu");
+        Label(menu, "Title", "Bus Parking");
+        Label(menu, "Modes", "Career / Free / Mission");
+        var open = Add<milaTor.Widget.UITBtnTrigger>("HelpButton", menu);
+        open.ids = new[] { "Help" };
+        var help = Panel(ui, "Help", false);
+        help.AddComponent<HelpCtrl>();
+        Label(help, "Text", "Drive the bus into the green zones: hook up the trailer, pick up the passengers, reach the final point.");
+        var close = Add<milaTor.Widget.UITBtnTrigger>("CloseHelp", help);
+        close.useShow = false;
+        close.ids = new[] { "Help" };
+        var widgets = Add<WidgetManager>("Widgets", ui);
+        widgets.database = ScriptableObject.CreateInstance<WidgetDatabase>();
+        widgets.database.Add(new WidgetData { Id = WidgetName.DailyPanel, perfabPath = "UI/DailyPanel", dialogWidget = true });
+    }
+
+    static void SceneSelect()
+    {
+        var ui = Go("Canvas");
+        var panel = Panel(ui, "LevelSelect");
+        var select = panel.AddComponent<LevelSelect>();
+        select.unlockAllLevelKey = "UnlockAllLevels";
+        var content = Ui("Levels", panel);
+        var icon = Ui("LevelIcon", content);
+        var li = icon.AddComponent<LevelIcon>();
+        li.levelImg = icon.AddComponent<Image>();
+        li.levelText = Label(icon, "Number");
+        li.unlockText = Label(icon, "LockedNumber");
+        li.lockimage = Img(icon, "Lock");
+        li.star = Img(icon, "Star");
+        li.stars = new[] { Img(icon, "Star1"), Img(icon, "Star2"), Img(icon, "Star3") };
+        li.levelText1 = Img(icon, "Digit1");
+        li.levelText2 = Img(icon, "Digit2");
+        li.levelIcon = new Sprite[0];
+        li.unlockImage = new Sprite { name = "unlocked" };
+        li.lockImage = new Sprite { name = "locked" };
+        select.maker = Add<LevelListMaker>("Maker", panel);
+        select.maker.icon = icon;
+        var pages = Add<SelectType1>("Pages", panel);
+        pages.content = content.GetComponent<RectTransform>();
+        select.pageSelect = pages;
+        var dots = Ui("PageDots", panel).AddComponent<PagePoint1>();
+        dots.selector = pages;
+        select.allLevelButton = Ui("UnlockAll", panel);
+        Label(select.allLevelButton, "Text", "Unlock all levels $1.99");
+    }
+
+    static void LoadingScene()
+    {
+        var loading = Add<Loading>("Loading");
+        var panel = Panel(Go("Canvas"), "LoadingPanel");
+        Label(panel, "Text", "Loading...");
+        var anim = panel.AddComponent<LoadingAnimate>();
+        anim.loading = loading;
+        anim.car = Ui("Car", panel).GetComponent<RectTransform>();
+        var tip = Label(panel, "Tip");
+        tip.gameObject.AddComponent<ChangeText>().strs = new[] { "Tip: park slowly, the bar fills while the bus stands still.", "Tip: more stars for a faster park." };
+    }
+
+    static void Garage()
+    {
+        Fade();
+        var garage = Add<Garage>("Garage");
+        var busPrefab = Resources.Load<GameObject>("Bus/" + Main.Sington().GetUserData().nowcar);
+        if (busPrefab != null)
+        {
+            var bus = (GameObject)Object.Instantiate(busPrefab);
+            bus.name = "Bus";
+            Object.DestroyImmediate(bus.GetComponentInChildren<MissionArrow>(true).gameObject);
+        }
+        for (int i = 0; i < 3; i++)
+            Add<ItemSkin>(i < 2 ? "Tree" : "House", null, -10 + i * 10, 0, 15).type = i < 2 ? "Tree" : "House";
+
+        var ui = Go("Canvas");
+        var top = Panel(ui, "TopBar");
+        var bar = top.AddComponent<TopBarW>();
+        bar.moneyText = Label(top, "Money");
+        bar.diamondText = Label(top, "Diamond");
+        var tabs = new[] { "CashTab", "ItemsTab", "OfferTab" }.Select(n => { var b = Ui(n, top).AddComponent<ThreeStateButton>(); b.icons = Sprites(3); return b; }).ToList();
+        var offerTimer = Label(tabs[2].gameObject, "OfferTime");
+        var offerTimer2 = Label(top, "OfferTimer2");
+
+        var detail = Panel(ui, "CarDetail");
+        garage.viewRoots = new List<ViewRoot> { Row(detail, "Paint", ViewRoot.ItemType.paint, ItemView.ItemType.paint),
+            Row(detail, "Wheel", ViewRoot.ItemType.wheel, ItemView.ItemType.wheel), Row(detail, "Image", ViewRoot.ItemType.image, ItemView.ItemType.image) };
+        var dots = Ui("CarDots", detail).AddComponent<PagePoint>();
+        dots.choosePoint = new Sprite { name = "chosen" };
+        dots.chooselockCarPoint = new Sprite { name = "chosenLocked" };
+        dots.noChoosePoint = new Sprite { name = "other" };
+        dots.noChoosePoint2 = new Sprite { name = "otherLocked" };
+        var speed = Ui("Speed", detail).AddComponent<PropertyDisplayer>();
+        speed.headerStr = "Speed ";
+        speed.trailStr = "/{0}";
+        speed.fullValue = 200;
+        speed.currentInfoText = Label(speed.gameObject, "Value");
+        speed.current = Ui("Bar", speed.gameObject).AddComponent<ProcessBar>();
+        speed.current.slotImage = Img(speed.current.gameObject, "Fill");
+        var noReward = Ui("NoRewardAd", detail).AddComponent<NoRewardAnimation>();
+        noReward.norewardButton = Add<Button>("Button", noReward.gameObject);
+        Label(noReward.norewardButton.gameObject, "Text", "Watch a video");
+
+        var shop = Panel(ui, "Shop", false);
+        var cash = Ui("CashPage", shop);
+        var ad = Ui("FreeCoins", cash).AddComponent<ShopWacthAd>();
+        Label(Panel(cash, "WatchAd"), "Text", "Watch a video: +1000 coins");
+        Label(Panel(cash, "NoAdToWatch", false), "Text", "No video now");
+        ad.text = Label(Panel(cash, "Wait", false), "Minutes");
+        var items = Ui("ItemsPage", shop);
+        garage.paintCells = Cells(items, "Paint", ItemBuyButton.ItemType.paint);
+        garage.wheelCells = Cells(items, "Wheel", ItemBuyButton.ItemType.wheel);
+        var offerPage = Ui("OfferPage", shop);
+        bar.pages = new List<GameObject> { cash, items, offerPage };
+        bar.pageButtons = tabs;
+        Offer(offerPage, tabs[2].gameObject, offerTimer, offerTimer2.gameObject);
+
+        var unlock = Add<WatchAdToUnlockItem>("UnlockDialog");
+        unlock.window = Hidden(Panel(ui, "UnlockWindow"));
+        unlock.infoText = Label(unlock.window, "Info");
+        unlock.priceText = Label(unlock.window, "Price");
+        unlock.noAdDialog = NoAdDialog(ui);
+        var info = Add<InfoWindowsCtrl>("InfoWindow");
+        info.window = Hidden(Panel(ui, "InfoPanel"));
+        info.infoText = Label(info.window, "Info");
+        info.cancelButton = Go("Cancel", info.window);
+    }
+
+    // One detail row (ViewRoot) of the current car's paints, wheels or images, from a cell template.
+    static ViewRoot Row(GameObject parent, string name, ViewRoot.ItemType type, ItemView.ItemType viewType)
+    {
+        var row = Ui(name + "Row", parent).AddComponent<ViewRoot>();
+        row.itemType = type;
+        row.defaultChooseUnlockItem = false;
+        row.itemAll = new List<ItemView>();
+        var item = Ui(name + "Item", row.gameObject);
+        var view = item.AddComponent<ItemView>();
+        view.type = viewType;
+        view.view = Img(item, "Icon");
+        view.lockObj = Label(item, "Lock", "locked").gameObject;
+        view.selected = Label(item, "Selected", "chosen").gameObject;
+        row.itemPrefab = item;
+        return row;
+    }
+
+    // A shop row (ItemListCtrl) of buy cells laid out on its plane.
+    static ItemListCtrl Cells(GameObject parent, string name, ItemBuyButton.ItemType type)
+    {
+        var list = Ui(name + "Cells", parent).AddComponent<ItemListCtrl>();
+        list.plane = Ui("Plane", list.gameObject).GetComponent<RectTransform>();
+        var cell = Ui(name + "Cell", list.plane.gameObject);
+        var buy = cell.AddComponent<ItemBuyButton>();
+        buy.type = type;
+        buy.button = cell.AddComponent<Image>();
+        buy.paintColor = Img(cell, "Color");
+        buy.carlock = Img(cell, "Lock");
+        buy.needmoney = Label(cell, "Price");
+        list.copyobj = cell;
+        return list;
+    }
+
+    // The special offer: timers, the item layouts for one to three items, prices and the buy panel.
+    static void Offer(GameObject page, GameObject tab, Text tabTime, GameObject timer2)
+    {
+        var offer = Ui("Offer", page).AddComponent<SpecialOffserScroll>();
+        offer.analyticsKeyWord = "Special Offer";
+        offer.specialTimerRoot = tab;
+        offer.specialTimerRoot2 = timer2;
+        offer.waitingTimeRemain = Label(page, "NextOffer");
+        var panel = Panel(page, "OfferItems", false);
+        offer.specialItemsPanelRoot = panel;
+        offer.showingTimeRemains = new List<Text> { tabTime, Label(panel, "TimeLeft") };
+        offer.oldPrice = Label(panel, "OldPrice");
+        offer.persentPrice = Label(panel, "Discount");
+        offer.unlockPanel = Ui("OfferBuy", panel).AddComponent<UnlockTypePanel>();
+        offer.unlockPanel.priceText = Label(offer.unlockPanel.gameObject, "Price");
+        offer.unlockPanel.buyButton = Go("Buy", offer.unlockPanel.gameObject);
+        offer.layouts = new List<SpecialOffserScroll.ItemsLayout>();
+        for (int n = 1; n <= 3; n++)
+        {
+            var root = Ui("Layout" + n, panel);
+            offer.layouts.Add(new SpecialOffserScroll.ItemsLayout
+            {
+                layoutRoot = root,
+                iconImages = Enumerable.Range(1, n).Select(i => { var g = Img(root, "Icon" + i).gameObject; return g.AddComponent<ImageSpriteSizeSetter>(); }).ToList(),
+                itemConnectors = Enumerable.Range(1, n - 1).Select(i => Go("Plus" + i, root)).ToList(),
+                itemTexts = Enumerable.Range(1, 3).Select(i => Label(root, "Item" + i)).ToList(),
+            });
+        }
+    }
+
+    static void Ingame()
+    {
+        Fade();
+        var rule = Add<CarParkGameRule>("GameRule");
+        rule.loadScenename = "scene1";
+        rule.cameraList = new[] { "Camera1", "Camera3", "FristCamera" };
+        rule.cameraListShoot = new Camera[0];
+        rule.careerModeMusicname = "Career";
+        rule.freeModeMusicname = "Free";
+        rule.missionModeMusicname = "Mission";
+        var cam = Add<Camera>("Main Camera", null, 0, 5, -12);
+        cam.gameObject.tag = "MainCamera";
+        rule.followCamera = cam.gameObject.AddComponent<SmoothFollow>();
+        cam.gameObject.AddComponent<CarBackCameraDeal>();
+
+        var ui = Go("Canvas");
+        var hud = Panel(ui, "BusInfoShow");
+        rule.minimap = Ui("MiniMap", hud).AddComponent<MiniMap>();
+        rule.minimap.scale = 0.5f;
+        rule.timeFill = TimeBar(hud, "TimeBar");
+        rule.screenShootButton = Add<Button>("Screenshot", hud);
+        var uiCtrl = rule.uiCtrl = Add<CarParkUICtrl>("UICtrl");
+        uiCtrl.bestTime = Label(hud, "BestTime");
+        uiCtrl.goodText = Label(hud, "Goods");
+        for (int i = 1; i <= 3; i++)
+            Label(Panel(hud, "BestStar" + i, false), "Text", "star " + (4 - i) + " lost");
+        var cab = Ui("Cab", ui);
+        rule.timeFill2 = TimeBar(cab, "TimeBar2");
+        var controls = Ui("Controls", cab).AddComponent<CarControlUI>();
+        controls.contrls = new[] { Ui("Buttons", controls.gameObject), Hidden(Ui("SteeringWheel", controls.gameObject)), Hidden(Ui("Tilt", controls.gameObject)) };
+        var gear = Ui("Gear", cab).AddComponent<DirCtrl>();
+        gear.button = Ui("Pedal", gear.gameObject).AddComponent<DpadAxis>();
+        gear.dButton = TwoState(gear.gameObject, "D");
+        gear.rButton = TwoState(gear.gameObject, "R");
+        var radio = Ui("Radio", cab).AddComponent<CarInsideRadio>();
+        radio.bars = Enumerable.Range(1, 3).Select(i => Ui("Bar" + i, radio.gameObject).GetComponent<RectTransform>()).ToArray();
+        Label(Panel(ui, "Door", false), "Text", "door open");
+
+        var win = uiCtrl.winPanel = Hidden(Panel(ui, "Win"));
+        Label(win, "Title", "Level complete!");
+        uiCtrl.winDiamond = Label(win, "Diamond");
+        uiCtrl.winDiamondInfo = Label(win, "DiamondInfo");
+        uiCtrl.winExp = Label(win, "Exp");
+        uiCtrl.winExpInfo = Label(win, "ExpInfo");
+        uiCtrl.winGuideExp = Label(win, "GuideExp");
+        uiCtrl.winGuideInfo = Label(win, "GuideInfo");
+        for (int i = 1; i <= 3; i++)
+            Label(Panel(win, "Star" + i, false), "Text", "*");
+        Label(Panel(win, "winOver", false), "Text", "Next level | Retry | Garage");
+        Label(Panel(win, "RateOver", false), "Text", "Rate us!");
+        Label(Panel(win, "RateOverContinue", false), "Text", "Rate us! (starter pack on sale)");
+        uiCtrl.failPanel = Hidden(Panel(ui, "Fail"));
+        Label(uiCtrl.failPanel, "Title", "Level failed | Retry | Menu");
+        var pause = uiCtrl.pausePanel = Hidden(Panel(ui, "Pause"));
+        Label(pause, "Title", "Paused | Resume | Retry | Menu | Garage");
+        var skip = Ui("SkipLevel", pause);
+        var adButton = skip.AddComponent<RewardWatchAdButton>();
+        adButton.adStateAvailableText = Label(skip, "Available", "Skip this level: watch a video");
+        adButton.adStateNoAvailableText = Label(skip, "NotAvailable", "No video to skip with");
+        adButton.adStateImage = skip.AddComponent<Image>();
+        adButton.availableSprite = new Sprite { name = "video" };
+        adButton.noAvailableSprite = new Sprite { name = "novideo" };
+        adButton.noad_dialog = NoAdDialog(ui);
+        skip.AddComponent<WatchADsToSkipLevel>().watchADToSkipLevel = adButton;
+        var result = uiCtrl.resultPanel = Hidden(Panel(ui, "Result"));
+        Label(result, "Title", "Free drive over");
+        uiCtrl.resultGuides = Label(result, "Guides");
+        uiCtrl.resultPerGuide = Label(result, "PerGuide");
+        uiCtrl.resultTotal = Label(result, "Diamonds");
+        uiCtrl.resultExp = Label(result, "Exp");
+        uiCtrl.resultMoney = Label(result, "Money");
+        uiCtrl.infoPanel = Hidden(Panel(ui, "Info"));
+        uiCtrl.infoText = Label(uiCtrl.infoPanel, "Text");
+        uiCtrl.rewardPanel = Hidden(Panel(ui, "Reward"));
+        uiCtrl.rewardText = Label(uiCtrl.rewardPanel, "Text");
+        uiCtrl.guideText = Label(uiCtrl.rewardPanel, "Guides");
+
+        var missions = rule.missionUI = Add<MissionUIManager>("MissionUI");
+        missions.panel = Hidden(Panel(ui, "MissionPanel"));
+        missions.titleText = Label(missions.panel, "Title");
+        missions.listRoot = Ui("List", missions.panel).transform;
+        missions.itemTemplate = Hidden(Ui("Mission", missions.listRoot.gameObject));
+        missions.itemTemplate.AddComponent<Button>();
+        Label(missions.itemTemplate, "Text");
+
+        // The final parking point, shown once every stop's passengers are on board.
+        rule.finalPoint = Hidden(Go("FinalPoint", null, 0, 0, 60));
+        rule.finalPoint.AddComponent<BoxCollider>().isTrigger = true;
+        rule.finalPoint.AddComponent<EndTriger>();
+        rule.finalPoint.AddComponent<MiniPointInMap>();
+    }
+
+    static FillImage TimeBar(GameObject parent, string name)
+    {
+        var fill = Ui(name, parent).AddComponent<FillImage>();
+        fill.mask = fill.GetComponent<Mask>();
+        fill.maskImage = fill.gameObject.AddComponent<Image>();
+        return fill;
+    }
+
+    static TwoStateButton TwoState(GameObject parent, string name)
+    {
+        var b = Img(parent, name).gameObject.AddComponent<TwoStateButton>();
+        b.buttonName = name;
+        b.icons = Sprites(2);
+        return b;
+    }
+
+    // The world, loaded additively beside a level and kept (SceneItem): roads, navigation, day time.
+    static void Scene1()
+    {
+        var root = Go("scene1");
+        var item = root.AddComponent<SceneItem>();
+        item.sceneName = "scene1";
+        var nav = item.trafficNavitaion = root.AddComponent<TrafficNavigation>();
+        nav.mapNavigationPathConfigure.straightItem = Hidden(Go("NavStraight", root));
+        nav.mapNavigationPathConfigure.dotItem = Hidden(Go("NavDot", root));
+        var roads = Go("Roads", root);
+        Road(roads, "MainRoad", false, new Vector3(0, 0, -30), new Vector3(0, 0, 0), new Vector3(0, 0, 20), new Vector3(0, 0, 40), new Vector3(0, 0, 70));
+        Road(roads, "CrossRoad", false, new Vector3(-40, 0, 20), new Vector3(-20, 0, 20), new Vector3(0.5f, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 40));
+        Road(roads, "Ring", true, new Vector3(40, 0, 40.5f), new Vector3(40, 0, 80), new Vector3(0.5f, 0, 70));
+
+        var day = Go("DayTime", root);
+        var system = day.AddComponent<LanvozaDayTimeSystem>();
+        day.AddComponent<DayTimeSystemClock>();
+        system.timeInitType = LanvozaDayTimeSystem.TimeInitType.LocalTime;
+        system.sun = Add<Light>("Sun", day, 0, 50, 0);
+        system.sun.type = LightType.Directional;
+        system.skyBox = new Material { name = "Sky" };
+        system.water = new Material { name = "Water" };
+        system.datas = new List<DayTimeData> { Weather("Sunny", system, null, 1f), Weather("Rain", system, Hidden(Go("RainEffect", day)), 0.5f) };
+        Add<TimeSystem>("TimeSystem", root);
+
+        var map = Add<Map>("Map", root);
+        for (int i = 0; i < 4; i++)
+            Add<MeshRenderer>("Ground", Go(i.ToString(), map.gameObject));
+        map.mapDatas = new MapData[0];
+        var rest = Trigger<SavePoint>("RestStop", root, -20, 0, 20);
+        rest.pointInfo.time = 3;
+        var lamp = Add<LampCull>("Lamp", root, 5, 0, 5);
+        lamp.gameObject.AddComponent<MeshRenderer>();
+        lamp.light = Add<Projector>("Glow", lamp.gameObject);
+        Add<Light>("PartyLight", root, -5, 3, 0).gameObject.AddComponent<LightChange>();
+        var beacon = Add<MeshRenderer>("Beacon", root, 0, 0, 75);
+        beacon.material = new Material { name = "Beacon" };
+        beacon.gameObject.AddComponent<Pai>();
+    }
+
+    static void Road(GameObject parent, string name, bool closed, params Vector3[] points)
+    {
+        var spline = Add<CurvySpline>(name, parent);
+        spline.Closed = closed;
+        for (int i = 0; i < points.Length; i++)
+            Add<CurvySplineSegment>("CP" + i, spline.gameObject, points[i].x, points[i].y, points[i].z);
+    }
+
+    // A weather's day: keys at dawn, noon, dusk and midnight, set as the editor does (sun, then SetData).
+    static DayTimeData Weather(string name, LanvozaDayTimeSystem system, GameObject effect, float light)
+    {
+        var data = new DayTimeData { name = name, specialWeatherEffect = effect };
+        var keys = new[] { (0f, new Color(0.1f, 0.1f, 0.3f), 0.1f), (6f, new Color(1f, 0.6f, 0.4f), 0.6f), (12f, Color.white, 1f), (18f, new Color(1f, 0.5f, 0.3f), 0.6f), (24f, new Color(0.1f, 0.1f, 0.3f), 0.1f) };
+        foreach (var (time, color, intensity) in keys)
+        {
+            system.sun.color = color * light;
+            system.sun.intensity = intensity * light;
+            system.sun.shadowStrength = intensity;
+            data.SetData(time, system.sun, system.skyBox, color, intensity, color * 0.5f, Color.Lerp(Color.blue, color, 0.3f));
+        }
+        data.sunAngleRanges.Add(new SunLightDirectionRange { timeRange = new Vector2(6, 18), angleLimit = new Vector2(0, 180) });
+        return data;
+    }
+
+    // ---------- prefabs ----------
+
+    // A bus of the Car record key: body, the ParkCube the zones count, the hook-up point, cab and maps.
+    static GameObject Bus(string key)
+    {
+        var bus = Go("Bus");
+        bus.tag = "Player";
+        bus.AddComponent<Rigidbody>();
+        bus.AddComponent<BoxCollider>();
+        bus.AddComponent<RCCCarControllerV2>();
+        bus.AddComponent<VehicleController>();
+        var look = bus.AddComponent<PartyBus>();
+        look.CarName = key;
+        look.body = new Material { name = key + "Body" };
+        look.wheel = new Material { name = key + "Wheel" };
+        look.iamge = new Material { name = key + "Image" };
+        look.borads = new GameObject[0];
+        look.boradHolders = new GameObject[0];
+        GDECarData car;
+        Main.Sington().GetGameDate().TryGetCustom(key, out car);
+        int kinds = car == null ? 1 : car.wheel_list.Max(w => int.Parse(w.resouce.Remove(0, 6)));
+        look.wheelMeshes = Enumerable.Range(1, kinds).Select(i => new Mesh { name = "wheel_" + i }).ToList();
+        look.wheelMaterial = Enumerable.Range(1, kinds).Select(i => new Material { name = "wheel_" + i }).ToList();
+        look.wheels = new[] { "FL", "FR", "RL", "RR" }.Select(n => { var w = Go("Wheel" + n, bus); w.AddComponent<MeshFilter>(); w.AddComponent<MeshRenderer>(); return w; }).ToArray();
+        var parts = bus.AddComponent<BusObjects>();
+        parts.outsideBusObject = Go("Outside", bus);
+        parts.insideBusObject = Hidden(Go("Inside", bus));
+        var map3D = Add<MiniMap>("Map3D", parts.insideBusObject, 0, 1.5f, 2);
+        map3D.flat = true;
+        map3D.scale = 0.01f;
+        Hidden(map3D.gameObject);
+        bus.AddComponent<CarMachineCtrl>().mini3Dmap = map3D;
+        Add<Animator>("Driver", parts.insideBusObject).gameObject.AddComponent<DriverMan>();
+        var cube = Add<BoxCollider>("ParkCube", bus);
+        cube.isTrigger = true;
+        cube.gameObject.tag = "Player";
+        Go("Connect", bus, 0, 0, -6);
+        Go("All Audio Sources", bus);
+        var cabCamera = bus.AddComponent<OverrideLanvozaCamera>();
+        cabCamera.cameraName = "FristCamera";
+        cabCamera.cameraTarget = Go("Seat", bus, 0, 2, 3).transform;
+        cabCamera.cameraData = new SmoothFollowData("FristCamera", 0.1f, 0, Vector3.zero, 0, 20);
+        Add<MissionArrow>("Arrow", bus, 0, 4, 0).target = bus.transform;
+        Trigger<GoUpTriger>("Door", bus, 1.5f, 0, 3).car = bus;
+        return bus;
+    }
+
+    // A career level: its mission node chain under a MissionHandle, a trailer, a stop with
+    // passengers (tagged MissionPoint), the trailer's drop zone, a bonus guide point and a dead zone.
+    static GameObject Level(int n)
+    {
+        var level = Go("Level" + n);
+        var handle = level.AddComponent<MissionHandle>();
+        level.AddComponent<LevelEditor>();
+        var start = Node<SetCarPositionNode>(level, "Start", 0, -10);
+        start.view = Go("StartMark", start.gameObject);
+        handle.firstNode = start;
+
+        var bonus = Node<GuidePointNode>(level, "Bonus", -20, 20);
+        Guide(bonus);
+        var get = Node<GetBodyNode>(level, "GetTrailer", 0, 10 + n);
+        get.parkAre = Area(get.gameObject, "TrailerArea", "TrailerCenter");
+        get.endPosition1 = Go("TrailerEnd1", get.gameObject, 0, 0, 2);
+        get.endPosition2 = Go("TrailerEnd2", get.gameObject);
+        get.parkAre.gameObject.AddComponent<ConnectBodyToTruck>().body = Trailer(get.gameObject);
+
+        var stop = Node<ParkCarNode>(level, "BusStop", 20, 20);
+        stop.parckAre = Area(stop.gameObject, "StopArea", "StopCenter");
+        stop.parckAre.gameObject.tag = "MissionPoint";
+        stop.parckAre.gameObject.AddComponent<BusStop>().people = new[] { Go("Passenger1", stop.parckAre.gameObject, 4, 0, 1), Go("Passenger2", stop.parckAre.gameObject, 4, 0, -1) };
+        stop.endPosition = Go("StopEnd", stop.gameObject);
+
+        var drop = Node<UnlockBodyNode>(level, "DropTrailer", 0, 40);
+        drop.parckAre = Area(drop.gameObject, "DropArea", "DropCenter");
+        drop.endPosition = Go("DropEnd", drop.gameObject);
+
+        var next = new List<MissionNode> { bonus, get };
+        if (n == 1)
+        {
+            var tip = Node<TipNode>(level, "Tip", 0, -10);
+            tip.tip = Panel(tip.gameObject, "TipPanel");
+            Label(tip.tip, "Text", "Drive into the green zone behind the trailer to hook it up. Tap to go on.");
+            next.Insert(0, tip);
+        }
+        start.nextNodes = next.ToArray();
+        get.nextNodes = new MissionNode[] { stop };
+        stop.nextNodes = new MissionNode[] { drop };
+        Trigger<DeadZone>("DeadZone", level, 30, 0, -20).color = Color.red;
+        return level;
+    }
+
+    static void Guide(GuidePointNode node)
+    {
+        node.view = Go("View", node.gameObject);
+        node.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        var point = node.gameObject.AddComponent<MiniPointInMap>();
+        point.enabled = false;
+        node.gameObject.AddComponent<GuideNodeReward>().MiniPointInMap = point;
+    }
+
+    // A trailer body (kinematic until hooked on) with its goods in the cargo trigger.
+    static GameObject Trailer(GameObject parent)
+    {
+        var trailer = Go("Trailer", parent, 0, 0, -8);
+        trailer.AddComponent<Rigidbody>().isKinematic = true;
+        var joint = trailer.AddComponent<CharacterJoint>();
+        joint.lowTwistLimit = new SoftJointLimit { limit = -30 };
+        joint.highTwistLimit = new SoftJointLimit { limit = 30 };
+        trailer.AddComponent<Trailer>();
+        trailer.AddComponent<BoxCollider>();
+        var cargo = Trigger<GoodTriger>("Cargo", trailer);
+        cargo.goods = new[] { Trigger<Rigidbody>("good", trailer, 0, 1, 1).transform, Trigger<Rigidbody>("good", trailer, 0, 1, -1).transform };
+        return trailer;
+    }
+
+    static GameObject FreeMode()
+    {
+        var free = Go("FreeMode");
+        var handle = free.AddComponent<MissionHandle>();
+        Add<SetCarPosition>("StartPoint", free, 0, 0, -10);
+        GuidePointNode previous = null;
+        var places = new[] { new Vector3(0, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 40) };
+        for (int i = 0; i < places.Length; i++)
+        {
+            var guide = Node<GuidePointNode>(free, "Guide" + (i + 1), places[i].x, places[i].z);
+            Guide(guide);
+            if (previous == null) handle.firstNode = guide;
+            else previous.nextNodes = new MissionNode[] { guide };
+            previous = guide;
+        }
+        return free;
+    }
+
+    // Mission mode: the two mission points of the data, and the trailer and stop a taken mission copies.
+    static GameObject MissionModel()
+    {
+        var model = Go("MissionModel");
+        var manager = model.AddComponent<MissionManager>();
+        foreach (var (name, x, z) in new[] { ("Port", -40f, 20f), ("Farm", 40f, 40f) })
+        {
+            var point = Trigger<MissionPoint>(name, model, x, 0, z);
+            point.pointName = name;
+            point.savePosition = Go("TrailPosition", point.gameObject, 6, 0, 0);
+            point.completePosition = Go("CompletePosition", point.gameObject, -6, 0, 0);
+        }
+        var trailer = manager.trailerTemplate = Hidden(Go("MissionTrailer", model));
+        var get = trailer.AddComponent<GetBodyNode>();
+        get.parkAre = Area(trailer, "TrailerArea", "TrailerCenter");
+        get.endPosition1 = Go("TrailerEnd1", trailer, 0, 0, 2);
+        get.endPosition2 = Go("TrailerEnd2", trailer);
+        get.parkAre.gameObject.AddComponent<ConnectBodyToTruck>().body = Trailer(trailer);
+        var stop = manager.stopTemplate = Hidden(Go("MissionStop", model));
+        var drop = stop.AddComponent<UnlockBodyNode>();
+        drop.parckAre = Area(stop, "DropArea", "DropCenter");
+        drop.endPosition = Go("DropEnd", stop);
+        return model;
+    }
+
+    // The park bar: fills while the bus stands in a zone, or through a rest stop's wait.
+    static GameObject ParkBar()
+    {
+        var bar = Panel(null, "ParkInfo");
+        var info = bar.AddComponent<ParkInfo>();
+        info.barBg = Img(bar, "Background");
+        info.bar = Img(bar, "Bar");
+        Label(bar, "Text", "Hold still...");
+        return bar;
+    }
+
+    // Four looks (one per map variant, SceneChanger.index) of a roadside item.
+    static GameObject Skin(string type)
+    {
+        var skin = Go(type + "Skin").AddComponent<ItemSkin>();
+        skin.type = type;
+        skin.skinList = Enumerable.Range(0, 4).Select(i => new ItemSkinMember
+        {
+            skinName = type + i,
+            density = 1,
+            skinList = new[] { Go(type + i + "a", skin.gameObject), Go(type + i + "b", skin.gameObject) },
+        }).ToArray();
+        return skin.gameObject;
+    }
+
+    // Road tile exits: entering along a direction, a tile leads on straight (0Road) or turns (both).
+    static GameObject RoadData(string name, bool is90)
+    {
+        var map = Go(name).AddComponent<Map>();
+        map.is90 = is90;
+        var dirs = new[] { new Vector2(0, 1), new Vector2(1, 0), new Vector2(0, -1), new Vector2(-1, 0) };
+        map.mapDatas = Enumerable.Range(0, 4).Select(i =>
+        {
+            var exits = (is90 ? new[] { 1, 3 } : new[] { 0, 1, 3 }).Select(t => (i + t) % 4).ToArray();
+            return new MapData { inMap = dirs[i], outRotate = exits.Select(e => 90f * e).ToArray(), outMap = exits.Select(e => dirs[e]).ToArray() };
+        }).ToArray();
+        return map.gameObject;
+    }
+
+    static GameObject DailyPanel()
+    {
+        var panel = Panel(null, "DailyPanel");
+        panel.AddComponent<Widget>();
+        Label(panel, "Text", "Daily reward: come back tomorrow for more coins!");
+        return panel;
+    }
+}
