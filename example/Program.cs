@@ -62,7 +62,8 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
 
     public static string FindResources()
     {
-        foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+        // The working folder, the binaries' folder (which may be outside the tree), then the folder this was built from.
+        foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory, Path.GetDirectoryName(SourceFile()) })
             for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
             {
                 string path = Path.Combine(dir.FullName, "src", "Resources");
@@ -71,6 +72,8 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
         Console.WriteLine("src/Resources not found");
         return "Resources";
     }
+
+    static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") => path;
 
     // Runs game frames; an exception thrown out of them is reported and the example goes on.
     static void Run(Action frames)
