@@ -44,10 +44,12 @@ public class UnlockBodyNode : MissionNode {
 				MissionComplete();
 				// MissionComplete runs before the unhook; in mission mode it destroys this object,
 				// but Unity defers Destroy to frame end, so these lines still execute.
-				Rigidbody nowBody = parckAre.center.target.transform.root.gameObject.GetComponent<PartyBus>().nowConnetBody;
+				PartyBus partyBus = parckAre.center.target.transform.root.gameObject.GetComponent<PartyBus>();
+				Rigidbody nowBody = partyBus.nowConnetBody;
 				nowBody.GetComponent<CharacterJoint>().connectedBody = null;
-				// Kinematic keeps the freed trailer body where it stopped.
+				// Kinematic keeps the freed trailer body where it stopped; the bus no longer carries it.
 				nowBody.isKinematic = true;
+				partyBus.nowConnetBody = null;
 			}
 
 			if (doonce)
