@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// LoadScene opens the loading scene; its Loading then loads the target scene after a short wait
-/// (unscaled), with progress going from 0 to 1 for the loading animation.
+/// (unscaled), with progress going from 0 to 1 for the loading animation, and time back at normal speed.
 /// </summary>
 public class Loading : MonoBehaviour
 {
@@ -24,6 +24,8 @@ public class Loading : MonoBehaviour
 
     void Start()
     {
+        // The next scene runs at normal speed, also after a win or fail left the game stopped.
+        TimeManager.scale = 1;
         // A loading scene opened on its own has nothing to load.
         if (!string.IsNullOrEmpty(targetScene))
             StartCoroutine(LoadTarget(targetScene));

@@ -213,9 +213,10 @@ public class CareerLevelTests : World
         paused.OnReset();
         EngineHost.Step(2);
         Assert.Equal(("ingame", 1f, false), (Application.loadedLevelName, Time.timeScale, Rule == paused));
+        TimeManager.scale = 0; // as the win screen leaves it
         Rule.OnNextLevel();
         EngineHost.Step(2);
-        Assert.Equal(("Garage", 3, true), (Application.loadedLevelName, User.nowlevel, Main.isBackFromLevel));
+        Assert.Equal(("Garage", 3, true, 1f), (Application.loadedLevelName, User.nowlevel, Main.isBackFromLevel, Time.timeScale));
     }
 
     // ---------- job 12: navigation ----------
