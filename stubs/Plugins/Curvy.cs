@@ -42,16 +42,6 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        public float Length
-        {
-            get
-            {
-                float sum = 0f;
-                foreach (CurvySplineSegment s in Segments) sum += s.Length;
-                return sum;
-            }
-        }
-
         public CurvySplineSegment TFToSegment(float tf, out float localF)
         {
             localF = 0f;
@@ -87,18 +77,6 @@ namespace FluffyUnderware.Curvy
             CurvySplineSegment s = TFToSegment(tf, out localF);
             return s == null ? Vector3.forward : s.GetTangent(localF);
         }
-
-        public float GetNearestPointTF(Vector3 p)
-        {
-            float best = float.MaxValue, bestTF = 0f;
-            foreach (CurvySplineSegment s in Segments)
-            {
-                float f = s.GetNearestPointF(p);
-                float d = (s.Interpolate(f) - p).sqrMagnitude;
-                if (d < best) { best = d; bestTF = s.LocalFToTF(f); }
-            }
-            return bestTF;
-        }
     }
 
     public class CurvySplineSegment : MonoBehaviour
@@ -132,17 +110,6 @@ namespace FluffyUnderware.Curvy
                 List<CurvySplineSegment> cps = Spline.ControlPoints;
                 int i = cps.IndexOf(this) - 1;
                 return i >= 0 ? cps[i] : Spline.Closed && cps.Count > 1 ? cps[cps.Count - 1] : null;
-            }
-        }
-
-        public bool IsValidSegment { get { return NextControlPoint != null; } }
-
-        public float Length
-        {
-            get
-            {
-                CurvySplineSegment next = NextControlPoint;
-                return next == null ? 0f : Vector3.Distance(transform.position, next.transform.position);
             }
         }
 

@@ -319,7 +319,5 @@ namespace DG.Tweening
         }
 
         public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
-
-        public static int DOKill(this Material target, bool complete = false) { return DOTween.Kill(target, complete); }
     }
 }

@@ -11,7 +11,6 @@ namespace MobileScreenshot
     public class MobileScreenshotManager : MonoBehaviour
     {
         public static string Folder;
-        public static string LastPath;
         static MobileScreenshotManager instance;
 
         public static MobileScreenshotManager Instance()
@@ -38,7 +37,6 @@ namespace MobileScreenshot
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, "Screenshot_" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss-fff") + ".png");
             File.WriteAllBytes(path, BlankPng(64, 64));
-            LastPath = path;
             Debug.Log("Screenshot saved: " + path);
             if (button != null) button.interactable = true;
         }

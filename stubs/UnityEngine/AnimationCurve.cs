@@ -19,15 +19,6 @@ namespace UnityEngine
         Keyframe[] k = new Keyframe[0];
 
         public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float s = timeStart == timeEnd ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, s), new Keyframe(timeEnd, valueEnd, s, 0f));
-        }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
-            new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 
         public Keyframe[] keys
         {
@@ -40,7 +31,6 @@ namespace UnityEngine
             }
         }
         public int length => k.Length;
-        public Keyframe this[int index] => k[index];
 
         // Returns the new key's index, or -1 when a key already sits at that time.
         public int AddKey(Keyframe key)
@@ -72,14 +62,6 @@ namespace UnityEngine
             var l = new List<Keyframe>(k);
             l.RemoveAt(index);
             k = l.ToArray();
-        }
-        // Moves the key at index to key; if another key sits at key.time, the old time is kept.
-        public int MoveKey(int index, Keyframe key)
-        {
-            float old = k[index].time;
-            RemoveKey(index);
-            if (Array.Exists(k, x => x.time == key.time)) key.time = old;
-            return AddKey(key);
         }
 
         public float Evaluate(float time)

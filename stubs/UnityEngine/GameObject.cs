@@ -35,8 +35,6 @@ namespace UnityEngine
             EngineHost.Refresh(this);
         }
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         public static GameObject Find(string name)
         {
             var parts = name.TrimStart('/').Split('/', 2);
@@ -75,8 +73,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (var a in type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>())
-                foreach (var r in new[] { a.m_Type0, a.m_Type1, a.m_Type2 })
-                    if (r != null && GetComponent(r) is null) AddComponent(r);
+                if (a.m_Type0 != null && GetComponent(a.m_Type0) is null) AddComponent(a.m_Type0);
             return Attach(type);
         }
 

@@ -40,7 +40,6 @@ namespace UnityEngine
         }
 
         public static Object FindObjectOfType(Type type) => EngineHost.LiveOfType(type).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type) => EngineHost.LiveOfType(type).ToArray();
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.LiveOfType(typeof(T)).Cast<T>().ToArray();
 
