@@ -3,11 +3,9 @@
 // then answers typed commands, one a line, from the console or a piped file ("help" lists them).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using UnityEngine;
 
 public static class Program
@@ -89,12 +87,11 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
         float x = 0, y = 0, z = 0;
         bool ok = c switch
         {
-            "load" or "mode" or "key" or "wait" => w.Length == 2,
+            "load" or "mode" or "key" or "wait" or "stop" => w.Length == 2,
             "click" => w.Length >= 3,
             "axis" => w.Length == 3 && float.TryParse(w[2], out x),
             "enter" or "exit" => w.Length == 3,
             "move" => w.Length == 5 && float.TryParse(w[2], out x) && float.TryParse(w[3], out y) && float.TryParse(w[4], out z),
-            "stop" => w.Length == 2,
             "show" => w.Length <= 2,
             "help" or "quit" => w.Length == 1,
             _ => false,

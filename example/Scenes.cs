@@ -1,7 +1,6 @@
 // The scenes and prefabs the game's code loads, built in code (Unity would load them from its assets):
 // each holds just the objects, components, names, tags and references the scripts look up or are handed.
 // Register() hands them to the engine stand-in's host side; the example and the tests both use it.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -103,7 +102,6 @@ public static class Scenes
     static ParkArea Area(GameObject parent, string name, string center)
     {
         var area = Add<ParkArea>(name, parent);
-        area.Sides = new ParkTriger[0];
         area.center = Trigger<ParkTriger>(center, area.gameObject);
         area.parkinfo = Resources.Load<GameObject>("ParkInfo");
         return area;
@@ -121,13 +119,7 @@ public static class Scenes
 
     static Sprite[] Sprites(int n) => Enumerable.Range(0, n).Select(i => new Sprite { name = "sprite" + i }).ToArray();
 
-    static GameObject NoAdDialog(GameObject ui)
-    {
-        var dialog = Panel(ui, "NoAdDialog");
-        dialog.AddComponent<noad_dialog>().okbutton = Go("Ok", dialog);
-        Label(dialog, "Text", "No video is available now, try again later.");
-        return dialog;
-    }
+    static GameObject NoAdDialog(GameObject ui) => Panel(ui, "NoAdDialog").AddComponent<noad_dialog>().gameObject;
 
     // ---------- scenes ----------
 
@@ -135,15 +127,10 @@ public static class Scenes
     {
         Fade();
         var ui = Go("Canvas");
-        var menu = Panel(ui, "Menu");
-        Label(menu, "Title", "Bus Parking");
-        Label(menu, "Modes", "Career / Free / Mission");
-        var open = Add<milaTor.Widget.UITBtnTrigger>("HelpButton", menu);
-        open.ids = new[] { "Help" };
+        Add<UITBtnTrigger>("HelpButton", ui).ids = new[] { "Help" };
         var help = Panel(ui, "Help", false);
         help.AddComponent<HelpCtrl>();
-        Label(help, "Text", "Drive the bus into the green zones: hook up the trailer, pick up the passengers, reach the final point.");
-        var close = Add<milaTor.Widget.UITBtnTrigger>("CloseHelp", help);
+        var close = Add<UITBtnTrigger>("CloseHelp", help);
         close.useShow = false;
         close.ids = new[] { "Help" };
         var widgets = Add<WidgetManager>("Widgets", ui);
@@ -164,33 +151,21 @@ public static class Scenes
         li.levelText = Label(icon, "Number");
         li.unlockText = Label(icon, "LockedNumber");
         li.lockimage = Img(icon, "Lock");
-        li.star = Img(icon, "Star");
         li.stars = new[] { Img(icon, "Star1"), Img(icon, "Star2"), Img(icon, "Star3") };
-        li.levelText1 = Img(icon, "Digit1");
-        li.levelText2 = Img(icon, "Digit2");
-        li.levelIcon = new Sprite[0];
         li.unlockImage = new Sprite { name = "unlocked" };
         li.lockImage = new Sprite { name = "locked" };
         select.maker = Add<LevelListMaker>("Maker", panel);
         select.maker.icon = icon;
         var pages = Add<SelectType1>("Pages", panel);
         pages.content = content.GetComponent<RectTransform>();
-        select.pageSelect = pages;
-        var dots = Ui("PageDots", panel).AddComponent<PagePoint1>();
-        dots.selector = pages;
+        Ui("PageDots", panel).AddComponent<PagePoint1>().selector = pages;
         select.allLevelButton = Ui("UnlockAll", panel);
-        Label(select.allLevelButton, "Text", "Unlock all levels $1.99");
     }
 
     static void LoadingScene()
     {
-        var loading = Add<Loading>("Loading");
-        var panel = Panel(Go("Canvas"), "LoadingPanel");
-        Label(panel, "Text", "Loading...");
-        var anim = panel.AddComponent<LoadingAnimate>();
-        anim.loading = loading;
-        anim.car = Ui("Car", panel).GetComponent<RectTransform>();
-        var tip = Label(panel, "Tip");
+        Add<Loading>("Loading");
+        var tip = Label(Panel(Go("Canvas"), "LoadingPanel"), "Tip");
         tip.gameObject.AddComponent<ChangeText>().strs = new[] { "Tip: park slowly, the bar fills while the bus stands still.", "Tip: more stars for a faster park." };
     }
 
@@ -215,7 +190,6 @@ public static class Scenes
         bar.diamondText = Label(top, "Diamond");
         var tabs = new[] { "CashTab", "ItemsTab", "OfferTab" }.Select(n => { var b = Ui(n, top).AddComponent<ThreeStateButton>(); b.icons = Sprites(3); return b; }).ToList();
         var offerTimer = Label(tabs[2].gameObject, "OfferTime");
-        var offerTimer2 = Label(top, "OfferTimer2");
 
         var detail = Panel(ui, "CarDetail");
         garage.viewRoots = new List<ViewRoot> { Row(detail, "Paint", ViewRoot.ItemType.paint, ItemView.ItemType.paint),
@@ -234,13 +208,12 @@ public static class Scenes
         speed.current.slotImage = Img(speed.current.gameObject, "Fill");
         var noReward = Ui("NoRewardAd", detail).AddComponent<NoRewardAnimation>();
         noReward.norewardButton = Add<Button>("Button", noReward.gameObject);
-        Label(noReward.norewardButton.gameObject, "Text", "Watch a video");
 
         var shop = Panel(ui, "Shop", false);
         var cash = Ui("CashPage", shop);
         var ad = Ui("FreeCoins", cash).AddComponent<ShopWacthAd>();
-        Label(Panel(cash, "WatchAd"), "Text", "Watch a video: +1000 coins");
-        Label(Panel(cash, "NoAdToWatch", false), "Text", "No video now");
+        Panel(cash, "WatchAd");
+        Panel(cash, "NoAdToWatch", false);
         ad.text = Label(Panel(cash, "Wait", false), "Minutes");
         var items = Ui("ItemsPage", shop);
         garage.paintCells = Cells(items, "Paint", ItemBuyButton.ItemType.paint);
@@ -248,7 +221,7 @@ public static class Scenes
         var offerPage = Ui("OfferPage", shop);
         bar.pages = new List<GameObject> { cash, items, offerPage };
         bar.pageButtons = tabs;
-        Offer(offerPage, tabs[2].gameObject, offerTimer, offerTimer2.gameObject);
+        Offer(offerPage, tabs[2].gameObject, offerTimer, Ui("OfferTimer2", top));
 
         var unlock = Add<WatchAdToUnlockItem>("UnlockDialog");
         unlock.window = Hidden(Panel(ui, "UnlockWindow"));
@@ -309,7 +282,6 @@ public static class Scenes
         offer.persentPrice = Label(panel, "Discount");
         offer.unlockPanel = Ui("OfferBuy", panel).AddComponent<UnlockTypePanel>();
         offer.unlockPanel.priceText = Label(offer.unlockPanel.gameObject, "Price");
-        offer.unlockPanel.buyButton = Go("Buy", offer.unlockPanel.gameObject);
         offer.layouts = new List<SpecialOffserScroll.ItemsLayout>();
         for (int n = 1; n <= 3; n++)
         {
@@ -349,7 +321,7 @@ public static class Scenes
         uiCtrl.bestTime = Label(hud, "BestTime");
         uiCtrl.goodText = Label(hud, "Goods");
         for (int i = 1; i <= 3; i++)
-            Label(Panel(hud, "BestStar" + i, false), "Text", "star " + (4 - i) + " lost");
+            Panel(hud, "BestStar" + i, false);
         var cab = Ui("Cab", ui);
         rule.timeFill2 = TimeBar(cab, "TimeBar2");
         var controls = Ui("Controls", cab).AddComponent<CarControlUI>();
@@ -360,26 +332,19 @@ public static class Scenes
         gear.rButton = TwoState(gear.gameObject, "R");
         var radio = Ui("Radio", cab).AddComponent<CarInsideRadio>();
         radio.bars = Enumerable.Range(1, 3).Select(i => Ui("Bar" + i, radio.gameObject).GetComponent<RectTransform>()).ToArray();
-        Label(Panel(ui, "Door", false), "Text", "door open");
+        Panel(ui, "Door", false);
 
         var win = uiCtrl.winPanel = Hidden(Panel(ui, "Win"));
-        Label(win, "Title", "Level complete!");
         uiCtrl.winDiamond = Label(win, "Diamond");
         uiCtrl.winDiamondInfo = Label(win, "DiamondInfo");
         uiCtrl.winExp = Label(win, "Exp");
         uiCtrl.winExpInfo = Label(win, "ExpInfo");
         uiCtrl.winGuideExp = Label(win, "GuideExp");
         uiCtrl.winGuideInfo = Label(win, "GuideInfo");
-        for (int i = 1; i <= 3; i++)
-            Label(Panel(win, "Star" + i, false), "Text", "*");
-        Label(Panel(win, "winOver", false), "Text", "Next level | Retry | Garage");
-        Label(Panel(win, "RateOver", false), "Text", "Rate us!");
-        Label(Panel(win, "RateOverContinue", false), "Text", "Rate us! (starter pack on sale)");
+        foreach (var name in new[] { "Star1", "Star2", "Star3", "winOver", "RateOver", "RateOverContinue" })
+            Panel(win, name, false);
         uiCtrl.failPanel = Hidden(Panel(ui, "Fail"));
-        Label(uiCtrl.failPanel, "Title", "Level failed | Retry | Menu");
-        var pause = uiCtrl.pausePanel = Hidden(Panel(ui, "Pause"));
-        Label(pause, "Title", "Paused | Resume | Retry | Menu | Garage");
-        var skip = Ui("SkipLevel", pause);
+        var skip = Ui("SkipLevel", uiCtrl.pausePanel = Hidden(Panel(ui, "Pause")));
         var adButton = skip.AddComponent<RewardWatchAdButton>();
         adButton.adStateAvailableText = Label(skip, "Available", "Skip this level: watch a video");
         adButton.adStateNoAvailableText = Label(skip, "NotAvailable", "No video to skip with");
@@ -389,7 +354,6 @@ public static class Scenes
         adButton.noad_dialog = NoAdDialog(ui);
         skip.AddComponent<WatchADsToSkipLevel>().watchADToSkipLevel = adButton;
         var result = uiCtrl.resultPanel = Hidden(Panel(ui, "Result"));
-        Label(result, "Title", "Free drive over");
         uiCtrl.resultGuides = Label(result, "Guides");
         uiCtrl.resultPerGuide = Label(result, "PerGuide");
         uiCtrl.resultTotal = Label(result, "Diamonds");
@@ -419,7 +383,6 @@ public static class Scenes
     static FillImage TimeBar(GameObject parent, string name)
     {
         var fill = Ui(name, parent).AddComponent<FillImage>();
-        fill.mask = fill.GetComponent<Mask>();
         fill.maskImage = fill.gameObject.AddComponent<Image>();
         return fill;
     }
@@ -427,7 +390,6 @@ public static class Scenes
     static TwoStateButton TwoState(GameObject parent, string name)
     {
         var b = Img(parent, name).gameObject.AddComponent<TwoStateButton>();
-        b.buttonName = name;
         b.icons = Sprites(2);
         return b;
     }
@@ -451,7 +413,6 @@ public static class Scenes
         day.AddComponent<DayTimeSystemClock>();
         system.timeInitType = LanvozaDayTimeSystem.TimeInitType.LocalTime;
         system.sun = Add<Light>("Sun", day, 0, 50, 0);
-        system.sun.type = LightType.Directional;
         system.skyBox = new Material { name = "Sky" };
         system.water = new Material { name = "Water" };
         system.datas = new List<DayTimeData> { Weather("Sunny", system, null, 1f), Weather("Rain", system, Hidden(Go("RainEffect", day)), 0.5f) };
@@ -459,8 +420,7 @@ public static class Scenes
 
         var map = Add<Map>("Map", root);
         for (int i = 0; i < 4; i++)
-            Add<MeshRenderer>("Ground", Go(i.ToString(), map.gameObject));
-        map.mapDatas = new MapData[0];
+            Go(i.ToString(), map.gameObject).AddComponent<MeshRenderer>();
         var rest = Trigger<SavePoint>("RestStop", root, -20, 0, 20);
         rest.pointInfo.time = 3;
         var lamp = Add<LampCull>("Lamp", root, 5, 0, 5);
@@ -502,18 +462,13 @@ public static class Scenes
     static GameObject Bus(string key)
     {
         var bus = Go("Bus");
-        bus.tag = "Player";
         bus.AddComponent<Rigidbody>();
-        bus.AddComponent<BoxCollider>();
         bus.AddComponent<RCCCarControllerV2>();
         bus.AddComponent<VehicleController>();
         var look = bus.AddComponent<PartyBus>();
         look.CarName = key;
         look.body = new Material { name = key + "Body" };
         look.wheel = new Material { name = key + "Wheel" };
-        look.iamge = new Material { name = key + "Image" };
-        look.borads = new GameObject[0];
-        look.boradHolders = new GameObject[0];
         GDECarData car;
         Main.Sington().GetGameDate().TryGetCustom(key, out car);
         int kinds = car == null ? 1 : car.wheel_list.Max(w => int.Parse(w.resouce.Remove(0, 6)));
@@ -554,13 +509,8 @@ public static class Scenes
         start.view = Go("StartMark", start.gameObject);
         handle.firstNode = start;
 
-        var bonus = Node<GuidePointNode>(level, "Bonus", -20, 20);
-        Guide(bonus);
-        var get = Node<GetBodyNode>(level, "GetTrailer", 0, 10 + n);
-        get.parkAre = Area(get.gameObject, "TrailerArea", "TrailerCenter");
-        get.endPosition1 = Go("TrailerEnd1", get.gameObject, 0, 0, 2);
-        get.endPosition2 = Go("TrailerEnd2", get.gameObject);
-        get.parkAre.gameObject.AddComponent<ConnectBodyToTruck>().body = Trailer(get.gameObject);
+        var bonus = Guide(Node<GuidePointNode>(level, "Bonus", -20, 20));
+        var get = Hitch(Node<GetBodyNode>(level, "GetTrailer", 0, 10 + n));
 
         var stop = Node<ParkCarNode>(level, "BusStop", 20, 20);
         stop.parckAre = Area(stop.gameObject, "StopArea", "StopCenter");
@@ -568,16 +518,13 @@ public static class Scenes
         stop.parckAre.gameObject.AddComponent<BusStop>().people = new[] { Go("Passenger1", stop.parckAre.gameObject, 4, 0, 1), Go("Passenger2", stop.parckAre.gameObject, 4, 0, -1) };
         stop.endPosition = Go("StopEnd", stop.gameObject);
 
-        var drop = Node<UnlockBodyNode>(level, "DropTrailer", 0, 40);
-        drop.parckAre = Area(drop.gameObject, "DropArea", "DropCenter");
-        drop.endPosition = Go("DropEnd", drop.gameObject);
+        var drop = Drop(Node<UnlockBodyNode>(level, "DropTrailer", 0, 40));
 
         var next = new List<MissionNode> { bonus, get };
         if (n == 1)
         {
             var tip = Node<TipNode>(level, "Tip", 0, -10);
             tip.tip = Panel(tip.gameObject, "TipPanel");
-            Label(tip.tip, "Text", "Drive into the green zone behind the trailer to hook it up. Tap to go on.");
             next.Insert(0, tip);
         }
         start.nextNodes = next.ToArray();
@@ -587,13 +534,34 @@ public static class Scenes
         return level;
     }
 
-    static void Guide(GuidePointNode node)
+    // Taking a trailer: its zone, which hooks the trailer on, and the two end marks.
+    static GetBodyNode Hitch(GetBodyNode get)
+    {
+        var g = get.gameObject;
+        get.parkAre = Area(g, "TrailerArea", "TrailerCenter");
+        get.endPosition1 = Go("TrailerEnd1", g, 0, 0, 2);
+        get.endPosition2 = Go("TrailerEnd2", g);
+        get.parkAre.gameObject.AddComponent<ConnectBodyToTruck>().body = Trailer(g);
+        return get;
+    }
+
+    // Dropping it: its zone and end mark.
+    static UnlockBodyNode Drop(UnlockBodyNode drop)
+    {
+        drop.parckAre = Area(drop.gameObject, "DropArea", "DropCenter");
+        drop.endPosition = Go("DropEnd", drop.gameObject);
+        return drop;
+    }
+
+    // A guide point: its trigger, its minimap point and its reward.
+    static GuidePointNode Guide(GuidePointNode node)
     {
         node.view = Go("View", node.gameObject);
         node.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         var point = node.gameObject.AddComponent<MiniPointInMap>();
         point.enabled = false;
         node.gameObject.AddComponent<GuideNodeReward>().MiniPointInMap = point;
+        return node;
     }
 
     // A trailer body (kinematic until hooked on) with its goods in the cargo trigger.
@@ -605,7 +573,6 @@ public static class Scenes
         joint.lowTwistLimit = new SoftJointLimit { limit = -30 };
         joint.highTwistLimit = new SoftJointLimit { limit = 30 };
         trailer.AddComponent<Trailer>();
-        trailer.AddComponent<BoxCollider>();
         var cargo = Trigger<GoodTriger>("Cargo", trailer);
         cargo.goods = new[] { Trigger<Rigidbody>("good", trailer, 0, 1, 1).transform, Trigger<Rigidbody>("good", trailer, 0, 1, -1).transform };
         return trailer;
@@ -620,8 +587,7 @@ public static class Scenes
         var places = new[] { new Vector3(0, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 40) };
         for (int i = 0; i < places.Length; i++)
         {
-            var guide = Node<GuidePointNode>(free, "Guide" + (i + 1), places[i].x, places[i].z);
-            Guide(guide);
+            var guide = Guide(Node<GuidePointNode>(free, "Guide" + (i + 1), places[i].x, places[i].z));
             if (previous == null) handle.firstNode = guide;
             else previous.nextNodes = new MissionNode[] { guide };
             previous = guide;
@@ -641,16 +607,8 @@ public static class Scenes
             point.savePosition = Go("TrailPosition", point.gameObject, 6, 0, 0);
             point.completePosition = Go("CompletePosition", point.gameObject, -6, 0, 0);
         }
-        var trailer = manager.trailerTemplate = Hidden(Go("MissionTrailer", model));
-        var get = trailer.AddComponent<GetBodyNode>();
-        get.parkAre = Area(trailer, "TrailerArea", "TrailerCenter");
-        get.endPosition1 = Go("TrailerEnd1", trailer, 0, 0, 2);
-        get.endPosition2 = Go("TrailerEnd2", trailer);
-        get.parkAre.gameObject.AddComponent<ConnectBodyToTruck>().body = Trailer(trailer);
-        var stop = manager.stopTemplate = Hidden(Go("MissionStop", model));
-        var drop = stop.AddComponent<UnlockBodyNode>();
-        drop.parckAre = Area(stop, "DropArea", "DropCenter");
-        drop.endPosition = Go("DropEnd", stop);
+        manager.trailerTemplate = Hitch(Hidden(Go("MissionTrailer", model)).AddComponent<GetBodyNode>()).gameObject;
+        manager.stopTemplate = Drop(Hidden(Go("MissionStop", model)).AddComponent<UnlockBodyNode>()).gameObject;
         return model;
     }
 
@@ -659,9 +617,7 @@ public static class Scenes
     {
         var bar = Panel(null, "ParkInfo");
         var info = bar.AddComponent<ParkInfo>();
-        info.barBg = Img(bar, "Background");
         info.bar = Img(bar, "Bar");
-        Label(bar, "Text", "Hold still...");
         return bar;
     }
 
@@ -683,7 +639,6 @@ public static class Scenes
     static GameObject RoadData(string name, bool is90)
     {
         var map = Go(name).AddComponent<Map>();
-        map.is90 = is90;
         var dirs = new[] { new Vector2(0, 1), new Vector2(1, 0), new Vector2(0, -1), new Vector2(-1, 0) };
         map.mapDatas = Enumerable.Range(0, 4).Select(i =>
         {
@@ -697,7 +652,6 @@ public static class Scenes
     {
         var panel = Panel(null, "DailyPanel");
         panel.AddComponent<Widget>();
-        Label(panel, "Text", "Daily reward: come back tomorrow for more coins!");
         return panel;
     }
 }

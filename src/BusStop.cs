@@ -10,14 +10,13 @@ using DG.Tweening;
 public class BusStop : MonoBehaviour {
 	public GameObject[] people = new GameObject[0];
 	public float walkTime = 0.5f;
-	public bool boarded;
+	bool boarded;
 
 	void ParkOK (GameObject target) {
 		if(boarded) return;
 		boarded = true;
 		float delay = 0;
 		foreach(GameObject man in people){
-			if(man==null || !man.activeSelf) continue;
 			GameObject m = man;
 			m.transform.DOMove(target.transform.position, walkTime).SetDelay(delay).OnComplete(() => m.SetActive(false));
 			delay += walkTime;

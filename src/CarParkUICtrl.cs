@@ -33,7 +33,7 @@ public class CarParkUICtrl : MonoBehaviour {
 	public Text rewardText;
 	public Text guideText;
 	public float showTime = 2;
-	public bool resultPaid;
+	bool resultPaid;
 	int infoShown;
 	int rewardShown;
 
@@ -44,58 +44,57 @@ public class CarParkUICtrl : MonoBehaviour {
 	}
 
 	public void OpenFail () {
-		Show(failPanel, true);
+		failPanel.SetActive(true);
 	}
 
 	public void OpenWin () {
-		Show(winPanel, true);
+		winPanel.SetActive(true);
 	}
 
 	public void OpenPause () {
-		Show(pausePanel, true);
+		pausePanel.SetActive(true);
 	}
 
 	public void ClosePause () {
-		Show(pausePanel, false);
+		pausePanel.SetActive(false);
 	}
 
 	public void OpenResult () {
-		Show(resultPanel, true);
+		resultPanel.SetActive(true);
 	}
 
 	public void SetWinInfo (int diamond, int exp, int guideExp, string diamondInfo, string expInfo, string guideInfo) {
-		SetText(winDiamond, diamond.ToString());
-		SetText(winExp, exp.ToString());
-		SetText(winGuideExp, guideExp.ToString());
-		SetText(winDiamondInfo, diamondInfo);
-		SetText(winExpInfo, expInfo);
-		SetText(winGuideInfo, guideInfo);
+		winDiamond.text = diamond.ToString();
+		winExp.text = exp.ToString();
+		winGuideExp.text = guideExp.ToString();
+		winDiamondInfo.text = diamondInfo;
+		winExpInfo.text = expInfo;
+		winGuideInfo.text = guideInfo;
 	}
 
 	// Shows the free-mode result and pays it once: diamonds, exp and cash.
 	public void SetResultInfo (int guides, int perGuide, int diamond, int exp, int money) {
-		SetText(resultGuides, "x"+guides);
-		SetText(resultPerGuide, "x"+perGuide);
-		SetText(resultTotal, diamond.ToString());
-		SetText(resultExp, exp.ToString());
-		SetText(resultMoney, money.ToString());
+		resultGuides.text = "x"+guides;
+		resultPerGuide.text = "x"+perGuide;
+		resultTotal.text = diamond.ToString();
+		resultExp.text = exp.ToString();
+		resultMoney.text = money.ToString();
 		if(resultPaid) return;
 		resultPaid = true;
 		Main.Sington().GetUserData().diamond += diamond;
 		Main.Sington().GetUserData().exp += exp;
-		if(money>0)
-			Main.EarnMoney(money, false);
+		Main.EarnMoney(money, false);
 	}
 
 	public void ShowInfo (string message) {
-		SetText(infoText, message);
+		infoText.text = message;
 		int id = ++infoShown;
-		Show(infoPanel, true);
-		DOVirtual.DelayedCall(showTime, () => { if(id==infoShown) Show(infoPanel, false); }, true);
+		infoPanel.SetActive(true);
+		DOVirtual.DelayedCall(showTime, () => { if(id==infoShown) infoPanel.SetActive(false); }, true);
 	}
 
 	public void FreashGoodData (string text) {
-		SetText(goodText, text);
+		goodText.text = text;
 	}
 
 	public void ShowExpReward (int exp) {
@@ -107,21 +106,11 @@ public class CarParkUICtrl : MonoBehaviour {
 	}
 
 	void ShowReward (string reward, string guides) {
-		SetText(rewardText, reward);
+		rewardText.text = reward;
 		if(guides!=null)
-			SetText(guideText, guides);
+			guideText.text = guides;
 		int id = ++rewardShown;
-		Show(rewardPanel, true);
-		DOVirtual.DelayedCall(showTime, () => { if(id==rewardShown) Show(rewardPanel, false); }, true);
-	}
-
-	static void Show (GameObject panel, bool show) {
-		if(panel!=null)
-			panel.SetActive(show);
-	}
-
-	static void SetText (Text text, string value) {
-		if(text!=null)
-			text.text = value;
+		rewardPanel.SetActive(true);
+		DOVirtual.DelayedCall(showTime, () => { if(id==rewardShown) rewardPanel.SetActive(false); }, true);
 	}
 }

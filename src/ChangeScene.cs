@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// StartChange fades the screen out through FadeEffect and loads the scene at full black; without a
-/// FadeEffect it loads at once.
+/// StartChange fades the screen out through FadeEffect and loads the scene at full black.
 /// </summary>
 public class ChangeScene : MonoBehaviour
 {
@@ -11,11 +10,6 @@ public class ChangeScene : MonoBehaviour
 
     public static void StartChange(string scene)
     {
-        if (FadeEffect.fadeEffect == null)
-        {
-            Application.LoadLevel(scene);
-            return;
-        }
         GameObject changer = new GameObject("ChangeScene");
         DontDestroyOnLoad(changer);
         changer.AddComponent<ChangeScene>().sceneName = scene;

@@ -268,7 +268,7 @@ public class DayTimeData
     }
 
     /// <summary>
-    /// Adds a key, replacing the one already at that exact time; a missing curve is made.
+    /// Adds a key, replacing the one already at that exact time.
     /// </summary>
     public static void AnimationCurveAddKey(ref AnimationCurve curve, float time, float value)
     {
@@ -278,10 +278,6 @@ public class DayTimeData
 
     public static void AnimationCurveDeleteKey(ref AnimationCurve curve, float time)
     {
-        if (curve == null)
-        {
-            curve = new AnimationCurve();
-        }
         Keyframe[] keys = curve.keys;
         for (int i = keys.Length - 1; i >= 0; i--)
         {

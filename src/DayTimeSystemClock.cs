@@ -9,11 +9,6 @@ public class DayTimeSystemClock : MonoBehaviour
 {
     private static DayTimeSystemClock sington;
 
-    void Awake()
-    {
-        sington = this;
-    }
-
     /// <summary>
     /// The clock in the scene, or null when there is none.
     /// </summary>

@@ -38,43 +38,26 @@ public class Garage : MonoBehaviour
         FreashPage(null);
     }
 
-    void OnDestroy()
-    {
-        if (garage == this)
-            garage = null;
-    }
-
     /// <summary>
     /// Rebuilds the rows and cells of the current car, e.g. after an offer unlocked something.
     /// </summary>
     void FreashPage(NotificationCenter.Notification note)
     {
-        if (cars.Count == 0)
-            return;
         for (int i = 0; i < viewRoots.Count; i++)
-        {
-            if (viewRoots[i] != null)
-                viewRoots[i].AddItems();
-        }
-        if (paintCells != null)
-            paintCells.CreatList(cars[nowCar].paint_list);
-        if (wheelCells != null)
-            wheelCells.CreatList(cars[nowCar].wheel_list);
+            viewRoots[i].AddItems();
+        paintCells.CreatList(cars[nowCar].paint_list);
+        wheelCells.CreatList(cars[nowCar].wheel_list);
     }
 
     static GDEItemData ItemOf(NotificationCenter.Notification note)
     {
         ItemView view = note.sender as ItemView;
-        if (view != null)
-            return view._data;
-        ItemBuyButton button = note.sender as ItemBuyButton;
-        return button != null ? button.data : null;
+        return view != null ? view._data : ((ItemBuyButton)note.sender).data;
     }
 
     void ChangeColor(NotificationCenter.Notification note)
     {
         GDEItemData item = ItemOf(note);
-        if (item == null) return;
         cars[nowCar].temppaint = item;
         if (item.isunlcok) cars[nowCar].nowpaint = item;
         TellBus(item, "FreashPartyBusSurface_Temp_Color");
@@ -83,7 +66,6 @@ public class Garage : MonoBehaviour
     void ChangeWheel(NotificationCenter.Notification note)
     {
         GDEItemData item = ItemOf(note);
-        if (item == null) return;
         cars[nowCar].tempwheel = item;
         if (item.isunlcok) cars[nowCar].nowwheel = item;
         TellBus(item, "FreashPartyBusSurface_Temp_Wheel");
@@ -92,7 +74,6 @@ public class Garage : MonoBehaviour
     void ChangeImage(NotificationCenter.Notification note)
     {
         GDEItemData item = ItemOf(note);
-        if (item == null) return;
         cars[nowCar].tempimage = item;
         if (item.isunlcok) cars[nowCar].nowimage = item;
         TellBus(item, "FreashPartyBusSurface_Temp_Image");
@@ -104,7 +85,7 @@ public class Garage : MonoBehaviour
     void ChangeBoard(NotificationCenter.Notification note)
     {
         GDEItemData item = ItemOf(note);
-        if (item != null && item.isunlcok)
+        if (item.isunlcok)
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
     }
 

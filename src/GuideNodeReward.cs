@@ -6,16 +6,11 @@ using UnityEngine;
 /// </summary>
 public class GuideNodeReward : MonoBehaviour {
 	public MiniPointInMap MiniPointInMap;
-	public bool rewarded;
-
-	void Awake () {
-		if(MiniPointInMap==null)
-			MiniPointInMap = GetComponent<MiniPointInMap>();
-	}
+	bool rewarded;
 
 	void OnTriggerEnter (Collider other) {
 		// The node enables this component while it runs.
-		if(!enabled || rewarded || other.gameObject.name!="ParkCube" || CarParkGameRule.single==null)
+		if(!enabled || rewarded || other.gameObject.name!="ParkCube")
 			return;
 		rewarded = true;
 		if(ModeInfo.GetSington().IsInCareerMode())

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A message window: OK sends okMethod to the target (and posts the notification given to the long
-/// form); a notice with onlyOk hides the cancel button.
+/// form); a notice with onlyOk hides the cancel button, which only closes it.
 /// </summary>
 public class InfoWindowsCtrl : MonoBehaviour
 {
@@ -19,8 +19,6 @@ public class InfoWindowsCtrl : MonoBehaviour
     void Awake()
     {
         instance = this;
-        if (window == null)
-            window = gameObject;
     }
 
     public static void AddInfo(GameObject target, string message, string okMethod)
@@ -30,25 +28,20 @@ public class InfoWindowsCtrl : MonoBehaviour
 
     public static void AddInfo(GameObject target, string message, string okMethod, bool onlyOk, string notification)
     {
-        if (instance == null)
-        {
-            Debug.LogWarning("No InfoWindowsCtrl in the scene");
-            return;
-        }
         instance.target = target;
         instance.okMethod = okMethod;
         instance.notification = notification;
-        if (instance.infoText != null) instance.infoText.text = message;
-        if (instance.cancelButton != null) instance.cancelButton.SetActive(!onlyOk);
+        instance.infoText.text = message;
+        instance.cancelButton.SetActive(!onlyOk);
         instance.window.SetActive(true);
     }
 
     public void OnOk()
     {
         window.SetActive(false);
-        if (target != null && !string.IsNullOrEmpty(okMethod))
+        if (okMethod != "")
             target.SendMessage(okMethod, SendMessageOptions.DontRequireReceiver);
-        if (!string.IsNullOrEmpty(notification))
+        if (notification != "")
             NotificationCenter.DefaultCenter.PostNotification(this, notification);
     }
 

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 public static class ListExtensions
 {
     /// <summary>
-    /// Index of the element in the list, -1 when it is absent (or the list is null).
+    /// Index of the element in the list, -1 when it is absent.
     /// </summary>
     public static int GetElementIndex<T>(this List<T> list, T element)
     {
-        return list == null ? -1 : list.IndexOf(element);
+        return list.IndexOf(element);
     }
 }

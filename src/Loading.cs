@@ -3,21 +3,15 @@ using System.Collections;
 
 /// <summary>
 /// LoadScene opens the loading scene; its Loading then loads the target scene after a short wait
-/// (unscaled), with progress going from 0 to 1 for the loading animation, and time back at normal speed.
+/// (unscaled), with time back at normal speed.
 /// </summary>
 public class Loading : MonoBehaviour
 {
     static string targetScene;
     public float minTime = 0.5f;
-    public float progress;
 
     public static void LoadScene(string target, string loadingScene)
     {
-        if (string.IsNullOrEmpty(loadingScene))
-        {
-            Application.LoadLevel(target);
-            return;
-        }
         targetScene = target;
         Application.LoadLevel(loadingScene);
     }
@@ -35,11 +29,7 @@ public class Loading : MonoBehaviour
     IEnumerator LoadTarget(string target)
     {
         for (float t = 0; t < minTime; t += Time.unscaledDeltaTime)
-        {
-            progress = t / minTime;
             yield return null;
-        }
-        progress = 1;
         Application.LoadLevel(target);
     }
 }

@@ -5,24 +5,15 @@ using UnityEngine;
 /// "AddToAnotherMap", and its marker (inMiniMapUI) follows this object on the map.
 /// </summary>
 public class MiniPointInMap : MonoBehaviour {
-	public GameObject pointUI;
 	public GameObject inMiniMapUI;
-	public MiniMap map;
-	bool observing;
+	MiniMap map;
 
 	void OnEnable () {
-		if(!observing){
-			observing = true;
-			NotificationCenter.DefaultCenter.AddObserver(this, "AddToAnotherMap");
-		}
+		NotificationCenter.DefaultCenter.AddObserver(this, "AddToAnotherMap");
 		AddToMap();
 	}
 
 	void OnDisable () {
-		RemoveFromMap();
-	}
-
-	void OnDestroy () {
 		RemoveFromMap();
 	}
 
@@ -31,7 +22,7 @@ public class MiniPointInMap : MonoBehaviour {
 			AddToMap();
 	}
 
-	public void AddToMap () {
+	void AddToMap () {
 		MiniMap target = MiniMap.single;
 		if(target==null){
 			target = FindObjectOfType<MiniMap>();
@@ -42,7 +33,7 @@ public class MiniPointInMap : MonoBehaviour {
 		RemoveFromMap();
 		map = target;
 		map.points.Add(this);
-		inMiniMapUI = map.AddMarker(pointUI, transform.position, name+"_MapPoint");
+		inMiniMapUI = map.AddMarker(null, transform.position, name+"_MapPoint");
 	}
 
 	void RemoveFromMap () {

@@ -15,13 +15,9 @@ public class MissionHandle : MonoBehaviour {
 	public string levelFile;
 
 	void Start () {
-		MissionNode[] nodes = GetComponentsInChildren<MissionNode>(true);
-		for(int i=0;i<nodes.Length;i++)
-			nodes[i].MissionInit();
-		if(firstNode==null && nodes.Length>0)
-			firstNode = nodes[0];
-		if(firstNode!=null)
-			firstNode.MissionStart();
+		foreach(MissionNode node in GetComponentsInChildren<MissionNode>(true))
+			node.MissionInit();
+		firstNode.MissionStart();
 	}
 
 	public string LevelPath () {
@@ -35,8 +31,8 @@ public class MissionHandle : MonoBehaviour {
 		foreach(MissionNode node in GetComponentsInChildren<MissionNode>(true)){
 			List<string> next = new List<string>();
 			foreach(MissionNode n in node.nextNodes)
-				if(n!=null) next.Add(NodeName(n));
-			sb.Append(node.GetType().Name).Append('|').Append(NodeName(node)).Append('|')
+				next.Add(n.nodeName);
+			sb.Append(node.GetType().Name).Append('|').Append(node.nodeName).Append('|')
 				.Append(V(node.transform.position)).Append('|').Append(V(node.transform.eulerAngles)).Append('|')
 				.Append(string.Join(",", next.ToArray())).Append('\n');
 		}
@@ -55,42 +51,28 @@ public class MissionHandle : MonoBehaviour {
 		}
 		Dictionary<string, MissionNode> nodes = new Dictionary<string, MissionNode>();
 		foreach(MissionNode node in GetComponentsInChildren<MissionNode>(true))
-			nodes[NodeName(node)] = node;
+			nodes[node.nodeName] = node;
 		List<string[]> lines = new List<string[]>();
 		foreach(string line in File.ReadAllLines(path)){
 			string[] f = line.Split('|');
-			if(f.Length<5) continue;
 			lines.Add(f);
 			MissionNode node;
-			if(!nodes.TryGetValue(f[1], out node) || node.GetType().Name!=f[0]){
-				Type type = Type.GetType(f[0]);
-				if(type==null || !typeof(MissionNode).IsAssignableFrom(type)){
-					Debug.LogError("Unknown node type "+f[0]);
-					continue;
-				}
+			if(!nodes.TryGetValue(f[1], out node)){
 				GameObject go = new GameObject(f[1]);
 				go.transform.SetParent(transform, false);
-				node = (MissionNode)go.AddComponent(type);
+				node = (MissionNode)go.AddComponent(Type.GetType(f[0]));
+				node.nodeName = f[1];
 				nodes[f[1]] = node;
 			}
-			node.nodeName = f[1];
 			node.transform.position = P(f[2]);
 			node.transform.eulerAngles = P(f[3]);
 		}
 		foreach(string[] f in lines){
-			MissionNode node;
-			if(!nodes.TryGetValue(f[1], out node)) continue;
 			List<MissionNode> next = new List<MissionNode>();
-			foreach(string n in f[4].Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries)){
-				MissionNode nextNode;
-				if(nodes.TryGetValue(n, out nextNode)) next.Add(nextNode);
-			}
-			node.nextNodes = next.ToArray();
+			foreach(string n in f[4].Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries))
+				next.Add(nodes[n]);
+			nodes[f[1]].nextNodes = next.ToArray();
 		}
-	}
-
-	static string NodeName (MissionNode node) {
-		return string.IsNullOrEmpty(node.nodeName) ? node.name : node.nodeName;
 	}
 
 	static string V (Vector3 v) {

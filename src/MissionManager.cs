@@ -31,30 +31,18 @@ public class MissionManager : MonoBehaviour
 	/// </summary>
 	public void StartMissionMode()
 	{
-		single = this;
-		if (stopPoint != null)
-		{
-			stopPoint.SetActive(false);
-		}
-		if (CarInfo.GetSingle().PreIsSave && PlayerPrefs.HasKey("MissionCar_x"))
+		if (CarInfo.GetSingle().PreIsSave)
 		{
 			Transform car = CarParkGameRule.single.userCar.transform;
 			car.position = new Vector3(PlayerPrefs.GetFloat("MissionCar_x"), PlayerPrefs.GetFloat("MissionCar_y"), PlayerPrefs.GetFloat("MissionCar_z"));
 			car.eulerAngles = new Vector3(0, PlayerPrefs.GetFloat("MissionCar_ry"), 0);
 		}
 		CarInfo.GetSingle().IsHaveLoader = false;
-		GDEMissionItemData mission = null;
 		if (CarInfo.GetSingle().IsHaveMission)
 		{
-			Main.Sington().GetGameDate().TryGetCustom(PlayerPrefs.GetString(missionKey, string.Empty), out mission);
-		}
-		if (mission != null)
-		{
+			GDEMissionItemData mission;
+			Main.Sington().GetGameDate().TryGetCustom(PlayerPrefs.GetString(missionKey), out mission);
 			StartMission(mission);
-		}
-		else
-		{
-			CarInfo.GetSingle().IsHaveMission = false;
 		}
 	}
 
@@ -63,14 +51,11 @@ public class MissionManager : MonoBehaviour
 	/// </summary>
 	public void StartMission(GDEMissionItemData mission)
 	{
-		ClearMissionObjects();
 		nowMission = mission;
 		PlayerPrefs.SetString(missionKey, mission.Key);
 		CarInfo.GetSingle().IsHaveMission = true;
-		MissionPoint start = FindPoint(mission.StartPoint) ?? enterMissionPoint;
-		MissionPoint target = FindPoint(mission.TargetPoint);
-		trailerPoint = PlaceCopy(trailerTemplate, start != null ? start.savePosition : null);
-		stopPoint = PlaceCopy(stopTemplate, target != null ? target.completePosition : null);
+		trailerPoint = PlaceCopy(trailerTemplate, FindPoint(mission.StartPoint).savePosition);
+		stopPoint = PlaceCopy(stopTemplate, FindPoint(mission.TargetPoint).completePosition);
 		trailerPoint.SetActive(true);
 		stopPoint.SetActive(false);
 		CarParkGameRule.single.Addnavigation(trailerPoint);
@@ -90,25 +75,7 @@ public class MissionManager : MonoBehaviour
 
 	static GameObject PlaceCopy(GameObject template, GameObject place)
 	{
-		GameObject copy = Instantiate(template);
-		if (place != null)
-		{
-			copy.transform.position = place.transform.position;
-			copy.transform.rotation = place.transform.rotation;
-		}
-		return copy;
-	}
-
-	void ClearMissionObjects()
-	{
-		if (trailerPoint != null)
-		{
-			Destroy(trailerPoint);
-		}
-		if (stopPoint != null)
-		{
-			Destroy(stopPoint);
-		}
+		return (GameObject)Instantiate(template, place.transform.position, place.transform.rotation);
 	}
 
 	public void SaveCarPosition()
@@ -118,11 +85,7 @@ public class MissionManager : MonoBehaviour
 
 	public void SaveTrailerPosition()
 	{
-		Rigidbody body = CarParkGameRule.single.userCarPartyBus.nowConnetBody;
-		if (body != null)
-		{
-			SavePose("MissionTrailer", body.transform);
-		}
+		SavePose("MissionTrailer", CarParkGameRule.single.userCarPartyBus.nowConnetBody.transform);
 	}
 
 	static void SavePose(string key, Transform target)
@@ -138,16 +101,12 @@ public class MissionManager : MonoBehaviour
 	/// </summary>
 	public void CompleteMission()
 	{
-		if (nowMission == null)
-		{
-			return;
-		}
 		Main.EarnMoney(nowMission.Reward);
 		nowMission = null;
 		PlayerPrefs.DeleteKey(missionKey);
 		CarInfo.GetSingle().IsHaveMission = false;
 		CarInfo.GetSingle().IsHaveLoader = false;
-		CarParkGameRule.single.userCarPartyBus.nowConnetBody = null;
-		ClearMissionObjects();
+		// The stop removes itself (UnlockBodyNode).
+		Destroy(trailerPoint);
 	}
 }

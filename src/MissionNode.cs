@@ -33,9 +33,7 @@ public class MissionNode : MonoBehaviour {
 	}
 
 	public void StartNextNodes () {
-		for(int i=0;i<nextNodes.Length;i++){
-			if(nextNodes[i]!=null)
-				nextNodes[i].MissionStart();
-		}
+		for(int i=0;i<nextNodes.Length;i++)
+			nextNodes[i].MissionStart();
 	}
 }

@@ -15,7 +15,7 @@ public class MissionUIManager : MonoBehaviour
 	public Text titleText;
 	public Transform listRoot;
 	public GameObject itemTemplate;
-	public List<GDEMissionItemData> missions = new List<GDEMissionItemData>();
+	List<GDEMissionItemData> missions = new List<GDEMissionItemData>();
 	List<GameObject> items = new List<GameObject>();
 
 	void Awake()
@@ -24,8 +24,7 @@ public class MissionUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the panel with the missions of the GDEMissionPointData whose key or FactoryName is
-	/// pointName, or closes it.
+	/// Opens the panel with the missions of the GDEMissionPointData keyed pointName, or closes it.
 	/// </summary>
 	public void OpenMissionPanel(bool open, string pointName)
 	{
@@ -42,13 +41,10 @@ public class MissionUIManager : MonoBehaviour
 		}
 		foreach (GDEMissionPointData point in GDEDataExtensions.GetDataList<GDEMissionPointData>())
 		{
-			if ((point.Key == pointName || point.FactoryName == pointName) && point.MissionItems != null)
+			if (point.Key == pointName)
 			{
 				missions.AddRange(point.MissionItems);
-				if (titleText != null)
-				{
-					titleText.text = point.FactoryName;
-				}
+				titleText.text = point.FactoryName;
 			}
 		}
 		for (int i = 0; i < missions.Count; i++)
@@ -69,11 +65,6 @@ public class MissionUIManager : MonoBehaviour
 	public void TakeMission(int index)
 	{
 		MissionManager.single.StartMission(missions[index]);
-		OpenMissionPanel(false, null);
-	}
-
-	public void ClosePanel()
-	{
 		OpenMissionPanel(false, null);
 	}
 }

@@ -23,9 +23,6 @@ public class OilAdder
 	{
 		GDECarData car;
 		Main.Sington().GetGameDate().TryGetCustom(Main.Sington().GetUserData().nowcar, out car);
-		if (car != null)
-		{
-			car.oilCarNow = car.oilStart;
-		}
+		car.oilCarNow = car.oilStart;
 	}
 }

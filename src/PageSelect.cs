@@ -13,11 +13,6 @@ public class PageSelect : MonoBehaviour
         ChangePage(nowPage + 1);
     }
 
-    public void LastPage()
-    {
-        ChangePage(nowPage - 1);
-    }
-
     public void ChangePage(int page)
     {
         nowPage = Mathf.Clamp(page, 0, Mathf.Max(0, maxPage - 1));

@@ -16,12 +16,6 @@ public class SavePoint : MonoBehaviour
 	}
 
 	public PointnfoClass pointInfo = new PointnfoClass();
-	/// <summary>
-	/// The park bar (a ParkInfo); read from Resources at parkinfoPath when unset.
-	/// </summary>
-	public GameObject parkinfo;
-	public string parkinfoPath = "ParkInfo";
-	public ParkInfo bar;
 	Transform car;
 	bool used;
 
@@ -59,12 +53,8 @@ public class SavePoint : MonoBehaviour
 				MissionManager.single.SaveCarPosition();
 				CarInfo.GetSingle().PreIsSave = true;
 			}
-			if (parkinfo == null)
-			{
-				parkinfo = Resources.Load<GameObject>(parkinfoPath);
-			}
-			bar = Instantiate(parkinfo).GetComponent<ParkInfo>();
-			bar.SetBarBg(pointInfo);
+			// The park bar, as ParkArea shows it.
+			Instantiate(Resources.Load<GameObject>("ParkInfo")).GetComponent<ParkInfo>().SetBarBg(pointInfo);
 		}
 	}
 }

@@ -13,8 +13,6 @@ public class SelectType1 : PageSelect
 
     void Update()
     {
-        if (content == null)
-            return;
         int count = 0;
         for (int i = 0; i < content.childCount; i++)
         {

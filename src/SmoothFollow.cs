@@ -23,12 +23,7 @@ public class SmoothFollow : MonoBehaviour {
 	}
 
 	public void ChangeCameraByName (string cameraName, bool immediately) {
-		SmoothFollowData data = GetData(cameraName);
-		if(data==null){
-			Debug.LogWarning("No camera preset "+cameraName);
-			return;
-		}
-		nowFollowData = data;
+		nowFollowData = GetData(cameraName);
 		if(immediately){
 			snap = true;
 			LateUpdate();
@@ -40,25 +35,19 @@ public class SmoothFollow : MonoBehaviour {
 		snap = true;
 	}
 
-	// A copy of data replaces the preset of the same name (or is added), following newTarget.
+	// A copy of data replaces the preset of the same name, following newTarget.
 	public void OverrideCamera (SmoothFollowData data, Transform newTarget) {
-		if(data==null) return;
 		SmoothFollowData copy = data.Copy();
 		copy.target = newTarget;
 		int index = followDatas.FindIndex(d => d.name==copy.name);
-		if(index<0){
-			followDatas.Add(copy);
-		}else{
-			if(nowFollowData==followDatas[index])
-				nowFollowData = copy;
-			followDatas[index] = copy;
-		}
+		if(nowFollowData==followDatas[index])
+			nowFollowData = copy;
+		followDatas[index] = copy;
 	}
 
 	void LateUpdate () {
-		if(nowFollowData==null && followDatas.Count>0)
+		if(nowFollowData==null)
 			nowFollowData = followDatas[0];
-		if(nowFollowData==null) return;
 		Transform follow = nowFollowData.target!=null ? nowFollowData.target : target;
 		if(follow==null) return;
 		Quaternion rotation = Quaternion.Euler(0, follow.eulerAngles.y, 0)*Quaternion.Euler(nowFollowData.angleOffset);

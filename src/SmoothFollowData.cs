@@ -16,9 +16,6 @@ public class SmoothFollowData {
 	// Optional own target (set by SmoothFollow.OverrideCamera); null follows the camera's target.
 	public Transform target;
 
-	public SmoothFollowData () {
-	}
-
 	public SmoothFollowData (string name, float distance, float height, Vector3 angleOffset, float lookHeight = 1, float lookAhead = 0) {
 		this.name = name;
 		this.distance = distance;

@@ -8,16 +8,10 @@ using System.Collections.Generic;
 /// </summary>
 public static class SpecialOfferTime
 {
-    static string Format(float seconds)
-    {
-        int total = seconds > 0 ? (int)seconds : 0;
-        return string.Format("{0:00}:{1:00}:{2:00}", total / 3600, total / 60 % 60, total % 60);
-    }
-
     public static void SetTime(Text text, float seconds)
     {
-        if (text != null)
-            text.text = Format(seconds);
+        int total = seconds > 0 ? (int)seconds : 0;
+        text.text = string.Format("{0:00}:{1:00}:{2:00}", total / 3600, total / 60 % 60, total % 60);
     }
 
     public static void SetTime(List<Text> texts, float seconds)

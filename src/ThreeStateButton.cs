@@ -2,13 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A tab button with a normal, a chosen and a disabled look (icons in that order).
+/// A tab button with a normal and a chosen look (icons in that order).
 /// </summary>
 public class ThreeStateButton : MonoBehaviour
 {
-    public const int Normal = 0, Choosed = 1, Disabled = 2;
+    public const int Normal = 0, Choosed = 1;
 
-    public Sprite[] icons = new Sprite[3];
+    public Sprite[] icons = new Sprite[2];
     public int state = Normal;
 
     public bool IsChoosed
@@ -20,7 +20,7 @@ public class ThreeStateButton : MonoBehaviour
     {
         state = newState;
         Image image = GetComponent<Image>();
-        if (image != null && icons != null && newState < icons.Length && icons[newState] != null)
+        if (image != null)
             image.sprite = icons[newState];
     }
 }

@@ -13,19 +13,13 @@ public class TimeSystem : MonoBehaviour
 	static TimeSystem single;
 
 	/// <summary>
-	/// The scene's clock; made on first use on a new object kept across scene loads.
+	/// The scene's clock.
 	/// </summary>
 	public static TimeSystem GetSingle()
 	{
 		if (single == null)
 		{
 			single = FindObjectOfType<TimeSystem>();
-			if (single == null)
-			{
-				GameObject go = new GameObject("TimeSystem");
-				DontDestroyOnLoad(go);
-				single = go.AddComponent<TimeSystem>();
-			}
 		}
 		return single;
 	}

@@ -3,37 +3,27 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 /// <summary>
-/// The menu's top bar: shows the money and diamonds and opens the shop on one of its pages.
+/// The menu's top bar: shows the money and diamonds and opens the shop on its cash page.
 /// </summary>
 public class TopBarW : MonoBehaviour
 {
     public Text moneyText, diamondText;
-    // The shop panel's UITween name; pages[i] is shown while pageButtons[i] is chosen.
-    public string shopTweenName = "Shop";
+    // The shop's pages, the cash page first; pages[i] is shown while pageButtons[i] is chosen.
     public List<GameObject> pages = new List<GameObject>();
     public List<ThreeStateButton> pageButtons = new List<ThreeStateButton>();
-    public int cashPage = 0;
 
     void Update()
     {
-        if (moneyText != null) moneyText.text = "" + Main.Sington().GetUserData().money;
-        if (diamondText != null) diamondText.text = "" + Main.Sington().GetUserData().diamond;
+        moneyText.text = Main.Sington().GetUserData().money.ToString();
+        diamondText.text = Main.Sington().GetUserData().diamond.ToString();
     }
 
     public void OnCashClick()
     {
-        ShowPage(cashPage);
-    }
-
-    public void ShowPage(int page)
-    {
-        UITween.ShowTween(shopTweenName);
+        UITween.ShowTween("Shop");
         for (int i = 0; i < pages.Count; i++)
-            UnlockTypePanel.ToggleOjectActive(pages[i], i == page);
+            pages[i].SetActive(i == 0);
         for (int i = 0; i < pageButtons.Count; i++)
-        {
-            if (pageButtons[i] != null)
-                pageButtons[i].ChangeTo(i == page ? ThreeStateButton.Choosed : ThreeStateButton.Normal);
-        }
+            pageButtons[i].ChangeTo(i == 0 ? ThreeStateButton.Choosed : ThreeStateButton.Normal);
     }
 }

@@ -38,9 +38,7 @@ public class TrafficNavigation : MonoBehaviour
 	[System.Serializable]
 	public class TargetNavigation
 	{
-		public Transform from;
 		public Transform to;
-		public NavigationOption option;
 		public List<Vector3> path = new List<Vector3>();
 		public MapNavigation mapNavigation = new MapNavigation();
 	}
@@ -76,14 +74,9 @@ public class TrafficNavigation : MonoBehaviour
 	public TargetNavigation AddNavigation(Transform from, Transform to, NavigationOption option)
 	{
 		TargetNavigation navigation = new TargetNavigation();
-		navigation.from = from;
 		navigation.to = to;
-		navigation.option = option;
 		navigation.path = FindPath(from.position, to.position);
-		if (option == NavigationOption.Map && mapNavigationPathConfigure.map != null)
-		{
-			DrawOnMap(navigation, mapNavigationPathConfigure.map);
-		}
+		DrawOnMap(navigation, mapNavigationPathConfigure.map);
 		targetNavigationList.Add(navigation);
 		return navigation;
 	}
@@ -110,7 +103,7 @@ public class TrafficNavigation : MonoBehaviour
 	/// from, the road's control points of the shortest way (Dijkstra over the road graph), then to.
 	/// When no road joins the two nearest control points, the way goes straight to the last one.
 	/// </summary>
-	public List<Vector3> FindPath(Vector3 from, Vector3 to)
+	List<Vector3> FindPath(Vector3 from, Vector3 to)
 	{
 		List<Vector3> nodes = new List<Vector3>();
 		List<CurvySpline> owners = new List<CurvySpline>();

@@ -9,30 +9,21 @@ public class UITween : MonoBehaviour
 {
     static List<UITween> all = new List<UITween>();
 
-    // Empty takes the object's name.
-    public string tweenName;
     public float duration = 0.3f;
 
     float scale = 1, goal = 1;
 
     void Awake()
     {
-        if (string.IsNullOrEmpty(tweenName))
-            tweenName = name;
         scale = goal = transform.localScale.x;
         all.Add(this);
-    }
-
-    void OnDestroy()
-    {
-        all.Remove(this);
     }
 
     void Update()
     {
         if (scale == goal)
             return;
-        scale = duration > 0 ? Mathf.MoveTowards(scale, goal, Time.unscaledDeltaTime / duration) : goal;
+        scale = Mathf.MoveTowards(scale, goal, Time.unscaledDeltaTime / duration);
         transform.localScale = Vector3.one * scale;
     }
 
@@ -51,7 +42,7 @@ public class UITween : MonoBehaviour
         all.RemoveAll(t => t == null);
         for (int i = 0; i < all.Count; i++)
         {
-            if (all[i].tweenName == tweenName)
+            if (all[i].name == tweenName)
                 all[i].Set(target, atOnce);
         }
     }
@@ -61,7 +52,7 @@ public class UITween : MonoBehaviour
     public static void SetTweenTarget(string tweenName) { ForName(tweenName, 1, true); }
     public static void SetTweenHide(string tweenName) { ForName(tweenName, 0, true); }
 
-    public void SetUIHideByName() { SetTweenHide(tweenName); }
-    public void ShowAllThisName() { ShowTween(tweenName); }
-    public void HideAllThisName() { HideTween(tweenName); }
+    public void SetUIHideByName() { SetTweenHide(name); }
+    public void ShowAllThisName() { ShowTween(name); }
+    public void HideAllThisName() { HideTween(name); }
 }

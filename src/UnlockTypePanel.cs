@@ -11,7 +11,6 @@ using GameDataEditor;
 public class UnlockTypePanel : SDKComponent
 {
     public Text priceText;
-    public GameObject buyButton;
 
     GDEUnLockItemData unlockItem;
     Action onSuccess;
@@ -23,22 +22,18 @@ public class UnlockTypePanel : SDKComponent
     {
         unlockItem = item;
         onSuccess = onBuySuccess;
-        if (priceText != null)
-            priceText.text = item != null ? item.usd : "";
-        ToggleOjectActive(buyButton, item != null);
+        priceText.text = item.usd;
         ToggleOjectActive(gameObject, show);
     }
 
     public void OnBuyClick()
     {
-        if (unlockItem != null)
-            SDKManager.Instance().BillItem(this, unlockItem.Key);
+        SDKManager.Instance().BillItem(this, unlockItem.Key);
     }
 
     public override void BuySucceeded()
     {
-        if (onSuccess != null)
-            onSuccess();
+        onSuccess();
     }
 
     public static void ToggleOjectActive(GameObject target, bool flag)
@@ -54,14 +49,11 @@ public class UnlockTypePanel : SDKComponent
     }
 
     /// <summary>
-    /// "$0.99" gives 0.99; an empty or unreadable price gives 0.
+    /// "$0.99" gives 0.99.
     /// </summary>
     public static float GetUsdPriceValue(string usd)
     {
-        float value;
-        if (string.IsNullOrEmpty(usd))
-            return 0;
-        return float.TryParse(usd.Replace("$", "").Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
+        return float.Parse(usd.Replace("$", ""), CultureInfo.InvariantCulture);
     }
 
     public static Sprite GetIcon(string iconName)

@@ -14,68 +14,48 @@ public class WatchAdToUnlockItem : SDKComponent
     public Text priceText;
     public GameObject noAdDialog;
 
-    GameObject target, watchTarget;
+    GameObject target;
     string buyMethod, watchMethod;
 
     void Awake()
     {
         instance = this;
-        if (window == null)
-            window = gameObject;
     }
 
     public static void AddInfo(GameObject target, string message, string price, string buyMethod, string watchMethod)
     {
-        if (instance == null)
-        {
-            Debug.LogWarning("No WatchAdToUnlockItem in the scene");
-            return;
-        }
         instance.target = target;
         instance.buyMethod = buyMethod;
         instance.watchMethod = watchMethod;
-        if (instance.infoText != null) instance.infoText.text = message;
-        if (instance.priceText != null) instance.priceText.text = price;
+        instance.infoText.text = message;
+        instance.priceText.text = price;
         instance.window.SetActive(true);
     }
 
     public static void CloseInfo()
     {
-        if (instance != null && instance.window.activeSelf)
-            instance.window.SetActive(false);
+        instance.window.SetActive(false);
     }
 
     public void OnBuyClick()
     {
-        GameObject buyer = target;
         CloseInfo();
-        if (buyer != null)
-            buyer.SendMessage(buyMethod, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage(buyMethod, SendMessageOptions.DontRequireReceiver);
     }
 
     public void OnWatchClick()
     {
         if (!SDKManager.Instance().IsRewardAdReady())
         {
-            if (noAdDialog != null)
-                noAdDialog.SetActive(true);
+            noAdDialog.SetActive(true);
             return;
         }
-        watchTarget = target;
         SDKManager.Instance().WatchRewardAd(this);
-    }
-
-    public void OnCloseClick()
-    {
-        CloseInfo();
     }
 
     public override void OnRewardAdCompleted()
     {
-        GameObject watcher = watchTarget;
-        watchTarget = null;
         CloseInfo();
-        if (watcher != null)
-            watcher.SendMessage(watchMethod, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage(watchMethod, SendMessageOptions.DontRequireReceiver);
     }
 }

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using DarkTonic.MasterAudio;
 using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
+/// <summary>Jobs 6-8, 11, 12, 19 and 20: career level, trailer, losing, in-level controls, navigation, park wait bar, getting on and off.</summary>
 public class CareerLevelTests : World
 {
     static CarParkGameRule Rule => CarParkGameRule.single;
@@ -15,7 +15,6 @@ public class CareerLevelTests : World
     static GDEUserDataData User => Main.Sington().GetUserData();
     static string Txt(string path) => Find(path).GetComponent<Text>().text;
     static bool Shown(string path) => Find(path).transform.localScale == Vector3.one;
-    static int Played(string sound) => MasterAudio.PlayedSounds.Count(s => s == sound);
     static void Tap() { EngineHost.PressMouseButton(0); EngineHost.Frame(); }
 
     // Career level n (unlocked) started from its icon; level 1's first tip is tapped away.
@@ -71,6 +70,8 @@ public class CareerLevelTests : World
         Assert.Equal(new[] { "6", "x1    x6", "12" }, new[] { Txt("Win/Diamond"), Txt("Win/DiamondInfo"), Txt("Win/Exp") });
         Assert.Equal((16, 12, 2), (User.diamond, User.exp, Main.Sington().GetNowLevelData(2).nowStars));
     }
+
+    // ---------- job 7: trailer hook-up and release ----------
 
     [Fact]
     public void Trailer_JoinedAtTheHitchThenReleasedInItsZone()
@@ -137,6 +138,8 @@ public class CareerLevelTests : World
         EngineHost.Step(2);
         Assert.NotNull(Find("Canvas/Fail"));
     }
+
+    // ---------- job 11: in-level controls ----------
 
     [Fact]
     public void PauseAndCameraButtons_SetTimeScalePanelAndStoredCamera()

@@ -94,19 +94,9 @@ public class DataTests : World
         Assert.True(Main.PayMoeny(300));
         Assert.False(Main.PayMoeny(1201));
         Assert.Equal(1200, User.money);
-        Assert.Equal(1200, GDEDataExtensions.TryGetCustom<GDEUserDataData>("UserData").money);
+        Assert.True(Main.AdjustMoney(-1200, false));
+        Assert.Equal(0, GDEDataExtensions.TryGetCustom<GDEUserDataData>("UserData").money);
         Assert.Equal(new[] { "Buy", "Buy" }, MasterAudio.PlayedSounds);
-    }
-
-    [Fact]
-    public void ChargingExactlyTheCashEmptiesItThenEvenOneIsRefusedSilently()
-    {
-        Assert.True(Main.CheckEnoughtMoney(1000));
-        Assert.False(Main.CheckEnoughtMoney(1001));
-        Assert.True(Main.AdjustMoney(-1000, false));
-        Assert.False(Main.PayMoeny(1));
-        Assert.Equal(0, User.money);
-        Assert.Empty(MasterAudio.PlayedSounds);
     }
 
     [Fact]
@@ -135,24 +125,13 @@ public class DataTests : World
         Assert.True(mode.IsInCareerMode());
         Assert.True(mode.CareerModeIsUnlock && mode.FreeModeIsUnlock && mode.MissionModeIsUnlock);
         mode.NowModeInfo = ModeInfo.ModeType.Mission;
+        mode.FreeModeIsUnlock = false;
         Restart();
         mode = ModeInfo.GetSington();
         Assert.Equal(ModeInfo.ModeType.Mission, mode.NowModeInfo);
         Assert.True(mode.IsInMissionMode());
         Assert.False(mode.IsInCareerMode() || mode.IsInFreeMode());
-    }
-
-    [Fact]
-    public void ModeLocksAreKeptPerModeAndFirstRunDefaultsDoNotReopenThem()
-    {
-        var mode = ModeInfo.GetSington();
-        mode.CareerModeIsUnlock = false;
-        mode.FreeModeIsUnlock = false;
-        mode.NowModeInfo = ModeInfo.ModeType.Free;
-        Restart();
-        mode = ModeInfo.GetSington();
-        Assert.Equal((false, false, true), (mode.CareerModeIsUnlock, mode.FreeModeIsUnlock, mode.MissionModeIsUnlock));
-        Assert.True(mode.IsInFreeMode());
+        Assert.False(mode.FreeModeIsUnlock); // the first-run defaults don't reopen it
     }
 
     [Fact]

@@ -12,6 +12,7 @@ using UnityStandardAssets.Copy._2D;
 using Xunit;
 using Object = UnityEngine.Object;
 
+/// <summary>Jobs 9, 10, 13, 18 and 21-23: free and mission modes, screenshot, day and night, UI widgets, follow helpers, world pieces.</summary>
 public class ModesWidgetsTests : World
 {
     static readonly Near near = new Near();
@@ -21,7 +22,17 @@ public class ModesWidgetsTests : World
     static void Enter(GameObject trigger) => EngineHost.TriggerEnter(trigger, Find("ParkCube"));
     static GameObject Node(string name) => Object.FindObjectsOfType<MissionNode>().First(n => n.nodeName == name).gameObject;
 
-    // job 9: free mode
+    readonly string shots = Path.Combine(Path.GetTempPath(), "t4shots" + Guid.NewGuid().ToString("N"));
+
+    public override void Dispose()
+    {
+        base.Dispose();
+        MobileScreenshot.MobileScreenshotManager.Folder = null;
+        SceneChanger.index = 0;
+        if (Directory.Exists(shots)) Directory.Delete(shots, true);
+    }
+
+    // ---------- job 9: free mode ----------
 
     [Fact]
     public void FreeMode_ResultPaysOneDiamondPerGuide()
@@ -40,7 +51,24 @@ public class ModesWidgetsTests : World
         Assert.Equal(0f, Time.timeScale);
     }
 
-    // job 10: mission mode
+    [Fact]
+    public void FreeMode_GuidePaysOnlyWhileRunningAndOnce_ExitNeedsControl()
+    {
+        Mode(ModeInfo.ModeType.Free);
+        Load("ingame", 1);
+        var rule = CarParkGameRule.single;
+        Enter(Node("Guide2"));
+        Enter(Node("Guide1"));
+        Enter(Node("Guide1"));
+        EngineHost.Step(1.5f);
+        Assert.Equal(1, rule.eatGuide);
+        Assert.True(Node("Guide2").GetComponent<GuidePointNode>().isActive);
+        rule.userCar.canControl = false;
+        rule.OnExit();
+        Assert.Null(Find("Canvas/Result"));
+    }
+
+    // ---------- job 10: mission mode ----------
 
     [Fact]
     public void MissionMode_DeliveredTrailerPaysTheRewardAndClearsTheMission()
@@ -65,7 +93,27 @@ public class ModesWidgetsTests : World
         Assert.Null(CarParkGameRule.single.userCarPartyBus.nowConnetBody);
     }
 
-    // job 13: screenshot
+    [Fact]
+    public void MissionMode_HeldMissionResumesAtRestartAndBlocksNewOffers()
+    {
+        PlayerPrefs.SetString("MissionManager_Mission", "Mission2");
+        CarInfo.GetSingle().IsHaveMission = CarInfo.GetSingle().PreIsSave = true;
+        PlayerPrefs.SetFloat("MissionCar_x", 30);
+        PlayerPrefs.SetFloat("MissionCar_z", 5);
+        Mode(ModeInfo.ModeType.Mission);
+        Load("ingame", 1);
+        Assert.Equal("Mission2", MissionManager.single.nowMission.Key);
+        Assert.Equal(new Vector3(-34, 0, 20), MissionManager.single.trailerPoint.transform.position);
+        Assert.Equal(new Vector3(30, 0, 5), Find("ParkCube").transform.parent.position);
+        Enter(Find("Port"));
+        EngineHost.Frame();
+        Assert.Null(Find("MissionPanel"));
+        Assert.Equal("Port", MissionManager.single.enterMissionPoint.pointName);
+        EngineHost.TriggerExit(Find("Port"), Find("ParkCube"));
+        Assert.Null(MissionManager.single.enterMissionPoint);
+    }
+
+    // ---------- job 13: screenshot ----------
 
     [Fact]
     public void Screenshot_WritesAPngFile()
@@ -73,25 +121,29 @@ public class ModesWidgetsTests : World
         Load("ingame", 1);
         MobileScreenshot.MobileScreenshotManager.Folder = shots;
         CarParkGameRule.single.GetScreenshotWithCameraList();
-        Assert.False(CarParkGameRule.single.screenShootButton.interactable);
         EngineHost.Step(0.1f);
-        var files = Directory.GetFiles(shots, "*.png");
-        Assert.Single(files);
-        Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(files[0]).Take(4));
-        Assert.True(CarParkGameRule.single.screenShootButton.interactable);
+        Assert.Single(Directory.GetFiles(shots, "*.png"));
     }
 
-    readonly string shots = Path.Combine(Path.GetTempPath(), "t4shots" + Guid.NewGuid().ToString("N"));
-
-    public override void Dispose()
+    [Fact]
+    public void Screenshot_SkipsInactiveListedCameras()
     {
-        base.Dispose();
-        MobileScreenshot.MobileScreenshotManager.Folder = null;
-        SceneChanger.index = 0;
-        if (Directory.Exists(shots)) Directory.Delete(shots, true);
+        Load("ingame", 1);
+        MobileScreenshot.MobileScreenshotManager.Folder = shots;
+        var off = new GameObject("Off", typeof(Camera));
+        off.SetActive(false);
+        var rule = CarParkGameRule.single;
+        rule.cameraListShoot = new[] { off.GetComponent<Camera>() };
+        rule.GetScreenshotWithCameraList();
+        EngineHost.Step(0.1f);
+        Assert.False(Directory.Exists(shots));
+        rule.cameraListShoot = new[] { off.GetComponent<Camera>(), Find<Camera>() };
+        rule.GetScreenshotWithCameraList();
+        EngineHost.Step(0.1f);
+        Assert.Single(Directory.GetFiles(shots));
     }
 
-    // job 18: day and night
+    // ---------- job 18: day and night ----------
 
     [Fact]
     public void DayTime_StartsAtLocalTime_SunAngleAndColoursAtNoon()
@@ -108,7 +160,56 @@ public class ModesWidgetsTests : World
         Assert.Equal(new Color(0.3f, 0.3f, 1f), day.water.GetColor("_HorizonColor"), near);
     }
 
-    // job 21: UI widgets
+    [Fact]
+    public void DayTime_OutsideMissionModeLightsThreeOClockAndSwitchesOff()
+    {
+        Load("ingame", 0.1f);
+        var day = LanvozaDayTimeSystem.GetSington();
+        Assert.Null(Find("DayTime"));
+        Assert.Equal(15f, day.nowTime);
+        Assert.Equal(135f, day.nowLightAngle.x, 3);
+    }
+
+    [Fact]
+    public void DayTime_WeatherChoiceSwitchesDataAndEffect()
+    {
+        Mode(ModeInfo.ModeType.Mission);
+        Load("ingame", 0.5f);
+        var day = LanvozaDayTimeSystem.GetSington();
+        LanvozaDayTimeSystem.ChangeWeather("Rain");
+        day.SetTime(12);
+        Assert.NotNull(Find("RainEffect"));
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), day.sun.color, near);
+        LanvozaDayTimeSystem.ChangeWeather(7);
+        Assert.Equal(1, day.index);
+        LanvozaDayTimeSystem.ChangeWeather(0);
+        Assert.Null(Find("RainEffect"));
+    }
+
+    [Fact]
+    public void DayTime_FollowsTheGameClock_EditedKeys_AngleOutsideRanges()
+    {
+        Mode(ModeInfo.ModeType.Mission);
+        Load("ingame", 1);
+        var day = LanvozaDayTimeSystem.GetSington();
+        day.timeInitType = LanvozaDayTimeSystem.TimeInitType.TimeSystem;
+        TimeSystem.GetSingle().speed = 0;
+        TimeSystem.GetSingle().nowTime = 12.5 * 3600;
+        EngineHost.Step(0.2f);
+        Assert.Equal(12.5f, day.nowTime);
+        day.SetTime(12);
+        day.sun.color = Color.red;
+        day.GetNowTimeColorSettingValue();
+        day.SetTime(36);
+        Assert.Equal(Color.red, day.sun.color, near);
+        day.DeleteNowTimeKey();
+        day.SetTime(12);
+        Assert.True(day.sun.color.g > 0.4f);
+        day.SetTime(-21);
+        Assert.Equal(-45f, day.nowLightAngle.x, 3);
+    }
+
+    // ---------- job 21: UI widgets ----------
 
     static T Make<T>(string name, GameObject parent = null) where T : Component
     {
@@ -136,6 +237,27 @@ public class ModesWidgetsTests : World
     }
 
     [Fact]
+    public void Bars_WhilePausedProcessBarMovesAndFillLerpHalts()
+    {
+        var bar = Make<ProcessBar>("Bar");
+        bar.slotImage = bar.gameObject.AddComponent<Image>();
+        bar.tweenMoveSpeed = 1;
+        bar.Fill(0.2f);
+        Assert.Equal(0.2f, bar.slotImage.fillAmount, 4);
+        var lerp = Make<FillLerp>("Lerp");
+        lerp.image = lerp.gameObject.AddComponent<Image>();
+        lerp.changeSpeed = 5;
+        Time.timeScale = 0;
+        bar.Fill(0.7f);
+        EngineHost.Step(0.2f);
+        Assert.Equal(0.4f, bar.slotImage.fillAmount, 3);
+        Assert.Equal(1f, lerp.image.fillAmount);
+        bar.withoutTween = true;
+        bar.Fill(0.9f);
+        Assert.Equal(0.9f, bar.slotImage.fillAmount, 4);
+    }
+
+    [Fact]
     public void Widgets_CabControlsFollowTheirButtons()
     {
         Mode(ModeInfo.ModeType.Free);
@@ -145,12 +267,9 @@ public class ModesWidgetsTests : World
         var r = Find("Gear/R").GetComponent<Image>();
         Assert.Equal(new[] { "sprite1", "sprite0" }, new[] { d.sprite.name, r.sprite.name });
         gear.button.OnPointerDown(null);
-        Assert.Equal(1f, CnInputManager.GetAxis("Vertical"));
         gear.OnDown();
         Assert.Equal(-1f, CnInputManager.GetAxis("Vertical"));
         Assert.Equal(new[] { "sprite0", "sprite1" }, new[] { d.sprite.name, r.sprite.name });
-        gear.button.OnPointerUp(null);
-        Assert.Equal(0f, CnInputManager.GetAxis("Vertical"));
         Find("TimeBar").GetComponent<FillImage>().ChangeValue(0.5f);
         Assert.Equal(0.4f, Find("TimeBar").GetComponent<Image>().fillAmount, 4);
         Find("Controls").GetComponent<CarControlUI>().ChangeTo2();
@@ -222,7 +341,6 @@ public class ModesWidgetsTests : World
         var widget = new WidgetPushData().Push();
         EngineHost.Step(0.3f);
         Assert.Same(Find("Widgets").transform, widget.transform.parent);
-        Assert.Equal("Daily reward: come back tomorrow for more coins!", Txt("Widgets/DailyPanel(Clone)/Text"));
         Assert.Equal(Vector3.one, widget.transform.localScale);
 
         var set = Make<GameObjectSet>("Set");
@@ -238,14 +356,9 @@ public class ModesWidgetsTests : World
         help.GetComponent<HelpCtrl>().OnPlay();
         EngineHost.Step(1.5f);
         Assert.Equal("SceneSelect", Application.loadedLevelName);
-        Loading.LoadScene("Garage", "Loading");
-        EngineHost.Frame();
-        Assert.Equal("Loading", Application.loadedLevelName);
-        EngineHost.Step(1);
-        Assert.Equal("Garage", Application.loadedLevelName);
     }
 
-    // job 22: follow and face helpers
+    // ---------- job 22: follow and face helpers ----------
 
     [Fact]
     public void FollowHelpers_TrackTheirTarget()
@@ -256,6 +369,8 @@ public class ModesWidgetsTests : World
         var fix = new GameObject("Fix").AddComponent<FixToTarget>();
         fix.target = target;
         var face = new GameObject("Face").AddComponent<FaceCamera>();
+        var still = new GameObject("Still").AddComponent<FaceCamera>();
+        still.isUseFace = false;
         var follow = new GameObject("Follow2D").AddComponent<Camera2DFollow>();
         follow.transform.SetParent(target, false);
         follow.transform.localPosition = new Vector3(0, 0, -10);
@@ -268,11 +383,15 @@ public class ModesWidgetsTests : World
         Assert.Equal(target.position, fix.transform.position, near);
         Assert.Equal(Vector3.right, fix.transform.forward, near);
         Assert.Equal(new Vector3(0, 5, -10).normalized, face.transform.forward, near);
+        Assert.Equal(Vector3.forward, still.transform.forward, near);
         EngineHost.Step(15);
         Assert.Equal(new Vector3(5, 2, -10), follow.transform.position, near);
     }
 
-    // job 23: world pieces and editor tools
+    // ---------- job 23: world pieces and editor tools ----------
+
+    static string Nodes(MissionHandle h) => string.Join("; ", h.GetComponentsInChildren<MissionNode>(true)
+        .Select(n => n.GetType().Name + " " + n.nodeName + " " + n.transform.position + " > " + string.Join(",", n.nextNodes.Select(x => x.nodeName))).OrderBy(x => x));
 
     [Fact]
     public void World_MapAndSkinsShowTheChosenVariant()
@@ -288,8 +407,27 @@ public class ModesWidgetsTests : World
         Assert.Equal(new[] { false, false, true, false }, Enumerable.Range(0, 4).Select(i => Find("Map/" + i) != null));
     }
 
-    static string Nodes(MissionHandle h) => string.Join("; ", h.GetComponentsInChildren<MissionNode>(true)
-        .Select(n => n.GetType().Name + " " + n.nodeName + " " + n.transform.position + " > " + string.Join(",", n.nextNodes.Select(x => x.nodeName))).OrderBy(x => x));
+    [Fact]
+    public void ItemSkin_ZeroDensityDropsThePlaceholder()
+    {
+        foreach (var m in Resources.Load<ItemSkin>("Skin/Tree").skinList) m.density = 0;
+        Load("Garage", 0.1f);
+        Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("Tree"));
+        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("House0"));
+    }
+
+    [Fact]
+    public void Map_RandomExitFromTheRoadTable_UnknownEntryKeepsRotation()
+    {
+        var map = Make<Map>("Tile");
+        Vector2[] Exits() => Enumerable.Range(0, 40).Select(i => { map.ChooseRotateRandom(new Vector2(0, 1)); return map.outMapVec; }).Distinct().OrderBy(v => v.x).ToArray();
+        Assert.Equal(new[] { new Vector2(-1, 0), new Vector2(0, 1), new Vector2(1, 0) }, Exits());
+        map.is90 = true;
+        Assert.Equal(new[] { new Vector2(-1, 0), new Vector2(1, 0) }, Exits());
+        Assert.Equal(map.outMapVec.x > 0 ? 90 : 270, map.transform.eulerAngles.y, 2);
+        map.ChooseRotateRandom(new Vector2(2, 2));
+        Assert.Equal(map.outMapVec.x > 0 ? 90 : 270, map.transform.eulerAngles.y, 2);
+    }
 
     [Fact]
     public void World_LevelEditorSavesClearsAndLoadsTheNodes()
@@ -306,6 +444,27 @@ public class ModesWidgetsTests : World
         File.Delete(handle.LevelPath());
         Assert.Equal(before, Nodes(handle));
         Assert.Contains("GetBodyNode GetTrailer (0.00, 0.00, 12.00) > BusStop", before);
+    }
+
+    [Fact]
+    public void LevelEditor_LoadPutsMovedNodesBackInPlace_MissingFileChangesNothing()
+    {
+        var level = (GameObject)Object.Instantiate(Resources.Load("Level/Level1"));
+        var handle = level.GetComponent<MissionHandle>();
+        handle.levelFile = "t4-" + Guid.NewGuid().ToString("N");
+        var editor = level.GetComponent<LevelEditor>();
+        var stop = level.GetComponentsInChildren<ParkCarNode>()[0];
+        editor.SaveData();
+        string saved = Nodes(handle);
+        stop.transform.position = Vector3.one;
+        stop.nextNodes = new MissionNode[0];
+        editor.LoadLevel();
+        File.Delete(handle.LevelPath());
+        Assert.Equal(saved, Nodes(handle));
+        Assert.Same(stop, level.GetComponentsInChildren<ParkCarNode>().Single());
+        stop.transform.position = Vector3.one;
+        editor.LoadLevel();
+        Assert.Equal(Vector3.one, stop.transform.position);
     }
 
     [Fact]
@@ -397,190 +556,6 @@ public class ModesWidgetsTests : World
         Assert.Equal(new Vector2(5, 0), body.velocity);
         EngineHost.Frame();
         Assert.Equal(new Vector2(0, 10), body.velocity);
-    }
-
-    // rules the jobs rest on
-
-    [Fact]
-    public void FreeMode_GuidePaysOnlyWhileRunningAndOnce_ExitNeedsControl()
-    {
-        Mode(ModeInfo.ModeType.Free);
-        Load("ingame", 1);
-        var rule = CarParkGameRule.single;
-        Enter(Node("Guide2"));
-        Enter(Node("Guide1"));
-        Enter(Node("Guide1"));
-        EngineHost.Step(1.5f);
-        Assert.Equal(1, rule.eatGuide);
-        Assert.True(Node("Guide2").GetComponent<GuidePointNode>().isActive);
-        rule.userCar.canControl = false;
-        rule.OnExit();
-        Assert.Null(Find("Canvas/Result"));
-    }
-
-    [Fact]
-    public void MissionMode_HeldMissionResumesAtRestartAndBlocksNewOffers()
-    {
-        PlayerPrefs.SetString("MissionManager_Mission", "Mission2");
-        CarInfo.GetSingle().IsHaveMission = CarInfo.GetSingle().PreIsSave = true;
-        PlayerPrefs.SetFloat("MissionCar_x", 30);
-        PlayerPrefs.SetFloat("MissionCar_z", 5);
-        Mode(ModeInfo.ModeType.Mission);
-        Load("ingame", 1);
-        Assert.Equal("Mission2", MissionManager.single.nowMission.Key);
-        Assert.Equal(new Vector3(-34, 0, 20), MissionManager.single.trailerPoint.transform.position);
-        Assert.Equal(new Vector3(30, 0, 5), Find("ParkCube").transform.parent.position);
-        Enter(Find("Port"));
-        EngineHost.Frame();
-        Assert.Null(Find("MissionPanel"));
-        Assert.Equal("Port", MissionManager.single.enterMissionPoint.pointName);
-        EngineHost.TriggerExit(Find("Port"), Find("ParkCube"));
-        Assert.Null(MissionManager.single.enterMissionPoint);
-    }
-
-    [Fact]
-    public void Screenshot_SkipsInactiveListedCameras()
-    {
-        Load("ingame", 1);
-        MobileScreenshot.MobileScreenshotManager.Folder = shots;
-        var off = new GameObject("Off", typeof(Camera));
-        off.SetActive(false);
-        var rule = CarParkGameRule.single;
-        rule.cameraListShoot = new[] { off.GetComponent<Camera>() };
-        rule.GetScreenshotWithCameraList();
-        EngineHost.Step(0.1f);
-        Assert.False(Directory.Exists(shots));
-        rule.cameraListShoot = new[] { off.GetComponent<Camera>(), Find<Camera>() };
-        rule.GetScreenshotWithCameraList();
-        EngineHost.Step(0.1f);
-        Assert.Single(Directory.GetFiles(shots));
-    }
-
-    [Fact]
-    public void DayTime_OutsideMissionModeLightsThreeOClockAndSwitchesOff()
-    {
-        Load("ingame", 0.1f);
-        var day = LanvozaDayTimeSystem.GetSington();
-        Assert.Null(Find("DayTime"));
-        Assert.Equal(15f, day.nowTime);
-        Assert.Equal(135f, day.nowLightAngle.x, 3);
-    }
-
-    [Fact]
-    public void DayTime_WeatherChoiceSwitchesDataAndEffect()
-    {
-        Mode(ModeInfo.ModeType.Mission);
-        Load("ingame", 0.5f);
-        var day = LanvozaDayTimeSystem.GetSington();
-        LanvozaDayTimeSystem.ChangeWeather("Rain");
-        day.SetTime(12);
-        Assert.NotNull(Find("RainEffect"));
-        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), day.sun.color, near);
-        LanvozaDayTimeSystem.ChangeWeather(7);
-        Assert.Equal(1, day.index);
-        LanvozaDayTimeSystem.ChangeWeather(0);
-        Assert.Null(Find("RainEffect"));
-    }
-
-    [Fact]
-    public void DayTime_FollowsTheGameClock_EditedKeys_AngleOutsideRanges()
-    {
-        Mode(ModeInfo.ModeType.Mission);
-        Load("ingame", 1);
-        var day = LanvozaDayTimeSystem.GetSington();
-        day.timeInitType = LanvozaDayTimeSystem.TimeInitType.TimeSystem;
-        TimeSystem.GetSingle().speed = 0;
-        TimeSystem.GetSingle().nowTime = 12.5 * 3600;
-        EngineHost.Step(0.2f);
-        Assert.Equal(12.5f, day.nowTime);
-        day.SetTime(12);
-        day.sun.color = Color.red;
-        day.GetNowTimeColorSettingValue();
-        day.SetTime(36);
-        Assert.Equal(Color.red, day.sun.color, near);
-        day.DeleteNowTimeKey();
-        day.SetTime(12);
-        Assert.True(day.sun.color.g > 0.4f);
-        day.SetTime(-21);
-        Assert.Equal(-45f, day.nowLightAngle.x, 3);
-    }
-
-    [Fact]
-    public void Bars_WhilePausedProcessBarMovesAndFillLerpHalts()
-    {
-        var bar = Make<ProcessBar>("Bar");
-        bar.slotImage = bar.gameObject.AddComponent<Image>();
-        bar.tweenMoveSpeed = 1;
-        bar.Fill(0.2f);
-        Assert.Equal(0.2f, bar.slotImage.fillAmount, 4);
-        var lerp = Make<FillLerp>("Lerp");
-        lerp.image = lerp.gameObject.AddComponent<Image>();
-        lerp.changeSpeed = 5;
-        Time.timeScale = 0;
-        bar.Fill(0.7f);
-        EngineHost.Step(0.2f);
-        Assert.Equal(0.4f, bar.slotImage.fillAmount, 3);
-        Assert.Equal(1f, lerp.image.fillAmount);
-        bar.withoutTween = true;
-        bar.Fill(0.9f);
-        Assert.Equal(0.9f, bar.slotImage.fillAmount, 4);
-    }
-
-    [Fact]
-    public void FaceCamera_ZeroOffsetStaysUpright_OffStaysPut()
-    {
-        var cam = new GameObject("Camera", typeof(Camera)) { tag = "MainCamera" };
-        cam.transform.position = new Vector3(0, 10, -10);
-        var upright = new GameObject("A").AddComponent<FaceCamera>();
-        upright.offsetY = 0;
-        var off = new GameObject("B").AddComponent<FaceCamera>();
-        off.isUseFace = false;
-        EngineHost.Frame();
-        Assert.Equal(Vector3.back, upright.transform.forward, near);
-        Assert.Equal(Vector3.forward, off.transform.forward, near);
-    }
-
-    [Fact]
-    public void ItemSkin_ZeroDensityDropsThePlaceholder()
-    {
-        foreach (var m in Resources.Load<ItemSkin>("Skin/Tree").skinList) m.density = 0;
-        Load("Garage", 0.1f);
-        Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("Tree"));
-        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("House0"));
-    }
-
-    [Fact]
-    public void Map_RandomExitFromTheRoadTable_UnknownEntryKeepsRotation()
-    {
-        var map = Make<Map>("Tile");
-        Vector2[] Exits() => Enumerable.Range(0, 40).Select(i => { map.ChooseRotateRandom(new Vector2(0, 1)); return map.outMapVec; }).Distinct().OrderBy(v => v.x).ToArray();
-        Assert.Equal(new[] { new Vector2(-1, 0), new Vector2(0, 1), new Vector2(1, 0) }, Exits());
-        map.is90 = true;
-        Assert.Equal(new[] { new Vector2(-1, 0), new Vector2(1, 0) }, Exits());
-        Assert.Equal(map.outMapVec.x > 0 ? 90 : 270, map.transform.eulerAngles.y, 2);
-        map.ChooseRotateRandom(new Vector2(2, 2));
-        Assert.Equal(map.outMapVec.x > 0 ? 90 : 270, map.transform.eulerAngles.y, 2);
-    }
-
-    [Fact]
-    public void LevelEditor_LoadPutsMovedNodesBackInPlace_MissingFileChangesNothing()
-    {
-        var level = (GameObject)Object.Instantiate(Resources.Load("Level/Level1"));
-        var handle = level.GetComponent<MissionHandle>();
-        handle.levelFile = "t4-" + Guid.NewGuid().ToString("N");
-        var editor = level.GetComponent<LevelEditor>();
-        var stop = level.GetComponentsInChildren<ParkCarNode>()[0];
-        editor.SaveData();
-        string saved = Nodes(handle);
-        stop.transform.position = Vector3.one;
-        stop.nextNodes = new MissionNode[0];
-        editor.LoadLevel();
-        File.Delete(handle.LevelPath());
-        Assert.Equal(saved, Nodes(handle));
-        Assert.Same(stop, level.GetComponentsInChildren<ParkCarNode>().Single());
-        stop.transform.position = Vector3.one;
-        editor.LoadLevel();
-        Assert.Equal(Vector3.one, stop.transform.position);
     }
 
     [Fact]

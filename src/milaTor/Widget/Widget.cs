@@ -8,7 +8,6 @@ namespace milaTor.Widget
     /// </summary>
     public class Widget : MonoBehaviour
     {
-        public WidgetName id;
         public float tweenTime = 0.25f;
 
         float scale = 1, goal = 1;

@@ -26,32 +26,17 @@ namespace milaTor.Widget
         /// </summary>
         public Widget Push(WidgetName id, bool isPlayHideTween, bool lastActive, bool lastInteractive, bool firstChild, bool isPlayShowTween)
         {
-            WidgetData data = database == null ? null : database.GetDatabase().Find(d => d.Id == id);
-            if (data == null)
-            {
-                Debug.LogError("No widget " + id + " in the database");
-                return null;
-            }
+            WidgetData data = database.GetDatabase().Find(d => d.Id == id);
             Widget widget;
-            if (!made.TryGetValue(id, out widget) || widget == null)
+            if (!made.TryGetValue(id, out widget))
             {
-                GameObject prefab = Resources.Load<GameObject>(data.perfabPath);
-                if (prefab == null)
-                {
-                    Debug.LogError("No widget prefab at " + data.perfabPath);
-                    return null;
-                }
-                GameObject instance = (GameObject)Instantiate(prefab);
+                GameObject instance = (GameObject)Instantiate(Resources.Load<GameObject>(data.perfabPath));
                 instance.transform.SetParent(transform);
                 instance.transform.localScale = Vector3.one;
                 widget = instance.GetComponent<Widget>();
-                if (widget == null)
-                    widget = instance.AddComponent<Widget>();
-                widget.id = id;
                 widget.Hide(false);
                 made[id] = widget;
             }
-            stack.RemoveAll(w => w == null);
             if (stack.Count > 0 && stack[stack.Count - 1] != widget)
             {
                 Widget last = stack[stack.Count - 1];
