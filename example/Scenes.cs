@@ -530,6 +530,16 @@ public static class Scenes
         start.nextNodes = next.ToArray();
         get.nextNodes = new MissionNode[] { stop };
         stop.nextNodes = new MissionNode[] { drop };
+        if (n == 2)
+        {
+            // Level 2 ends at the depot: after the drop its door opens and the level is won there.
+            var door = Node<DoorNode>(level, "DepotDoor", 0, 45);
+            var pass = Node<NoUseNode>(level, "Pass", 0, 45);
+            var success = Node<SuccessNode>(level, "Success", 0, 45);
+            drop.nextNodes = new MissionNode[] { door };
+            door.nextNodes = new MissionNode[] { pass };
+            pass.nextNodes = new MissionNode[] { success };
+        }
         Trigger<DeadZone>("DeadZone", level, 30, 0, -20).color = Color.red;
         return level;
     }

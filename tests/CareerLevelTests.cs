@@ -60,12 +60,15 @@ public class CareerLevelTests : World
     {
         Main.Sington().GetNowLevelData(2).nowStars = 1;
         StartLevel(2);
-        Park("TrailerCenter", "StopCenter", "DropCenter");
-        EngineHost.Step(40);
+        Park("TrailerCenter", "StopCenter");
+        EngineHost.Step(45);
         Assert.True(Shown("BestStar1") && !Shown("BestStar2"));
         Assert.Equal("01:20", Txt("BestTime"));
         Assert.Equal((150 - Rule.time) / 150 * 0.8f, Rule.timeFill.maskImage.fillAmount, 2);
-        Park("FinalPoint");
+        Assert.False(Shown("Door"));
+        // Level 2's drop opens the depot door and its success node wins the level.
+        Park("DropCenter");
+        Assert.True(Shown("Door"));
         Assert.True(Shown("Win/Star1") && Shown("Win/Star2") && !Shown("Win/Star3"));
         Assert.Equal(new[] { "6", "x1    x6", "12" }, new[] { Txt("Win/Diamond"), Txt("Win/DiamondInfo"), Txt("Win/Exp") });
         Assert.Equal((16, 12, 2), (User.diamond, User.exp, Main.Sington().GetNowLevelData(2).nowStars));

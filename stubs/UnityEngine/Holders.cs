@@ -57,10 +57,8 @@ namespace UnityEngine
     }
 
     public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public LightShadows shadows { get; set; }
