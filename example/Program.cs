@@ -10,13 +10,14 @@ using UnityEngine;
 
 public static class Program
 {
-    static TextWriter output;                         // the real console; Console.Out itself is caught
+    static TextWriter output = Console.Out;           // the real console; Console.Out itself is caught
     static readonly StringWriter log = new StringWriter(); // what the game logs between two "show"s
 
     const string Help =
 @"commands:
   load <scene>                   load a scene (Cover, SceneSelect, Garage, Loading, ingame) as its button does
-  click <object> <method> [args] call a method of the object's components, as a button wired to it
+  click <object> <method> [args] call a public method of the object's components, as a button wired to it
+                                 (not the SDK's callbacks BuySucceeded and OnRewardAdCompleted)
   mode career|free|mission       choose the game mode (ModeInfo.NowModeInfo)
   key <KeyCode>                  press a key for one frame (Mouse0 = left mouse button)
   axis <name> <value>            hold an input axis (e.g. Horizontal, Vertical) for one frame
@@ -170,14 +171,17 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
     }
 
     // A button wired to a method of one of the object's components, with its static arguments if any
-    // (an event argument the method takes is left null).
-    static bool Click(GameObject target, string method, string[] args)
+    // (an event argument the method takes is left null). A button reaches public methods only, and
+    // never the SDK's own callbacks (BuySucceeded, OnRewardAdCompleted): only the SDK calls those.
+    public static bool Click(GameObject target, string method, string[] args)
     {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        bool refused = false;
         foreach (var comp in target.GetComponents<Component>())
             for (var type = comp.GetType(); type != null && type != typeof(Component); type = type.BaseType)
                 foreach (var m in type.GetMethods(flags | BindingFlags.DeclaredOnly).Where(m => m.Name == method))
                 {
+                    if (!m.IsPublic || m.GetBaseDefinition().DeclaringType == typeof(SDKComponent)) { refused = true; continue; }
                     var ps = m.GetParameters();
                     if (ps.Length != args.Length && !(args.Length == 0 && ps.All(p => !p.ParameterType.IsValueType))) continue;
                     var values = new object[ps.Length];
@@ -190,7 +194,8 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
                     Run(() => m.Invoke(comp, ps.Length == 0 ? null : values));
                     return true;
                 }
-        Say(target.name + " has no " + method + " taking " + args.Length + " argument(s) on its components");
+        Say(refused ? target.name + "'s " + method + " is not a button's to call (private, or the SDK's own callback)"
+            : target.name + " has no " + method + " taking " + args.Length + " argument(s) on its components");
         return false;
     }
 

@@ -69,6 +69,9 @@ public class GarageShopTests : World
         Assert.True(Icon(2).islock);
         Assert.False(Main.Sington().GetNowLevelData(3).isunlcok);
         Assert.NotNull(Find("UnlockAll"));
+        // The example's click reaches no SDK callback: only paid billing calls BuySucceeded.
+        Assert.False(Program.Click(Find("LevelSelect"), "BuySucceeded", new string[0]));
+        Assert.False(Main.Sington().GetNowLevelData(3).isunlcok);
 
         SDKManager.PayBilling = true;
         Click("LevelSelect", "UnlockAllLevelClicked");
