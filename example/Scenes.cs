@@ -188,7 +188,8 @@ public static class Scenes
         var bar = top.AddComponent<TopBarW>();
         bar.moneyText = Label(top, "Money");
         bar.diamondText = Label(top, "Diamond");
-        var tabs = new[] { "CashTab", "ItemsTab", "OfferTab" }.Select(n => { var b = Ui(n, top).AddComponent<ThreeStateButton>(); b.icons = Sprites(3); return b; }).ToList();
+        var tabs = new[] { "CashTab", "ItemsTab", "OfferTab" }.Select((n, i) => { var b = Ui(n, top).AddComponent<ThreeStateButton>(); b.icons = Sprites(3);
+            b.gameObject.AddComponent<Button>().onClick.AddListener(() => bar.OnPageClick(i)); return b; }).ToList();
         var offerTimer = Label(tabs[2].gameObject, "OfferTime");
 
         var detail = Panel(ui, "CarDetail");
@@ -212,7 +213,7 @@ public static class Scenes
         var shop = Panel(ui, "Shop", false);
         var cash = Ui("CashPage", shop);
         var ad = Ui("FreeCoins", cash).AddComponent<ShopWacthAd>();
-        Panel(cash, "WatchAd");
+        Add<Button>("Watch", Panel(cash, "WatchAd")).onClick.AddListener(ad.OnWatchVideo);
         Panel(cash, "NoAdToWatch", false);
         ad.text = Label(Panel(cash, "Wait", false), "Minutes");
         var items = Ui("ItemsPage", shop);
@@ -268,9 +269,10 @@ public static class Scenes
     }
 
     // The special offer: timers, the item layouts for one to three items, prices and the buy panel.
+    // The component sits on the shop, which stays active, so it runs whatever page is shown.
     static void Offer(GameObject page, GameObject tab, Text tabTime, GameObject timer2)
     {
-        var offer = Ui("Offer", page).AddComponent<SpecialOffserScroll>();
+        var offer = Ui("Offer", page.transform.parent.gameObject).AddComponent<SpecialOffserScroll>();
         offer.analyticsKeyWord = "Special Offer";
         offer.specialTimerRoot = tab;
         offer.specialTimerRoot2 = timer2;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 /// <summary>
-/// The menu's top bar: shows the money and diamonds and opens the shop on its cash page.
+/// The menu's top bar: shows the money and diamonds and opens the shop on the page of a tab.
 /// </summary>
 public class TopBarW : MonoBehaviour
 {
@@ -20,10 +20,16 @@ public class TopBarW : MonoBehaviour
 
     public void OnCashClick()
     {
+        OnPageClick(0);
+    }
+
+    // A tab's button: shows the shop on that page and marks that tab chosen.
+    public void OnPageClick(int page)
+    {
         UITween.ShowTween("Shop");
         for (int i = 0; i < pages.Count; i++)
-            pages[i].SetActive(i == 0);
+            pages[i].SetActive(i == page);
         for (int i = 0; i < pageButtons.Count; i++)
-            pageButtons[i].ChangeTo(i == 0 ? ThreeStateButton.Choosed : ThreeStateButton.Normal);
+            pageButtons[i].ChangeTo(i == page ? ThreeStateButton.Choosed : ThreeStateButton.Normal);
     }
 }

@@ -284,6 +284,22 @@ public class GarageShopTests : World
     }
 
     [Fact]
+    public void AnOfferEndingWhileItsTabIsChosenGoesBackToTheCashPage()
+    {
+        Time.fixedDeltaTime = 1f;
+        Load("Garage");
+        Find("OfferTab").GetComponent<Button>().OnPointerClick(null);
+        EngineHost.Step(0.5f);
+        Assert.True(Shown("Shop"));
+        Assert.NotNull(Find("Shop/OfferPage"));
+        Assert.Null(Find("Shop/CashPage"));
+        EngineHost.Step(181f);
+        Assert.True(Find("CashTab").GetComponent<ThreeStateButton>().IsChoosed);
+        Assert.NotNull(Find("Shop/CashPage"));
+        Assert.Null(Find("Shop/OfferPage"));
+    }
+
+    [Fact]
     public void OfferRotationKeepsItsPhaseWrapsAroundAndSkipsASoldOutOffer()
     {
         Time.fixedDeltaTime = 1f;
