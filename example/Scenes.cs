@@ -315,6 +315,10 @@ public static class Scenes
         var hud = Panel(ui, "BusInfoShow");
         rule.minimap = Ui("MiniMap", hud).AddComponent<MiniMap>();
         rule.minimap.scale = 0.5f;
+        // The route drawn on the minimap, pieces copied from its straight and dot templates.
+        var nav = Add<TrafficNavigation>("Navigation", hud);
+        nav.mapNavigationPathConfigure.straightItem = Hidden(Img(nav.gameObject, "NavStraight").gameObject);
+        nav.mapNavigationPathConfigure.dotItem = Hidden(Img(nav.gameObject, "NavDot").gameObject);
         rule.timeFill = TimeBar(hud, "TimeBar");
         rule.screenShootButton = Add<Button>("Screenshot", hud);
         var uiCtrl = rule.uiCtrl = Add<CarParkUICtrl>("UICtrl");
@@ -394,15 +398,12 @@ public static class Scenes
         return b;
     }
 
-    // The world, loaded additively beside a level and kept (SceneItem): roads, navigation, day time.
+    // The world, loaded additively beside a level and kept (SceneItem): roads, day time.
     static void Scene1()
     {
         var root = Go("scene1");
         var item = root.AddComponent<SceneItem>();
         item.sceneName = "scene1";
-        var nav = item.trafficNavitaion = root.AddComponent<TrafficNavigation>();
-        nav.mapNavigationPathConfigure.straightItem = Hidden(Go("NavStraight", root));
-        nav.mapNavigationPathConfigure.dotItem = Hidden(Go("NavDot", root));
         var roads = Go("Roads", root);
         Road(roads, "MainRoad", false, new Vector3(0, 0, -30), new Vector3(0, 0, 0), new Vector3(0, 0, 20), new Vector3(0, 0, 40), new Vector3(0, 0, 70));
         Road(roads, "CrossRoad", false, new Vector3(-40, 0, 20), new Vector3(-20, 0, 20), new Vector3(0.5f, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 40));
@@ -499,7 +500,8 @@ public static class Scenes
     }
 
     // A career level: its mission node chain under a MissionHandle, a trailer, a stop with
-    // passengers (tagged MissionPoint), the trailer's drop zone, a bonus guide point and a dead zone.
+    // passengers (tagged MissionPoint; level 2's has none), the trailer's drop zone, a bonus guide
+    // point and a dead zone.
     static GameObject Level(int n)
     {
         var level = Go("Level" + n);
@@ -514,8 +516,11 @@ public static class Scenes
 
         var stop = Node<ParkCarNode>(level, "BusStop", 20, 20);
         stop.parckAre = Area(stop.gameObject, "StopArea", "StopCenter");
-        stop.parckAre.gameObject.tag = "MissionPoint";
-        stop.parckAre.gameObject.AddComponent<BusStop>().people = new[] { Go("Passenger1", stop.parckAre.gameObject, 4, 0, 1), Go("Passenger2", stop.parckAre.gameObject, 4, 0, -1) };
+        if (n != 2)
+        {
+            stop.parckAre.gameObject.tag = "MissionPoint";
+            stop.parckAre.gameObject.AddComponent<BusStop>().people = new[] { Go("Passenger1", stop.parckAre.gameObject, 4, 0, 1), Go("Passenger2", stop.parckAre.gameObject, 4, 0, -1) };
+        }
         stop.endPosition = Go("StopEnd", stop.gameObject);
 
         var drop = Drop(Node<UnlockBodyNode>(level, "DropTrailer", 0, 40));
@@ -532,7 +537,8 @@ public static class Scenes
         stop.nextNodes = new MissionNode[] { drop };
         if (n == 2)
         {
-            // Level 2 ends at the depot: after the drop its door opens and the level is won there.
+            // Level 2 ends at the depot: after the drop its door opens and the level is won there,
+            // so its stop takes no passengers and the final point never shows.
             var door = Node<DoorNode>(level, "DepotDoor", 0, 45);
             var pass = Node<NoUseNode>(level, "Pass", 0, 45);
             var success = Node<SuccessNode>(level, "Success", 0, 45);

@@ -495,8 +495,8 @@ public class CarParkGameRule : MonoBehaviour
 			nowLevelData.nowStars=star;
 		}
 		
-		// The next level is unlocked on every win, whatever the star count.
-		Main.Sington().GetNowLevelData(level+1).isunlcok=true;
+		// The next level, where there is one, is unlocked on every win, whatever the star count.
+		if(Main.Sington().GetNowLevelData(level+1)!=null) Main.Sington().GetNowLevelData(level+1).isunlcok=true;
 		uiCtrl.SetWinInfo(diamond,exp,eatGuide*getExpInLevel,"x"+newStars+"    x"+nowLevelData.firdtDiamond,"x"+newStars+"    x"+nowLevelData.money,"x"+eatGuide+"    x"+getExpInLevel);
 		Main.Sington().GetUserData().exp+=exp;
 		Main.Sington().GetUserData().diamond+=diamond;

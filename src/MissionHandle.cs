@@ -7,7 +7,8 @@ using UnityEngine;
 
 /// <summary>
 /// Root of a level's mission nodes: inits every node under it and starts the first. nowTarget is
-/// the running node's object. SaveNodes/LoadNode write and rebuild the node layout in a level file.
+/// the running node's object. SaveNodes/LoadNode write and rebuild the node layout, and which node
+/// is first, in a level file.
 /// </summary>
 public class MissionHandle : MonoBehaviour {
 	public GameObject nowTarget;
@@ -25,7 +26,8 @@ public class MissionHandle : MonoBehaviour {
 		return Path.Combine(Path.Combine(Application.persistentDataPath, "Levels"), file+".txt");
 	}
 
-	// One line per node: type|name|position|euler angles|next node names (comma separated).
+	// One line per node: type|name|position|euler angles|next node names (comma separated), and
+	// |first on the first node's line.
 	public void SaveNodes () {
 		StringBuilder sb = new StringBuilder();
 		foreach(MissionNode node in GetComponentsInChildren<MissionNode>(true)){
@@ -34,7 +36,7 @@ public class MissionHandle : MonoBehaviour {
 				next.Add(n.nodeName);
 			sb.Append(node.GetType().Name).Append('|').Append(node.nodeName).Append('|')
 				.Append(V(node.transform.position)).Append('|').Append(V(node.transform.eulerAngles)).Append('|')
-				.Append(string.Join(",", next.ToArray())).Append('\n');
+				.Append(string.Join(",", next.ToArray())).Append(node==firstNode ? "|first" : "").Append('\n');
 		}
 		string path = LevelPath();
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -66,6 +68,8 @@ public class MissionHandle : MonoBehaviour {
 			}
 			node.transform.position = P(f[2]);
 			node.transform.eulerAngles = P(f[3]);
+			if(f.Length>5)
+				firstNode = node;
 		}
 		foreach(string[] f in lines){
 			List<MissionNode> next = new List<MissionNode>();

@@ -24,7 +24,8 @@ public class MissionUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the panel with the missions of the GDEMissionPointData keyed pointName, or closes it.
+	/// Opens the panel with the missions and title of the GDEMissionPointData keyed pointName (an
+	/// empty title and list when there is none), or closes it.
 	/// </summary>
 	public void OpenMissionPanel(bool open, string pointName)
 	{
@@ -39,6 +40,7 @@ public class MissionUIManager : MonoBehaviour
 		{
 			return;
 		}
+		titleText.text = string.Empty;
 		foreach (GDEMissionPointData point in GDEDataExtensions.GetDataList<GDEMissionPointData>())
 		{
 			if (point.Key == pointName)

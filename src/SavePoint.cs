@@ -4,7 +4,7 @@ using UnityEngine;
 /// A rest stop. When the car's "ParkCube" stops inside it, the park bar is shown with this
 /// point's wait: pointInfo.time real seconds standing for pointInfo.unrealtime seconds of the game
 /// clock. In mission mode the stop also saves the car there. It waits again only after the car
-/// has left.
+/// has left or been destroyed.
 /// </summary>
 public class SavePoint : MonoBehaviour
 {
@@ -38,6 +38,11 @@ public class SavePoint : MonoBehaviour
 
 	void Update()
 	{
+		// A bus destroyed inside (a reset or a new level) sends no exit, so it frees the stop too.
+		if (car == null)
+		{
+			used = false;
+		}
 		if (car == null || used)
 		{
 			return;

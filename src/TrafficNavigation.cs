@@ -55,18 +55,13 @@ public class TrafficNavigation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The scene's navigation; made on a new object when the scene has none (yet), as it reads the
-	/// roads only when a route is asked for.
+	/// The scene's navigation, configured beside the map it draws on.
 	/// </summary>
 	public static TrafficNavigation GetInstance()
 	{
 		if (instance == null)
 		{
 			instance = FindObjectOfType<TrafficNavigation>();
-			if (instance == null)
-			{
-				instance = new GameObject("TrafficNavigation").AddComponent<TrafficNavigation>();
-			}
 		}
 		return instance;
 	}

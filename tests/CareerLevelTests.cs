@@ -56,6 +56,15 @@ public class CareerLevelTests : World
     }
 
     [Fact]
+    public void LastLevelWin_PaysItsReward()
+    {
+        StartLevel(3);
+        Park("TrailerCenter", "StopCenter", "DropCenter", "FinalPoint");
+        Assert.True(Shown("Win/winOver"));
+        Assert.Equal(("24", 34, 45), (Txt("Win/Diamond"), User.diamond, User.exp));
+    }
+
+    [Fact]
     public void SlowerReplay_LosesStarsOnTheClockAndPaysOnlyStarsBeyondTheBest()
     {
         Main.Sington().GetNowLevelData(2).nowStars = 1;
@@ -72,6 +81,7 @@ public class CareerLevelTests : World
         Assert.True(Shown("Win/Star1") && Shown("Win/Star2") && !Shown("Win/Star3"));
         Assert.Equal(new[] { "6", "x1    x6", "12" }, new[] { Txt("Win/Diamond"), Txt("Win/DiamondInfo"), Txt("Win/Exp") });
         Assert.Equal((16, 12, 2), (User.diamond, User.exp, Main.Sington().GetNowLevelData(2).nowStars));
+        Assert.Null(Find("FinalPoint"));
     }
 
     // ---------- job 7: trailer hook-up and release ----------
@@ -236,6 +246,7 @@ public class CareerLevelTests : World
         Assert.Equal(new[] { Vector3.zero, new Vector3(0, 0, 20), target }, route.path.Skip(1));
         Assert.Equal(route.path.Count, route.mapNavigation.dotItems.Count);
         Assert.All(route.mapNavigation.dotItems.Concat(route.mapNavigation.straightItems), t => Assert.Same(Rule.minimap.transform, t.parent));
+        Assert.All(route.mapNavigation.dotItems.Concat(route.mapNavigation.straightItems), t => Assert.NotNull(t.GetComponent<Image>()));
         Assert.Equal(Rule.minimap.WorldToMap(target), route.mapNavigation.dotItems.Last().localPosition);
         Bus.transform.position = new Vector3(5, 0, 10);
         Bus.transform.eulerAngles = new Vector3(0, 90, 0);
@@ -319,6 +330,19 @@ public class CareerLevelTests : World
         Assert.InRange(clock.nowTime - paused, 8 * 3600, 8 * 3600 + 120);
         EngineHost.TriggerExit(rest, Cube);
         EngineHost.TriggerEnter(rest, Cube);
+        EngineHost.Frame();
+        Assert.Equal((0f, true), (Time.timeScale, Find<ParkInfo>() != null));
+    }
+
+    [Fact]
+    public void RestStop_WaitsAgainForTheNewBusAfterAReset()
+    {
+        StartLevel(2);
+        EngineHost.TriggerEnter(Find("RestStop"), Cube);
+        EngineHost.Step(3.5f);
+        Rule.OnReset();
+        EngineHost.Step(2);
+        EngineHost.TriggerEnter(Find("RestStop"), Cube);
         EngineHost.Frame();
         Assert.Equal((0f, true), (Time.timeScale, Find<ParkInfo>() != null));
     }

@@ -94,6 +94,19 @@ public class ModesWidgetsTests : World
     }
 
     [Fact]
+    public void MissionPanel_TitleOfThePoint_ClearedWhereItHasNoMissions()
+    {
+        Mode(ModeInfo.ModeType.Mission);
+        Load("ingame", 1);
+        Enter(Find("Port"));
+        EngineHost.Frame();
+        Assert.Equal("Port", Txt("MissionPanel/Title"));
+        Enter(Find("Farm"));
+        EngineHost.Frame();
+        Assert.Equal("", Txt("MissionPanel/Title"));
+    }
+
+    [Fact]
     public void MissionMode_HeldMissionResumesAtRestartAndBlocksNewOffers()
     {
         PlayerPrefs.SetString("MissionManager_Mission", "Mission2");
@@ -444,6 +457,7 @@ public class ModesWidgetsTests : World
         File.Delete(handle.LevelPath());
         Assert.Equal(before, Nodes(handle));
         Assert.Contains("GetBodyNode GetTrailer (0.00, 0.00, 12.00) > BusStop", before);
+        Assert.Same(level.GetComponentInChildren<SetCarPositionNode>(), handle.firstNode);
     }
 
     [Fact]
