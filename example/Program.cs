@@ -172,11 +172,13 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
 
     // A button wired to a method of one of the object's components, with its static arguments if any
     // (an event argument the method takes is left null). A button reaches public methods only, and
-    // never the SDK's own callbacks (BuySucceeded, OnRewardAdCompleted): only the SDK calls those.
+    // never the SDK's own callbacks (BuySucceeded, OnRewardAdCompleted): only the SDK calls those; nor
+    // one on a panel scaled to nothing (hidden), as a pointer can't hit it.
     public static bool Click(GameObject target, string method, string[] args)
     {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         bool refused = false;
+        if (target.transform.lossyScale == Vector3.zero) { Say(target.name + " is not on show (a hidden panel's)"); return false; }
         foreach (var comp in target.GetComponents<Component>())
             for (var type = comp.GetType(); type != null && type != typeof(Component); type = type.BaseType)
                 foreach (var m in type.GetMethods(flags | BindingFlags.DeclaredOnly).Where(m => m.Name == method))
