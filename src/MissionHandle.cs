@@ -12,7 +12,6 @@ using UnityEngine;
 public class MissionHandle : MonoBehaviour {
 	public GameObject nowTarget;
 	public MissionNode firstNode;
-	public string levelFile;
 
 	void Start () {
 		foreach(MissionNode node in GetComponentsInChildren<MissionNode>(true))
@@ -21,8 +20,7 @@ public class MissionHandle : MonoBehaviour {
 	}
 
 	public string LevelPath () {
-		string file = string.IsNullOrEmpty(levelFile) ? name : levelFile;
-		return Path.Combine(Path.Combine(Application.persistentDataPath, "Levels"), file+".txt");
+		return Path.Combine(Path.Combine(Application.persistentDataPath, "Levels"), name+".txt");
 	}
 
 	// One line per node: type|name|position|euler angles|next node names (comma separated).

@@ -8,11 +8,6 @@ public class PageSelect : MonoBehaviour
     public int maxPage = 1;
     public int nowPage;
 
-    public void NextPage()
-    {
-        ChangePage(nowPage + 1);
-    }
-
     public void ChangePage(int page)
     {
         nowPage = Mathf.Clamp(page, 0, Mathf.Max(0, maxPage - 1));

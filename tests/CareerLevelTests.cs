@@ -83,26 +83,17 @@ public class CareerLevelTests : World
         var trailer = Find("Trailer").GetComponent<Rigidbody>();
         var joint = trailer.GetComponent<CharacterJoint>();
         var bus = Bus.GetComponent<PartyBus>();
+        trailer.transform.eulerAngles = new Vector3(0, 20, 0);
         Park("TrailerCenter");
         Assert.Equal((trailer, trailer.GetComponent<Trailer>(), Bus.GetComponent<Rigidbody>()), (bus.nowConnetBody, bus.nowConnetTrailer, joint.connectedBody));
+        Assert.Equal(-10f, joint.lowTwistLimit.limit, 3);
+        Assert.Equal(50f, joint.highTwistLimit.limit, 3);
         Assert.Equal(Bus.transform.Find("Connect").position, trailer.transform.position);
         Assert.False(trailer.isKinematic);
         Park("StopCenter", "DropCenter");
         Assert.Null(joint.connectedBody);
         Assert.True(trailer.isKinematic);
         Assert.Null(bus.nowConnetBody);
-    }
-
-    [Fact]
-    public void AskewTrailer_TwistRangeCentredOnItsAngle()
-    {
-        StartLevel(2);
-        var trailer = Find("Trailer");
-        trailer.transform.eulerAngles = new Vector3(0, 20, 0);
-        Park("TrailerCenter");
-        var joint = trailer.GetComponent<CharacterJoint>();
-        Assert.Equal(-10f, joint.lowTwistLimit.limit, 3);
-        Assert.Equal(50f, joint.highTwistLimit.limit, 3);
     }
 
     // ---------- job 8: losing a level ----------

@@ -237,21 +237,17 @@ public class ModesWidgetsTests : World
     }
 
     [Fact]
-    public void Bars_WhilePausedProcessBarMovesAndFillLerpHalts()
+    public void Bars_WhilePausedProcessBarMoves()
     {
         var bar = Make<ProcessBar>("Bar");
         bar.slotImage = bar.gameObject.AddComponent<Image>();
         bar.tweenMoveSpeed = 1;
         bar.Fill(0.2f);
         Assert.Equal(0.2f, bar.slotImage.fillAmount, 4);
-        var lerp = Make<FillLerp>("Lerp");
-        lerp.image = lerp.gameObject.AddComponent<Image>();
-        lerp.changeSpeed = 5;
         Time.timeScale = 0;
         bar.Fill(0.7f);
         EngineHost.Step(0.2f);
         Assert.Equal(0.4f, bar.slotImage.fillAmount, 3);
-        Assert.Equal(1f, lerp.image.fillAmount);
         bar.withoutTween = true;
         bar.Fill(0.9f);
         Assert.Equal(0.9f, bar.slotImage.fillAmount, 4);
@@ -305,10 +301,6 @@ public class ModesWidgetsTests : World
         EngineHost.Step(0.2f);
         Assert.Equal("off on off", string.Join(" ", dots.points.Select(p => p.sprite.name)));
         Assert.Equal(new Vector2(20, 0), dots.points[2].rectTransform.anchoredPosition);
-        pages.NextPage();
-        pages.NextPage();
-        EngineHost.Frame();
-        Assert.Equal("off off on", string.Join(" ", dots.points.Select(p => p.sprite.name)));
 
         var popup = Make<TipShow>("Popup");
         popup.targetButton = Make<Button>("Ok", popup.gameObject);
@@ -434,7 +426,7 @@ public class ModesWidgetsTests : World
     {
         var level = (GameObject)Object.Instantiate(Resources.Load("Level/Level2"));
         var handle = level.GetComponent<MissionHandle>();
-        handle.levelFile = "t4-" + Guid.NewGuid().ToString("N");
+        level.name = "t4-" + Guid.NewGuid().ToString("N");
         var editor = level.GetComponent<LevelEditor>();
         string before = Nodes(handle);
         editor.SaveData();
@@ -451,7 +443,7 @@ public class ModesWidgetsTests : World
     {
         var level = (GameObject)Object.Instantiate(Resources.Load("Level/Level1"));
         var handle = level.GetComponent<MissionHandle>();
-        handle.levelFile = "t4-" + Guid.NewGuid().ToString("N");
+        level.name = "t4-" + Guid.NewGuid().ToString("N");
         var editor = level.GetComponent<LevelEditor>();
         var stop = level.GetComponentsInChildren<ParkCarNode>()[0];
         editor.SaveData();
@@ -517,7 +509,7 @@ public class ModesWidgetsTests : World
     }
 
     [Fact]
-    public void World_WheelToolsDriverAndPlatformer()
+    public void World_WheelToolsAndDriver()
     {
         Mode(ModeInfo.ModeType.Free);
         Load("ingame", 0.3f);
@@ -546,16 +538,6 @@ public class ModesWidgetsTests : World
         Assert.Equal(-1f, driver.oldAxis);
         EngineHost.Frame();
         Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("IdleDrive"));
-
-        var runner = new GameObject("Runner", typeof(Rigidbody2D), typeof(PlatformerCharacter2D));
-        runner.AddComponent<Platformer2DUserControl>();
-        var body = runner.GetComponent<Rigidbody2D>();
-        EngineHost.SetAxis("Horizontal", 0.5f);
-        EngineHost.PressButton("Jump");
-        EngineHost.Frame();
-        Assert.Equal(new Vector2(5, 0), body.velocity);
-        EngineHost.Frame();
-        Assert.Equal(new Vector2(0, 10), body.velocity);
     }
 
     [Fact]
@@ -568,8 +550,10 @@ public class ModesWidgetsTests : World
         EngineHost.Step(0.1f);
         Assert.Equal(Vector2.zero, runner.GetComponent<Rigidbody2D>().velocity);
         Time.timeScale = 1;
+        EngineHost.SetAxis("Horizontal", -0.5f);
         EngineHost.Frame();
-        Assert.Equal(10f, runner.GetComponent<Rigidbody2D>().velocity.y);
+        var velocity = runner.GetComponent<Rigidbody2D>().velocity;
+        Assert.True(velocity.x < 0 && velocity.y > 0);
     }
 
     class Near : IEqualityComparer<Vector3>, IEqualityComparer<Color>

@@ -154,20 +154,6 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out dict);
 			dict.TryGetString(iconKey, out _icon);
 		}
-		public void Reset_resouce()
-		{
-			GDEDataManager.ResetToDefault(_key, resouceKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetString(resouceKey, out _resouce);
-		}
-		public void Reset_paintcolor()
-		{
-			GDEDataManager.ResetToDefault(_key, paintcolorKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetColor(paintcolorKey, out _paintcolor);
-		}
 		
 		/// <summary>
 		/// Clears every saved field of this record and reloads its design values.

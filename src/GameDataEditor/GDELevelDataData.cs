@@ -194,48 +194,6 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out dict);
 			dict.TryGetBool(isunlcokKey, out _isunlcok);
 		}
-		public void Reset_nowStars()
-		{
-			GDEDataManager.ResetToDefault(_key, nowStarsKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(nowStarsKey, out _nowStars);
-		}
-		public void Reset_Time()
-		{
-			GDEDataManager.ResetToDefault(_key, TimeKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetFloat(TimeKey, out _Time);
-		}
-		public void Reset_g1st()
-		{
-			GDEDataManager.ResetToDefault(_key, g1stKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetFloat(g1stKey, out _g1st);
-		}
-		public void Reset_g2st()
-		{
-			GDEDataManager.ResetToDefault(_key, g2stKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetFloat(g2stKey, out _g2st);
-		}
-		public void Reset_g3st()
-		{
-			GDEDataManager.ResetToDefault(_key, g3stKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetFloat(g3stKey, out _g3st);
-		}
-		public void Reset_firdtDiamond()
-		{
-			GDEDataManager.ResetToDefault(_key, firdtDiamondKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(firdtDiamondKey, out _firdtDiamond);
-		}
 		public void Reset_money()
 		{
 			GDEDataManager.ResetToDefault(_key, moneyKey);

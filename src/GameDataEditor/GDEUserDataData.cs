@@ -140,34 +140,6 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out dict);
 			dict.TryGetInt(moneyKey, out _money);
 		}
-		public void Reset_diamond()
-		{
-			GDEDataManager.ResetToDefault(_key, diamondKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(diamondKey, out _diamond);
-		}
-		public void Reset_exp()
-		{
-			GDEDataManager.ResetToDefault(_key, expKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(expKey, out _exp);
-		}
-		public void Reset_nowlevel()
-		{
-			GDEDataManager.ResetToDefault(_key, nowlevelKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(nowlevelKey, out _nowlevel);
-		}
-		public void Reset_nowcar()
-		{
-			GDEDataManager.ResetToDefault(_key, nowcarKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetString(nowcarKey, out _nowcar);
-		}
 		
 		/// <summary>
 		/// Clears every saved field of this record and reloads its design values.

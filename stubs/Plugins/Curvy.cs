@@ -22,9 +22,9 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        public int Count { get { return ControlPoints.Count; } }
+        int Count { get { return ControlPoints.Count; } }
 
-        public int SegmentCount
+        int SegmentCount
         {
             get
             {
@@ -42,7 +42,7 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        public CurvySplineSegment TFToSegment(float tf, out float localF)
+        CurvySplineSegment TFToSegment(float tf, out float localF)
         {
             localF = 0f;
             List<CurvySplineSegment> segs = Segments;
@@ -57,7 +57,7 @@ namespace FluffyUnderware.Curvy
             return segs[i];
         }
 
-        public float SegmentToTF(CurvySplineSegment segment, float localF = 0f)
+        internal float SegmentToTF(CurvySplineSegment segment, float localF = 0f)
         {
             int n = SegmentCount;
             if (n == 0 || segment == null) return 0f;
@@ -86,12 +86,12 @@ namespace FluffyUnderware.Curvy
             get { return transform.parent == null ? null : transform.parent.GetComponent<CurvySpline>(); }
         }
 
-        public int ControlPointIndex
+        internal int ControlPointIndex
         {
             get { return Spline == null ? 0 : Spline.ControlPoints.IndexOf(this); }
         }
 
-        public CurvySplineSegment NextControlPoint
+        CurvySplineSegment NextControlPoint
         {
             get
             {
@@ -102,7 +102,7 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        public CurvySplineSegment PreviousControlPoint
+        CurvySplineSegment PreviousControlPoint
         {
             get
             {

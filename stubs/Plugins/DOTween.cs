@@ -10,7 +10,7 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo }
 
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad }
+    public enum Ease { Unset, Linear, InOutSine, OutQuad }
 
     public abstract class Tween
     {
@@ -207,11 +207,7 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return x;
-                case Ease.InSine: return 1f - (float)Math.Cos(x * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(x * Math.PI / 2);
                 case Ease.InOutSine: return -0.5f * ((float)Math.Cos(Math.PI * x) - 1f);
-                case Ease.InQuad: return x * x;
-                case Ease.InOutQuad: return x < 0.5f ? 2f * x * x : 1f - 2f * (1f - x) * (1f - x);
                 default: return x * (2f - x);
             }
         }

@@ -49,12 +49,6 @@ public class NotificationCenter
         if (!list.Contains(observer)) list.Add(observer);
     }
 
-    public void RemoveObserver(Component observer, string name)
-    {
-        List<Component> list;
-        if (observers.TryGetValue(name, out list)) list.Remove(observer);
-    }
-
     public void PostNotification(Component aSender, string aName)
     {
         PostNotification(new Notification(aSender, aName));

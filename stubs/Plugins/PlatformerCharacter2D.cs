@@ -5,11 +5,11 @@ namespace UnityStandardAssets.Copy._2D
 {
     public class PlatformerCharacter2D : MonoBehaviour
     {
-        public float m_MaxSpeed = 10f;
-        public float m_JumpSpeed = 10f;
+        float m_MaxSpeed = 10f;
+        float m_JumpSpeed = 10f;
         Rigidbody2D body;
 
-        public bool Grounded
+        bool Grounded
         {
             get { return Body != null && Mathf.Abs(Body.velocity.y) < 0.01f; }
         }

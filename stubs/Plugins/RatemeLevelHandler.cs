@@ -1,12 +1,10 @@
-// Stand-in for the app-store rating prompt (not rebuilt): records completed levels and calls the callback.
+// Stand-in for the app-store rating prompt (not rebuilt): logs the completed level and calls the callback.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class RatemeLevelHandler
 {
     static RatemeLevelHandler instance;
-    public readonly List<string> CompletedLevels = new List<string>();
 
     public static RatemeLevelHandler GetInstance()
     {
@@ -26,7 +24,6 @@ public class RatemeLevelHandler
 
     public void CompleteLevel(string levelId, Action callback)
     {
-        if (!CompletedLevels.Contains(levelId)) CompletedLevels.Add(levelId);
         Debug.Log("Rateme: level " + levelId + " completed");
         if (callback != null) callback();
     }

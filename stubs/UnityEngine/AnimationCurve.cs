@@ -20,17 +20,7 @@ namespace UnityEngine
 
         public AnimationCurve() { }
 
-        public Keyframe[] keys
-        {
-            get { return (Keyframe[])k.Clone(); }
-            set
-            {
-                var l = new List<Keyframe>();
-                foreach (var key in value ?? new Keyframe[0]) l.Insert(l.FindLastIndex(x => x.time <= key.time) + 1, key);
-                k = l.ToArray();
-            }
-        }
-        public int length => k.Length;
+        public Keyframe[] keys { get { return (Keyframe[])k.Clone(); } }
 
         // Returns the new key's index, or -1 when a key already sits at that time.
         public int AddKey(Keyframe key)

@@ -68,7 +68,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static bool HasKey(string key) => data.ContainsKey(key);
         public static void DeleteKey(string key) { if (data.Remove(key)) Save(); }
-        public static void DeleteAll() { data.Clear(); Save(); }
         static void Save()
         {
             var file = EngineHost.PlayerPrefsFile;

@@ -11,8 +11,7 @@ namespace UnityEngine.Events
     {
         readonly List<Delegate> calls = new List<Delegate>();
         protected void Add(Delegate d) { if (d != null) calls.Add(d); }
-        protected void Remove(Delegate d) { calls.RemoveAll(c => c.Equals(d)); }
-        // Listeners added or removed while invoking take effect from the next Invoke, as in Unity.
+        // Listeners added while invoking take effect from the next Invoke, as in Unity.
         protected Delegate[] Snapshot() { return calls.ToArray(); }
     }
 
@@ -20,7 +19,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke() { foreach (UnityAction c in Snapshot()) c(); }
     }
 }

@@ -104,25 +104,12 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        internal MeshFilter owner;
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public int[] triangles { get; set; } = new int[0];
         public Mesh() { }
     }
     public class MeshFilter : Component
     {
         public Mesh sharedMesh { get; set; }
-        // Reading mesh gives this filter its own copy of the shared mesh, as Unity does.
-        public Mesh mesh
-        {
-            get
-            {
-                Mesh m = sharedMesh;
-                if (m != null && m.owner != this) sharedMesh = m = new Mesh { name = m.name + " Instance", vertices = (Vector3[])m.vertices.Clone(), triangles = (int[])m.triangles.Clone(), owner = this };
-                return m;
-            }
-            set { sharedMesh = value; if (value != null) value.owner = this; }
-        }
+        public Mesh mesh { set { sharedMesh = value; } }
     }
 
     public class Renderer : Component

@@ -15,7 +15,7 @@ namespace GameDataEditor
 	/// </summary>
 	public static class GDEDataManager
 	{
-		public const string SchemaField = "_gdeSchema";
+		internal const string SchemaField = "_gdeSchema";
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
 		public static Dictionary<string, object> DataDictionary { get; private set; } = new Dictionary<string, object>();
@@ -70,7 +70,7 @@ namespace GameDataEditor
 		}
 
 		/// <summary>The schema a generated class reads: its name between "GDE" and "Data" (GDELevelDataData → LevelData).</summary>
-		public static string SchemaOf(Type type)
+		internal static string SchemaOf(Type type)
 		{
 			string name = type.Name;
 			if (name.StartsWith("GDE")) name = name.Substring(3);
