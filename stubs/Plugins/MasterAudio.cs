@@ -32,25 +32,21 @@ namespace DarkTonic.MasterAudio
 
         public static void StopAllOfSound(string sType)
         {
-            Hook();
             Debug.Log("MasterAudio: stop all of sound " + sType);
         }
 
         public static void StartPlaylist(string playlistName)
         {
-            Hook();
             Debug.Log("MasterAudio: start playlist " + playlistName);
         }
 
         public static void StopAllPlaylists()
         {
-            Hook();
             Debug.Log("MasterAudio: stop all playlists");
         }
 
         public static void StopMixer()
         {
-            Hook();
             Debug.Log("MasterAudio: stop mixer");
         }
     }
