@@ -173,12 +173,12 @@ public static class Scenes
     {
         Fade();
         var garage = Add<Garage>("Garage");
-        var busPrefab = Resources.Load<GameObject>("Bus/" + Main.Sington().GetUserData().nowcar);
-        if (busPrefab != null)
+        foreach (string key in Main.Sington().GetKeysBySchema("Car"))
         {
-            var bus = (GameObject)Object.Instantiate(busPrefab);
+            var bus = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Bus/" + key));
             bus.name = "Bus";
             Object.DestroyImmediate(bus.GetComponentInChildren<MissionArrow>(true).gameObject);
+            garage.buses.Add(bus);
         }
         for (int i = 0; i < 3; i++)
             Add<ItemSkin>(i < 2 ? "Tree" : "House", null, -10 + i * 10, 0, 15).type = i < 2 ? "Tree" : "House";
@@ -199,7 +199,7 @@ public static class Scenes
         dots.chooselockCarPoint = new Sprite { name = "chosenLocked" };
         dots.noChoosePoint = new Sprite { name = "other" };
         dots.noChoosePoint2 = new Sprite { name = "otherLocked" };
-        var speed = Ui("Speed", detail).AddComponent<PropertyDisplayer>();
+        var speed = garage.speed = Ui("Speed", detail).AddComponent<PropertyDisplayer>();
         speed.headerStr = "Speed ";
         speed.trailStr = "/{0}";
         speed.fullValue = 200;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using GameDataEditor;
 
 /// <summary>
-/// The garage scene's hub: the car records, the index of the user's car and the item chosen in the
+/// The garage scene's hub: the car records, the index of the viewed car and the item chosen in the
 /// detail rows. An item picked in ItemView or ItemBuyButton becomes the current car's temp item for
 /// the preview, and its now item once it is unlocked; PartyBus is told through its notices.
 /// </summary>
@@ -17,6 +17,9 @@ public class Garage : MonoBehaviour
     // The detail rows (paint, wheel, image) and the shop cells built for the current car.
     public List<ViewRoot> viewRoots = new List<ViewRoot>();
     public ItemListCtrl paintCells, wheelCells;
+    // The preview bus of each car (only the viewed car's shows) and its speed display.
+    public List<GameObject> buses = new List<GameObject>();
+    public PropertyDisplayer speed;
 
     void Awake()
     {
@@ -38,15 +41,35 @@ public class Garage : MonoBehaviour
         FreashPage(null);
     }
 
+    // The garage's arrow buttons: step to the next or previous car, wrapping.
+    public void NextCar()
+    {
+        nowCar = (nowCar + 1) % cars.Count;
+        FreashPage(null);
+    }
+
+    public void PreviousCar()
+    {
+        nowCar = (nowCar + cars.Count - 1) % cars.Count;
+        FreashPage(null);
+    }
+
     /// <summary>
-    /// Rebuilds the rows and cells of the current car, e.g. after an offer unlocked something.
+    /// Shows the viewed car, e.g. after a step or after an offer unlocked something: its bus,
+    /// rows, cells and speed (as PartyBus sets it). An unlocked one becomes the user's car.
     /// </summary>
     void FreashPage(NotificationCenter.Notification note)
     {
+        GDECarData car = cars[nowCar];
+        if (car.isunlcok)
+            Main.Sington().GetUserData().nowcar = car.Key;
+        for (int i = 0; i < buses.Count; i++)
+            buses[i].SetActive(i == nowCar);
         for (int i = 0; i < viewRoots.Count; i++)
             viewRoots[i].AddItems();
         paintCells.CreatList(cars[nowCar].paint_list);
         wheelCells.CreatList(cars[nowCar].wheel_list);
+        speed.Fill(car.speed + car.nowLevel * car.speedAdd);
     }
 
     static GDEItemData ItemOf(NotificationCenter.Notification note)

@@ -155,6 +155,27 @@ public class GarageShopTests : World
         Assert.False(Data<GDEItemData>("paint2").isunlcok);
     }
 
+    [Fact]
+    public void ArrowsStepThroughTheCarsAndAnUnlockedOneBecomesTheUsersCar()
+    {
+        Load("Garage");
+        Click(Cell("PaintCells", 1), "OnClick");
+        Click("UnlockDialog", "OnBuyClick");
+        Assert.False(View("PaintRow", 1).lockObj.activeSelf);
+        Click("Garage", "NextCar");
+        Assert.Equal("chosenLocked", Find("CarDots").GetComponent<PagePoint>().points[1].sprite.name);
+        Assert.Equal("car1", User.nowcar);
+        Click("Garage", "PreviousCar");
+        Find<SpecialOffserScroll>().RewardItem(null, Data<GDEUnLockItemData>("UnlockCar2"));
+        Click("Garage", "PreviousCar");
+        Assert.Equal("car2", User.nowcar);
+        Assert.True(View("PaintRow", 0).selected.activeSelf);
+        Assert.Equal(Color.white, BusColor);
+        Assert.Equal("Speed 120/200", Text("Speed/Value"));
+        Load("ingame", 2f);
+        Assert.Equal("car2", Find<PartyBus>().CarName);
+    }
+
     // ---- job 15: shop cells ----
 
     [Fact]
