@@ -9,6 +9,8 @@ using CnControls;
 using FluffyUnderware.Curvy;
 using GameDataEditor;
 using milaTor.Widget;
+using UnityStandardAssets._2D;
+using UnityStandardAssets.Copy._2D;
 using Object = UnityEngine.Object;
 
 public static class Scenes
@@ -107,7 +109,7 @@ public static class Scenes
         return area;
     }
 
-    // The fade every scene change and the getting on and off go through; it lives across scenes.
+    // The fade every scene change and the getting on and off go through; it and the sound objects live across scenes.
     static void Fade()
     {
         if (FadeEffect.fadeEffect != null) return;
@@ -115,6 +117,8 @@ public static class Scenes
         fade.img = Img(fade.gameObject, "Black");
         fade.img.color = new Color(0, 0, 0, 0);
         fade.needTime = 0.5f;
+        Add<DontDestroy>("MasterAudio");
+        Add<Dontde>("PlaylistController");
     }
 
     static Sprite[] Sprites(int n) => Enumerable.Range(0, n).Select(i => new Sprite { name = "sprite" + i }).ToArray();
@@ -127,7 +131,9 @@ public static class Scenes
     {
         Fade();
         var ui = Go("Canvas");
-        Add<UITBtnTrigger>("HelpButton", ui).ids = new[] { "Help" };
+        var helpButton = Add<UITBtnTrigger>("HelpButton", ui);
+        helpButton.ids = new[] { "Help" };
+        helpButton.gameObject.AddComponent<MasterAudioPlaySound>().audioGroupName = "Menu_Click01";
         var help = Panel(ui, "Help", false);
         help.AddComponent<HelpCtrl>();
         var close = Add<UITBtnTrigger>("CloseHelp", help);
@@ -136,6 +142,10 @@ public static class Scenes
         var widgets = Add<WidgetManager>("Widgets", ui);
         widgets.database = ScriptableObject.CreateInstance<WidgetDatabase>();
         widgets.database.Add(new WidgetData { Id = WidgetName.DailyPanel, perfabPath = "UI/DailyPanel", dialogWidget = true });
+        // A tip popup: its confirm button runs the action a caller gives it, its close button removes it.
+        var tip = Panel(ui, "TipPopup").AddComponent<TipShow>();
+        tip.targetButton = Add<Button>("Ok", tip.gameObject);
+        tip.destroyButton = Add<Button>("Close", tip.gameObject);
     }
 
     static void SceneSelect()
@@ -165,8 +175,18 @@ public static class Scenes
     static void LoadingScene()
     {
         Add<Loading>("Loading");
-        var tip = Label(Panel(Go("Canvas"), "LoadingPanel"), "Tip");
+        var panel = Panel(Go("Canvas"), "LoadingPanel");
+        var tip = Label(panel, "Tip");
         tip.gameObject.AddComponent<ChangeText>().strs = new[] { "Tip: park slowly, the bar fills while the bus stands still.", "Tip: more stars for a faster park." };
+        var bar = Img(panel, "Bar").gameObject.AddComponent<FillLerp>();
+        bar.image = bar.GetComponent<Image>();
+        bar.image.fillAmount = 0;
+        bar.targetValue = 1;
+        bar.changeSpeed = 5;
+        // A 2D runner to play while loading, with its camera following it.
+        var runner = Add<Platformer2DUserControl>("Runner");
+        runner.gameObject.AddComponent<Rigidbody2D>();
+        Add<Camera>("Camera2D", runner.gameObject, 0, 0, -10).gameObject.AddComponent<Camera2DFollow>().target = runner.transform;
     }
 
     static void Garage()
@@ -360,6 +380,7 @@ public static class Scenes
         uiCtrl.resultExp = Label(result, "Exp");
         uiCtrl.resultMoney = Label(result, "Money");
         uiCtrl.infoPanel = Hidden(Panel(ui, "Info"));
+        uiCtrl.infoPanel.AddComponent<GameObjectSet>();
         uiCtrl.infoText = Label(uiCtrl.infoPanel, "Text");
         uiCtrl.rewardPanel = Hidden(Panel(ui, "Reward"));
         uiCtrl.rewardText = Label(uiCtrl.rewardPanel, "Text");
@@ -494,6 +515,7 @@ public static class Scenes
         cabCamera.cameraTarget = Go("Seat", bus, 0, 2, 3).transform;
         cabCamera.cameraData = new SmoothFollowData("FristCamera", 0.1f, 0, Vector3.zero, 0, 20);
         Add<MissionArrow>("Arrow", bus, 0, 4, 0).target = bus.transform;
+        Add<FixToTarget>("Shadow", bus).target = bus.transform;
         Trigger<GoUpTriger>("Door", bus, 1.5f, 0, 3).car = bus;
         return bus;
     }
@@ -563,10 +585,10 @@ public static class Scenes
         return drop;
     }
 
-    // A guide point: its trigger, its minimap point and its reward.
+    // A guide point: its view (turned to the camera), its trigger, its minimap point and its reward.
     static GuidePointNode Guide(GuidePointNode node)
     {
-        node.view = Go("View", node.gameObject);
+        node.view = Add<FaceCamera>("View", node.gameObject).gameObject;
         node.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         var point = node.gameObject.AddComponent<MiniPointInMap>();
         point.enabled = false;
