@@ -316,6 +316,8 @@ public static class Scenes
                 itemTexts = Enumerable.Range(1, 3).Select(i => Label(root, "Item" + i)).ToList(),
             });
         }
+        // The offers' icons (offer1's items, offer2's pack) are twice as wide as high, so ImageSpriteSizeSetter fits them to 100x50.
+        foreach (var icon in new[] { "coin", "car2", "offer2" }) Resources.Load<Sprite>("Icon/" + icon).rect = new Rect { width = 200, height = 100 };
     }
 
     static void Ingame()

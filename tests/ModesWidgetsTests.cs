@@ -143,7 +143,8 @@ public class ModesWidgetsTests : World
     {
         Load("ingame", 1);
         MobileScreenshot.MobileScreenshotManager.Folder = shots;
-        var off = new GameObject("Off", typeof(Camera));
+        var off = new GameObject("Off");
+        off.AddComponent<Camera>();
         off.SetActive(false);
         var rule = CarParkGameRule.single;
         rule.cameraListShoot = new[] { off.GetComponent<Camera>() };
@@ -164,9 +165,10 @@ public class ModesWidgetsTests : World
         Mode(ModeInfo.ModeType.Mission);
         Load("ingame", 0.1f);
         var day = LanvozaDayTimeSystem.GetSington();
-        Assert.InRange(Mathf.Abs(Mathf.DeltaAngle(day.nowTime * 15, (float)DateTime.Now.TimeOfDay.TotalHours * 15)), 0, 1);
+        float turn = Mathf.Repeat((float)DateTime.Now.TimeOfDay.TotalHours * 15 - day.nowTime * 15, 360f);
+        Assert.InRange(Mathf.Min(turn, 360 - turn), 0, 1);
         day.SetTime(12);
-        Assert.Equal(Vector3.down, day.sun.transform.forward, near);
+        Assert.Equal(new Vector3(0, -1, 0), day.sun.transform.forward, near);
         Assert.Equal(Color.white, day.sun.color, near);
         Assert.Equal(1f, day.sun.intensity, 3);
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f), RenderSettings.ambientSkyColor, near);
@@ -369,7 +371,8 @@ public class ModesWidgetsTests : World
     public void FollowHelpers_TrackTheirTarget()
     {
         var target = new GameObject("Target").transform;
-        var cam = new GameObject("Camera", typeof(Camera)) { tag = "MainCamera" };
+        var cam = new GameObject("Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
         cam.transform.position = new Vector3(0, 10, -10);
         var fix = new GameObject("Fix").AddComponent<FixToTarget>();
         fix.target = target;
@@ -415,7 +418,7 @@ public class ModesWidgetsTests : World
     [Fact]
     public void ItemSkin_ZeroDensityDropsThePlaceholder()
     {
-        foreach (var m in Resources.Load<ItemSkin>("Skin/Tree").skinList) m.density = 0;
+        foreach (var m in Resources.Load<GameObject>("Skin/Tree").GetComponent<ItemSkin>().skinList) m.density = 0;
         Load("Garage", 0.1f);
         Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("Tree"));
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("House0"));
@@ -541,8 +544,8 @@ public class ModesWidgetsTests : World
         int k = bus.wheelMeshes.IndexOf(Mesh(0));
         Assert.All(bus.wheels, w => Assert.Same(bus.wheelMaterial[k], w.GetComponent<MeshRenderer>().sharedMaterial));
 
-        var driver = new GameObject("Driver", typeof(Animator)).AddComponent<DriverMan>();
-        var anim = driver.GetComponent<Animator>();
+        var driver = new GameObject("Driver").AddComponent<DriverMan>();
+        var anim = driver.gameObject.AddComponent<Animator>();
         EngineHost.SetAxis("Horizontal", 0.7f);
         EngineHost.Frame();
         Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("DriveTurnRight"));
@@ -557,7 +560,9 @@ public class ModesWidgetsTests : World
     [Fact]
     public void Platformer_JumpPressedWhilePausedHappensWhenTimeRuns()
     {
-        var runner = new GameObject("Runner", typeof(Rigidbody2D), typeof(PlatformerCharacter2D));
+        var runner = new GameObject("Runner");
+        runner.AddComponent<Rigidbody2D>();
+        runner.AddComponent<PlatformerCharacter2D>();
         runner.AddComponent<Platformer2DUserControl>();
         Time.timeScale = 0;
         EngineHost.PressButton("Jump");

@@ -37,20 +37,16 @@ namespace UnityEngine
         static Object Load(string path, Type type)
         {
             var go = EngineHost.Template(path);
-            if (go != null)
-            {
-                if (type.IsAssignableFrom(typeof(GameObject))) return go;
-                if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-            }
+            if (go != null && type.IsAssignableFrom(typeof(GameObject))) return go;
             if (type.IsAssignableFrom(typeof(TextAsset)) && EngineHost.ResourcesFolder != null)
-                foreach (var ext in new[] { ".json", ".txt", ".bytes" })
-                {
-                    var file = Path.Combine(EngineHost.ResourcesFolder, path + ext);
-                    if (File.Exists(file))
-                        return EngineHost.Asset(path, typeof(TextAsset), () => new TextAsset { text = File.ReadAllText(file) });
-                }
-            if (type == typeof(Object) || type == typeof(Texture)) type = typeof(Texture2D);
-            if (type == typeof(Texture2D) || type == typeof(Sprite) || type == typeof(Material))
+            {
+                var file = Path.Combine(EngineHost.ResourcesFolder, path + ".json");
+                if (File.Exists(file))
+                    return EngineHost.Asset(path, typeof(TextAsset), () => new TextAsset { text = File.ReadAllText(file) });
+            }
+            // An untyped load the game reads as a Texture.
+            if (type == typeof(Object)) type = typeof(Texture2D);
+            if (type == typeof(Texture2D) || type == typeof(Sprite))
                 return EngineHost.Asset(path, type, () => (Object)Activator.CreateInstance(type, true));
             return null;
         }
@@ -72,8 +68,8 @@ namespace UnityEngine
         {
             var file = EngineHost.PlayerPrefsFile;
             if (file == null) return;
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
-            File.WriteAllText(file, JsonSerializer.Serialize(data.ToDictionary(kv => kv.Key,
+            // persistentDataPath is the file's folder, made when missing.
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, Path.GetFileName(file)), JsonSerializer.Serialize(data.ToDictionary(kv => kv.Key,
                 kv => new[] { kv.Value is int ? "i" : kv.Value is float ? "f" : "s", Convert.ToString(kv.Value, CultureInfo.InvariantCulture) })));
         }
         static void Set(string key, object value) { data[key] = value; Save(); }

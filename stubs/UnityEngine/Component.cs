@@ -1,7 +1,6 @@
 // Stand-in for Unity's Component, Behaviour, MonoBehaviour, ScriptableObject and coroutine types (not Unity itself).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -48,19 +47,13 @@ namespace UnityEngine
 
     public class YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
 
+    // The game's coroutines only yield null: each step runs once a frame, after Update.
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal object wait;
-        internal int frame, fixedStep;
-        internal double until;
+        internal IEnumerator routine;
+        internal int frame;
         internal bool done;
     }
 }

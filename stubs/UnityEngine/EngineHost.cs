@@ -21,7 +21,7 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, MethodInfo method, double due)> invokes = new List<(MonoBehaviour, MethodInfo, double)>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
-        static int holdDepth, fixedSteps;
+        static int holdDepth;
         static bool assetMode;
         static double fixedAccumulator;
         static string prefsFile;
@@ -56,12 +56,10 @@ namespace UnityEngine
                     fixedAccumulator -= dt;
                     Time.deltaTime = (float)dt;
                     ForEachBehaviour("FixedUpdate");
-                    fixedSteps++;
-                    RunCoroutines(true);
                     Time.deltaTime = (float)scaled;
                 }
                 ForEachBehaviour("Update");
-                RunCoroutines(false);
+                RunCoroutines();
                 foreach (var inv in invokes.ToArray())
                 {
                     if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
@@ -104,7 +102,7 @@ namespace UnityEngine
             scenes.Clear(); prefabs.Clear(); templates.Clear(); assets.Clear();
             destroys.Clear(); loads.Clear(); invokes.Clear(); coroutines.Clear();
             Time.now = Time.unscaledNow = 0; Time.deltaTime = Time.unscaledDeltaTime = 0; Time.frameCount = 0;
-            Time.timeScale = 1; Time.fixedDeltaTime = 0.02f; fixedAccumulator = 0; fixedSteps = 0;
+            Time.timeScale = 1; Time.fixedDeltaTime = 0.02f; fixedAccumulator = 0;
             Input.Clear();
             Application.loadedLevelName = "";
             WorldReset?.Invoke();
@@ -135,7 +133,6 @@ namespace UnityEngine
             foreach (var g in all.ToArray())
             {
                 if (!g.Live) continue;
-                if (type.IsInstanceOfType(g)) yield return g;
                 foreach (var c in g.components) if (type.IsInstanceOfType(c)) yield return c;
             }
         }
@@ -189,35 +186,19 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj, bool force)
         {
             if (obj == null) return;
-            switch (obj)
+            // The game only destroys GameObjects.
+            if (obj is not GameObject g) { obj.destroyed = true; return; }
+            if (g.asset && !force) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
+            var tree = g.Tree(true).ToList();
+            foreach (var c in tree.SelectMany(x => x.components).ToList())
+                if (c.onEnabled) { c.onEnabled = false; Send0(c, "OnDisable"); }
+            foreach (var c in tree.SelectMany(x => x.components).ToList())
             {
-                case GameObject g:
-                    if (g.asset && !force) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
-                    var tree = g.Tree(true).ToList();
-                    foreach (var c in tree.SelectMany(x => x.components).ToList())
-                        if (c.onEnabled) { c.onEnabled = false; Send0(c, "OnDisable"); }
-                    foreach (var c in tree.SelectMany(x => x.components).ToList())
-                    {
-                        if (c.awoken) Send0(c, "OnDestroy");
-                        c.destroyed = true;
-                    }
-                    foreach (var x in tree) { x.destroyed = true; all.Remove(x); }
-                    g.transform.m_parent?.children.Remove(g.transform);
-                    break;
-                case Transform:
-                    Debug.LogError("Destroying the transform component is not allowed.");
-                    break;
-                case Component c:
-                    if (c.onEnabled) { c.onEnabled = false; Send0(c, "OnDisable"); }
-                    if (c.awoken) Send0(c, "OnDestroy");
-                    c.destroyed = true;
-                    c.gameObject.components.Remove(c);
-                    break;
-                default:
-                    if (obj is ScriptableObject) { Send0(obj, "OnDisable"); Send0(obj, "OnDestroy"); }
-                    obj.destroyed = true;
-                    break;
+                if (c.awoken) Send0(c, "OnDestroy");
+                c.destroyed = true;
             }
+            foreach (var x in tree) { x.destroyed = true; all.Remove(x); }
+            g.transform.m_parent?.children.Remove(g.transform);
         }
 
         internal static void Refresh(GameObject g)
@@ -281,12 +262,7 @@ namespace UnityEngine
         }
         internal static object Call(object target, MethodInfo m, params object[] args)
         {
-            try
-            {
-                var r = m.Invoke(target, m.GetParameters().Length == 0 ? null : args);
-                if (r is IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
-                return r;
-            }
+            try { return m.Invoke(target, m.GetParameters().Length == 0 ? null : args); }
             catch (TargetInvocationException ex) { Debug.Exception(ex.InnerException ?? ex); }
             return null;
         }
@@ -306,46 +282,26 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner };
-            co.stack.Push(routine);
+            var co = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(co);
             Advance(co);
             return co;
         }
         static void Advance(Coroutine co)
         {
-            while (co.stack.Count > 0 && !co.done)
-            {
-                var top = co.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.Exception(e); break; }
-                if (!more) { co.stack.Pop(); continue; }
-                if (top.Current is IEnumerator inner) { co.stack.Push(inner); continue; }
-                co.wait = top.Current;
-                co.frame = Time.frameCount;
-                co.fixedStep = fixedSteps;
-                if (co.wait is WaitForSeconds w) co.until = Time.now + D(w.seconds);
-                return;
-            }
-            co.done = true;
+            bool more;
+            try { more = co.routine.MoveNext(); }
+            catch (Exception e) { Debug.Exception(e); more = false; }
+            co.frame = Time.frameCount;
+            if (!more) co.done = true;
         }
-        static void RunCoroutines(bool fixedPhase)
+        static void RunCoroutines()
         {
             foreach (var co in coroutines.ToArray())
             {
                 if (co.done) continue;
                 if (co.owner.destroyed) { co.done = true; continue; }
-                bool ready = co.wait switch
-                {
-                    WaitForFixedUpdate => fixedPhase && fixedSteps > co.fixedStep,
-                    _ when fixedPhase => false,
-                    WaitForSeconds => Time.now + Eps >= co.until && Time.frameCount > co.frame,
-                    Coroutine other => other.done,
-                    AsyncOperation op => op.isDone,
-                    _ => Time.frameCount > co.frame,
-                };
-                if (ready) Advance(co);
+                if (Time.frameCount > co.frame) Advance(co);
             }
             coroutines.RemoveAll(c => c.done);
         }

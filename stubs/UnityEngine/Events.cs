@@ -7,18 +7,11 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
 
     [Serializable]
-    public abstract class UnityEventBase
+    public class UnityEvent
     {
-        readonly List<Delegate> calls = new List<Delegate>();
-        protected void Add(Delegate d) { if (d != null) calls.Add(d); }
+        readonly List<UnityAction> calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) { if (call != null) calls.Add(call); }
         // Listeners added while invoking take effect from the next Invoke, as in Unity.
-        protected Delegate[] Snapshot() { return calls.ToArray(); }
-    }
-
-    [Serializable]
-    public class UnityEvent : UnityEventBase
-    {
-        public void AddListener(UnityAction call) { Add(call); }
-        public void Invoke() { foreach (UnityAction c in Snapshot()) c(); }
+        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
     }
 }

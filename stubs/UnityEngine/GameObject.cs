@@ -13,12 +13,11 @@ namespace UnityEngine
         internal bool active = true, hidden, asset, keep;
         public string tag = "Untagged";
 
-        public GameObject(string name = "New Game Object", params Type[] components)
+        public GameObject(string name = "New Game Object")
         {
             this.name = name;
             EngineHost.Register(this);
             Attach(typeof(Transform));
-            foreach (var t in components) AddComponent(t);
         }
 
         public Transform transform { get; private set; }
@@ -49,8 +48,7 @@ namespace UnityEngine
         }
         public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.LiveObjects().Where(g => g.tag == tag).ToArray();
 
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
@@ -73,7 +71,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (var a in type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>())
-                if (a.m_Type0 != null && GetComponent(a.m_Type0) is null) AddComponent(a.m_Type0);
+                if (a.m_Type0 != null && !components.Any(a.m_Type0.IsInstanceOfType)) AddComponent(a.m_Type0);
             return Attach(type);
         }
 
@@ -100,9 +98,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
             Deliver(new[] { this }, methodName, value, options);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            Deliver(Tree(false).ToArray(), methodName, parameter, options);
+        public void BroadcastMessage(string methodName, SendMessageOptions options) => Deliver(Tree(false).ToArray(), methodName, null, options);
 
         static void Deliver(IEnumerable<GameObject> targets, string method, object value, SendMessageOptions options)
         {

@@ -67,25 +67,22 @@ namespace UnityEngine
 
     public static class RenderSettings
     {
-        static RenderSettings() { EngineHost.WorldReset += Clear; }
+        static RenderSettings() { EngineHost.WorldReset += Clear; Clear(); }
         static void Clear()
         {
             ambientSkyColor = new Color(0.212f, 0.227f, 0.259f, 1f); ambientIntensity = 1f; skybox = null;
         }
-        public static Color ambientSkyColor { get; set; } = new Color(0.212f, 0.227f, 0.259f, 1f);
-        public static float ambientIntensity { get; set; } = 1f;
+        public static Color ambientSkyColor { get; set; }
+        public static float ambientIntensity { get; set; }
         public static Material skybox { get; set; }
     }
 
-    // Property tables and arrays are replaced, not changed in place, so a copied holder never shares later changes.
     public class Material : Object
     {
-        Dictionary<string, object> props = new Dictionary<string, object> { ["_Color"] = Color.white };
-        internal Renderer owner;
+        readonly Dictionary<string, object> props = new Dictionary<string, object> { ["_Color"] = Color.white };
         public Material() { }
-        public Material(Material source) { name = source.name; props = new Dictionary<string, object>(source.props); }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        void Set(string name, object v) { props = new Dictionary<string, object>(props) { [name] = v }; }
+        void Set(string name, object v) { props[name] = v; }
         public void SetColor(string name, Color value) { Set(name, value); }
         public Color GetColor(string name) => props.TryGetValue(name, out var v) && v is Color c ? c : default;
         public void SetFloat(string name, float value) { Set(name, value); }
@@ -97,7 +94,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Rect rect { get; private set; }
+        public Rect rect { get; set; }
         public float pixelsPerUnit { get; private set; } = 100f;
         public Sprite() { }
     }
@@ -114,26 +111,10 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        Material[] shared = new Material[0];
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial
-        {
-            get => shared.Length > 0 ? shared[0] : null;
-            set { var a = shared.Length > 0 ? (Material[])shared.Clone() : new Material[1]; a[0] = value; shared = a; }
-        }
-        // Reading material(s) gives this renderer its own copies of the shared materials, as Unity does.
-        public Material material
-        {
-            get { Own(); return sharedMaterial; }
-            set { sharedMaterial = value; if (value != null) value.owner = this; }
-        }
-        void Own()
-        {
-            var a = (Material[])shared.Clone();
-            for (int i = 0; i < a.Length; i++)
-                if (a[i] != null && a[i].owner != this) a[i] = new Material(a[i]) { name = a[i].name + " (Instance)", owner = this };
-            shared = a;
-        }
+        public Material sharedMaterial { get; set; }
+        // The game only reads material where it set it, so no per-renderer copy is made.
+        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
     }
     public class MeshRenderer : Renderer { }
 
@@ -148,15 +129,11 @@ namespace UnityEngine
     // Records the state CrossFade entered (no clips are played).
     public class Animator : Behaviour
     {
-        Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) => Enter(stateName, layer);
-        void Enter(string state, int layer)
-        {
-            if (layer < 0) layer = 0;
-            var info = new AnimatorStateInfo { state = state, layer = layer == 0 ? "Base Layer" : "Layer " + layer };
-            states = new Dictionary<int, AnimatorStateInfo>(states) { [layer] = info };
-        }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => states.TryGetValue(layerIndex, out var s) ? s : default;
+        AnimatorStateInfo current;
+        // The game only crossfades on the base layer.
+        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) =>
+            current = new AnimatorStateInfo { state = stateName, layer = "Base Layer" };
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => current;
     }
 
     // There is no renderer: gizmos draw nothing.

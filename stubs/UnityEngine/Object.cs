@@ -47,14 +47,8 @@ namespace UnityEngine
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>();
-            var src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src is null)
-            {
-                var o = (Object)Activator.CreateInstance(original.GetType(), true);
-                new Cloner(map).Copy(original, o, typeof(Object));
-                o.name = original.name + "(Clone)";
-                return o;
-            }
+            // The game only instantiates GameObjects.
+            var src = original as GameObject ?? throw new NotSupportedException("Only GameObjects are instantiated here.");
             EngineHost.Hold();
             try
             {

@@ -29,7 +29,7 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => m_parent is null ? ls : Mul(m_parent.lossyScale, ls);
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value, Vector3.up); }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        public Vector3 right => rotation * Vector3.right;
 
         internal Vector3 TransformPoint(Vector3 p)
         {
@@ -40,9 +40,11 @@ namespace UnityEngine
         {
             if (m_parent is not null) p = m_parent.InverseTransformPoint(p);
             var v = Quaternion.Inverse(lr) * (p - lp);
-            return new Vector3(ls.x == 0 ? 0 : v.x / ls.x, ls.y == 0 ? 0 : v.y / ls.y, ls.z == 0 ? 0 : v.z / ls.z);
+            return Div(v, ls);
         }
         static Vector3 Mul(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        // Per axis; a zero scale gives 0.
+        static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 
         public Transform parent { get => m_parent; set => SetParent(value, true); }
         public void SetParent(Transform p, bool worldPositionStays = true)
@@ -57,8 +59,7 @@ namespace UnityEngine
             if (worldPositionStays)
             {
                 position = wp; rotation = wr;
-                if (p is not null) { var s = p.lossyScale; ls = new Vector3(s.x == 0 ? 0 : ws.x / s.x, s.y == 0 ? 0 : ws.y / s.y, s.z == 0 ? 0 : ws.z / s.z); }
-                else ls = ws;
+                ls = p is null ? ws : Div(ws, p.lossyScale);
             }
             EngineHost.Refresh(gameObject);
         }
