@@ -22,13 +22,11 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        int Count { get { return ControlPoints.Count; } }
-
-        int SegmentCount
+        internal int SegmentCount
         {
             get
             {
-                int n = Count;
+                int n = ControlPoints.Count;
                 return n < 2 ? 0 : Closed ? n : n - 1;
             }
         }
@@ -57,20 +55,6 @@ namespace FluffyUnderware.Curvy
             return segs[i];
         }
 
-        internal float SegmentToTF(CurvySplineSegment segment, float localF = 0f)
-        {
-            int n = SegmentCount;
-            if (n == 0 || segment == null) return 0f;
-            return (segment.ControlPointIndex + Mathf.Clamp01(localF)) / n;
-        }
-
-        public Vector3 Interpolate(float tf)
-        {
-            float localF;
-            CurvySplineSegment s = TFToSegment(tf, out localF);
-            return s == null ? transform.position : s.Interpolate(localF);
-        }
-
         public Vector3 GetTangent(float tf)
         {
             float localF;
@@ -84,11 +68,6 @@ namespace FluffyUnderware.Curvy
         public CurvySpline Spline
         {
             get { return transform.parent == null ? null : transform.parent.GetComponent<CurvySpline>(); }
-        }
-
-        internal int ControlPointIndex
-        {
-            get { return Spline == null ? 0 : Spline.ControlPoints.IndexOf(this); }
         }
 
         CurvySplineSegment NextControlPoint
@@ -133,7 +112,8 @@ namespace FluffyUnderware.Curvy
 
         public float LocalFToTF(float localF)
         {
-            return Spline == null ? 0f : Spline.SegmentToTF(this, localF);
+            int n = Spline == null ? 0 : Spline.SegmentCount;
+            return n == 0 ? 0f : (Spline.ControlPoints.IndexOf(this) + Mathf.Clamp01(localF)) / n;
         }
 
         public float GetNearestPointF(Vector3 p)

@@ -10,7 +10,7 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo }
 
-    public enum Ease { Unset, Linear, InOutSine, OutQuad }
+    public enum Ease { Linear, InOutSine, OutQuad }
 
     public abstract class Tween
     {
@@ -64,19 +64,6 @@ namespace DG.Tweening
                 }
             }
             if (!killed) Render(doneLoops, elapsed / duration);
-        }
-
-        internal void Kill(bool complete)
-        {
-            if (killed) return;
-            if (complete)
-            {
-                if (!started) { started = true; Startup(); }
-                RenderAt(FullDuration);
-                killed = true;
-                DOTween.Call(onComplete);
-            }
-            killed = true;
         }
     }
 
@@ -139,10 +126,8 @@ namespace DG.Tweening
                     c.Startup();
                 }
                 else if (lt == c.lastLocal) continue;
-                bool reachedEnd = forward && lt >= c.FullDuration && c.lastLocal < c.FullDuration;
                 c.lastLocal = lt;
                 c.RenderAt(lt);
-                if (reachedEnd) { DOTween.Call(c.onStepComplete); DOTween.Call(c.onComplete); }
             }
         }
     }
@@ -150,18 +135,17 @@ namespace DG.Tweening
     public static class DOTween
     {
         static readonly List<Tween> active = new List<Tween>();
-        static bool hooked;
+
+        static DOTween()
+        {
+            EngineHost.TweenStep += Step;
+            EngineHost.WorldReset += Clear;
+        }
 
         public static Sequence Sequence() { return Add(new Sequence()); }
 
         internal static T Add<T>(T t) where T : Tween
         {
-            if (!hooked)
-            {
-                hooked = true;
-                EngineHost.TweenStep += Step;
-                EngineHost.WorldReset += Clear;
-            }
             active.Add(t);
             return t;
         }
@@ -170,9 +154,6 @@ namespace DG.Tweening
         {
             foreach (Tween t in active) t.killed = true;
             active.Clear();
-            EngineHost.TweenStep -= Step;
-            EngineHost.WorldReset -= Clear;
-            hooked = false;
         }
 
         static void Step(float dt, float unscaledDt)
@@ -187,11 +168,11 @@ namespace DG.Tweening
             active.RemoveAll(t => t.killed || t.inSequence);
         }
 
-        internal static int Kill(object target, bool complete)
+        internal static int Kill(object target)
         {
             int n = 0;
             foreach (Tween t in active.ToArray())
-                if (!t.killed && !t.inSequence && ReferenceEquals(t.target, target)) { t.Kill(complete); n++; }
+                if (!t.killed && !t.inSequence && ReferenceEquals(t.target, target)) { t.killed = true; n++; }
             return n;
         }
 
@@ -241,7 +222,7 @@ namespace DG.Tweening
 
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            t.ease = ease == Ease.Unset ? Ease.OutQuad : ease;
+            t.ease = ease;
             return t;
         }
 
@@ -272,14 +253,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Vector3 Snap(Vector3 v, bool snapping)
-        {
-            return snapping ? new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z)) : v;
-        }
-
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return DOTween.To(target, () => target.position, v => target.position = Snap(v, snapping), endValue, duration, Vector3.Lerp);
+            return DOTween.To(target, () => target.position, v => target.position = v, endValue, duration, Vector3.Lerp);
         }
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)
@@ -308,12 +284,11 @@ namespace DG.Tweening
             return DOTween.To(target, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration, Mathf.Lerp);
         }
 
-        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration)
         {
-            return DOTween.To(target, () => target.sizeDelta,
-                v => target.sizeDelta = snapping ? new Vector2(Mathf.Round(v.x), Mathf.Round(v.y)) : v, endValue, duration, Vector2.Lerp);
+            return DOTween.To(target, () => target.sizeDelta, v => target.sizeDelta = v, endValue, duration, Vector2.Lerp);
         }
 
-        public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
+        public static int DOKill(this Component target) { return DOTween.Kill(target); }
     }
 }

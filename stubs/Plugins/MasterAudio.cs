@@ -7,25 +7,10 @@ namespace DarkTonic.MasterAudio
     public class MasterAudio : MonoBehaviour
     {
         public static readonly List<string> PlayedSounds = new List<string>();
-        static bool hooked;
-
-        static void Hook()
-        {
-            if (hooked) return;
-            hooked = true;
-            EngineHost.WorldReset += Clear;
-        }
-
-        static void Clear()
-        {
-            EngineHost.WorldReset -= Clear;
-            hooked = false;
-            PlayedSounds.Clear();
-        }
+        static MasterAudio() { EngineHost.WorldReset += PlayedSounds.Clear; }
 
         public static void PlaySound(string sType)
         {
-            Hook();
             PlayedSounds.Add(sType);
             Debug.Log("MasterAudio: play sound " + sType);
         }

@@ -20,24 +20,20 @@ public class NotificationCenter
     }
 
     static NotificationCenter defaultCenter;
+    static NotificationCenter() { EngineHost.WorldReset += Forget; }
     readonly Dictionary<string, List<Component>> observers = new Dictionary<string, List<Component>>();
 
     public static NotificationCenter DefaultCenter
     {
         get
         {
-            if (defaultCenter == null)
-            {
-                defaultCenter = new NotificationCenter();
-                EngineHost.WorldReset += Forget;
-            }
+            if (defaultCenter == null) defaultCenter = new NotificationCenter();
             return defaultCenter;
         }
     }
 
     static void Forget()
     {
-        EngineHost.WorldReset -= Forget;
         defaultCenter = null;
     }
 
@@ -49,18 +45,9 @@ public class NotificationCenter
         if (!list.Contains(observer)) list.Add(observer);
     }
 
-    public void PostNotification(Component aSender, string aName)
+    public void PostNotification(Component aSender, string aName, Hashtable aData = null)
     {
-        PostNotification(new Notification(aSender, aName));
-    }
-
-    public void PostNotification(Component aSender, string aName, Hashtable aData)
-    {
-        PostNotification(new Notification(aSender, aName, aData));
-    }
-
-    public void PostNotification(Notification aNotification)
-    {
+        Notification aNotification = new Notification(aSender, aName, aData);
         List<Component> list;
         if (string.IsNullOrEmpty(aNotification.name) || !observers.TryGetValue(aNotification.name, out list)) return;
         list.RemoveAll(o => o == null);

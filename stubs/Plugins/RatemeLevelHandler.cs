@@ -4,22 +4,11 @@ using UnityEngine;
 
 public class RatemeLevelHandler
 {
-    static RatemeLevelHandler instance;
+    static readonly RatemeLevelHandler instance = new RatemeLevelHandler();
 
     public static RatemeLevelHandler GetInstance()
     {
-        if (instance == null)
-        {
-            instance = new RatemeLevelHandler();
-            EngineHost.WorldReset += Forget;
-        }
         return instance;
-    }
-
-    static void Forget()
-    {
-        EngineHost.WorldReset -= Forget;
-        instance = null;
     }
 
     public void CompleteLevel(string levelId, Action callback)

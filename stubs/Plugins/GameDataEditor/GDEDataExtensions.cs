@@ -27,10 +27,8 @@ namespace GameDataEditor
 		{
 			object raw;
 			value = false;
-			if (!TryGetRaw(dict, key, out raw)) return false;
-			if (raw is bool) value = (bool)raw;
-			else if (raw is long || raw is double) value = Convert.ToDouble(raw, Inv) != 0;
-			else return bool.TryParse(raw as string, out value);
+			if (!TryGetRaw(dict, key, out raw) || !(raw is bool)) return false;
+			value = (bool)raw;
 			return true;
 		}
 
@@ -38,9 +36,8 @@ namespace GameDataEditor
 		{
 			object raw;
 			value = 0;
-			if (!TryGetRaw(dict, key, out raw)) return false;
-			if (raw is long || raw is double) value = Convert.ToInt32(raw, Inv);
-			else return int.TryParse(raw as string, NumberStyles.Integer, Inv, out value);
+			if (!TryGetRaw(dict, key, out raw) || !(raw is long || raw is double)) return false;
+			value = Convert.ToInt32(raw, Inv);
 			return true;
 		}
 
@@ -48,9 +45,8 @@ namespace GameDataEditor
 		{
 			object raw;
 			value = 0f;
-			if (!TryGetRaw(dict, key, out raw)) return false;
-			if (raw is long || raw is double) value = Convert.ToSingle(raw, Inv);
-			else return float.TryParse(raw as string, NumberStyles.Float, Inv, out value);
+			if (!TryGetRaw(dict, key, out raw) || !(raw is long || raw is double)) return false;
+			value = Convert.ToSingle(raw, Inv);
 			return true;
 		}
 

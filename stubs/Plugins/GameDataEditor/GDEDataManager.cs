@@ -105,7 +105,7 @@ namespace GameDataEditor
 		}
 
 		public static void SetBool(string key, bool value) { PlayerPrefs.SetInt(key, value ? 1 : 0); }
-		public static bool GetBool(string key, bool defaultValue) { return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key, 0) != 0 : defaultValue; }
+		public static bool GetBool(string key, bool defaultValue) { return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0; }
 
 		public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
 		public static int GetInt(string key, int defaultValue) { return PlayerPrefs.GetInt(key, defaultValue); }
@@ -113,8 +113,8 @@ namespace GameDataEditor
 		public static void SetFloat(string key, float value) { PlayerPrefs.SetFloat(key, value); }
 		public static float GetFloat(string key, float defaultValue) { return PlayerPrefs.GetFloat(key, defaultValue); }
 
-		public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value ?? string.Empty); }
-		public static string GetString(string key, string defaultValue) { return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key, defaultValue) : defaultValue; }
+		public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
+		public static string GetString(string key, string defaultValue) { return PlayerPrefs.GetString(key, defaultValue); }
 
 		public static void SetColor(string key, Color value)
 		{
