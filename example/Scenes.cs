@@ -208,7 +208,7 @@ public static class Scenes
         var bar = top.AddComponent<TopBarW>();
         bar.moneyText = Label(top, "Money");
         bar.diamondText = Label(top, "Diamond");
-        var tabs = new[] { "CashTab", "ItemsTab", "OfferTab" }.Select((n, i) => { var b = Ui(n, top).AddComponent<ThreeStateButton>(); b.icons = Sprites(3);
+        var tabs = new[] { "CashTab", "ItemsTab", "OfferTab" }.Select((n, i) => { var b = Img(top, n).gameObject.AddComponent<ThreeStateButton>(); b.icons = Sprites(3);
             b.gameObject.AddComponent<Button>().onClick.AddListener(() => bar.OnPageClick(i)); return b; }).ToList();
         var offerTimer = Label(tabs[2].gameObject, "OfferTime");
 

@@ -5,21 +5,12 @@ using UnityEngine;
 /// <summary>
 /// The scene's clock that starts the day time system at the local time of day.
 /// </summary>
-public class DayTimeSystemClock : MonoBehaviour
+public class DayTimeSystemClock : wSingleton<DayTimeSystemClock>
 {
-    private static DayTimeSystemClock sington;
-
     /// <summary>
     /// The clock in the scene, or null when there is none.
     /// </summary>
-    public static DayTimeSystemClock GetSington()
-    {
-        if (sington == null)
-        {
-            sington = FindObjectOfType<DayTimeSystemClock>();
-        }
-        return sington;
-    }
+    public static DayTimeSystemClock GetSington() { return Instance; }
 
     /// <summary>
     /// Sets the system to the local time and lights the scene for it.

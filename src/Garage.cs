@@ -72,10 +72,13 @@ public class Garage : MonoBehaviour
         speed.Fill(car.speed + car.nowLevel * car.speedAdd);
     }
 
-    static GDEItemData ItemOf(NotificationCenter.Notification note)
+    GDEItemData ItemOf(NotificationCenter.Notification note)
     {
         ItemView view = note.sender as ItemView;
-        return view != null ? view._data : ((ItemBuyButton)note.sender).data;
+        if (view != null) return view._data;
+        // A shop cell's unlock shows in the detail rows at once.
+        viewRoots.ForEach(row => row.itemAll.ForEach(cell => cell.RefreshCellView()));
+        return ((ItemBuyButton)note.sender).data;
     }
 
     void ChangeColor(NotificationCenter.Notification note)

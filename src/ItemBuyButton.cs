@@ -95,8 +95,6 @@ public class ItemBuyButton : MonoBehaviour
         {
             NotificationCenter.DefaultCenter.PostNotification(this, "ChangeBoard"); 
         }
-        // The garage's detail rows show an item unlocked here at once.
-        Garage.garage.viewRoots.ForEach(row => row.itemAll.ForEach(view => view.RefreshCellView()));
     }
     
     /// <summary>

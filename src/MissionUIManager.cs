@@ -41,13 +41,11 @@ public class MissionUIManager : MonoBehaviour
 			return;
 		}
 		titleText.text = string.Empty;
-		foreach (GDEMissionPointData point in GDEDataExtensions.GetDataList<GDEMissionPointData>())
+		GDEMissionPointData point;
+		if (Main.Sington().GetGameDate().TryGetCustom(pointName, out point))
 		{
-			if (point.Key == pointName)
-			{
-				missions.AddRange(point.MissionItems);
-				titleText.text = point.FactoryName;
-			}
+			missions.AddRange(point.MissionItems);
+			titleText.text = point.FactoryName;
 		}
 		for (int i = 0; i < missions.Count; i++)
 		{

@@ -4,25 +4,16 @@ using UnityEngine;
 /// The game clock in seconds, running with scaled time at speed game seconds per second. A wait
 /// (a rest stop) stops it and resumes it moved on by the time the wait stood for.
 /// </summary>
-public class TimeSystem : MonoBehaviour
+public class TimeSystem : wSingleton<TimeSystem>
 {
 	public double nowTime = 8 * 3600;
 	public float speed = 60;
 	public bool isStop;
 
-	static TimeSystem single;
-
 	/// <summary>
 	/// The scene's clock.
 	/// </summary>
-	public static TimeSystem GetSingle()
-	{
-		if (single == null)
-		{
-			single = FindObjectOfType<TimeSystem>();
-		}
-		return single;
-	}
+	public static TimeSystem GetSingle() { return Instance; }
 
 	void Update()
 	{

@@ -14,7 +14,7 @@ public enum NavigationOption
 /// points of both lie within joinDistance (a junction). With NavigationOption.Map it is drawn on
 /// mapNavigationPathConfigure.map as a straight piece per leg and a dot per corner.
 /// </summary>
-public class TrafficNavigation : MonoBehaviour
+public class TrafficNavigation : wSingleton<TrafficNavigation>
 {
 	[System.Serializable]
 	public class MapNavigation
@@ -47,24 +47,10 @@ public class TrafficNavigation : MonoBehaviour
 	public MapNavigationPathConfigure mapNavigationPathConfigure = new MapNavigationPathConfigure();
 	public float joinDistance = 1f;
 
-	static TrafficNavigation instance;
-
-	void Awake()
-	{
-		instance = this;
-	}
-
 	/// <summary>
 	/// The scene's navigation, configured beside the map it draws on.
 	/// </summary>
-	public static TrafficNavigation GetInstance()
-	{
-		if (instance == null)
-		{
-			instance = FindObjectOfType<TrafficNavigation>();
-		}
-		return instance;
-	}
+	public static TrafficNavigation GetInstance() { return Instance; }
 
 	public TargetNavigation AddNavigation(Transform from, Transform to, NavigationOption option)
 	{

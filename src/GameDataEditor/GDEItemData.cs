@@ -8,7 +8,7 @@ namespace GameDataEditor
 	/// price, its icon, the resource it applies and, for a paint, its color.
 	/// </summary>
 	[System.Serializable]
-	public class GDEItemData : IGDEData, IGDEPropertyIcon, IGDEPropertyIsunlcok, IGDEPropertyMoney, IGDEPropertyPaintcolor, IGDEPropertyResouce
+	public class GDEItemData : IGDEData, IGDEPropertyIcon, IGDEPropertyIsunlcok
 	{
 		[SerializeField]
 		bool _isunlcok;
@@ -24,11 +24,6 @@ namespace GameDataEditor
 		public GDEItemData ()
 		{
 			_key = string.Empty;
-		}
-		
-		public GDEItemData (string key)
-		{
-			_key = key;
 		}
 		
 		static string isunlcokKey = "isunlcok";
@@ -133,28 +128,6 @@ namespace GameDataEditor
 			_resouce = GDEDataManager.GetString(_key + "_" + resouceKey, _resouce);
 			_paintcolor = GDEDataManager.GetColor(_key + "_" + paintcolorKey, _paintcolor);
 		}
-		public void Reset_isunlcok()
-		{
-			GDEDataManager.ResetToDefault(_key, isunlcokKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetBool(isunlcokKey, out _isunlcok);
-		}
-		public void Reset_money()
-		{
-			GDEDataManager.ResetToDefault(_key, moneyKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(moneyKey, out _money);
-		}
-		public void Reset_icon()
-		{
-			GDEDataManager.ResetToDefault(_key, iconKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetString(iconKey, out _icon);
-		}
-		
 		/// <summary>
 		/// Clears every saved field of this record and reloads its design values.
 		/// </summary>

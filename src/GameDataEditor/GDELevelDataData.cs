@@ -8,7 +8,7 @@ namespace GameDataEditor
 	/// best stars so far, the time limit, the star time thresholds and the rewards per new star.
 	/// </summary>
 	[System.Serializable]
-	public class GDELevelDataData : IGDEData, IGDEPropertyFirdtDiamond, IGDEPropertyG1st, IGDEPropertyG2st, IGDEPropertyG3st, IGDEPropertyIsunlcok, IGDEPropertyMoney, IGDEPropertyNowStars, IGDEPropertyTime
+	public class GDELevelDataData : IGDEData, IGDEPropertyIsunlcok
 	{
 		[SerializeField]
 		bool _isunlcok;
@@ -30,11 +30,6 @@ namespace GameDataEditor
 		public GDELevelDataData ()
 		{
 			_key = string.Empty;
-		}
-		
-		public GDELevelDataData (string key)
-		{
-			_key = key;
 		}
 		
 		static string isunlcokKey = "isunlcok";
@@ -187,21 +182,6 @@ namespace GameDataEditor
 			_firdtDiamond = GDEDataManager.GetInt(_key + "_" + firdtDiamondKey, _firdtDiamond);
 			_money = GDEDataManager.GetInt(_key + "_" + moneyKey, _money);
 		}
-		public void Reset_isunlcok()
-		{
-			GDEDataManager.ResetToDefault(_key, isunlcokKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetBool(isunlcokKey, out _isunlcok);
-		}
-		public void Reset_money()
-		{
-			GDEDataManager.ResetToDefault(_key, moneyKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(moneyKey, out _money);
-		}
-		
 		/// <summary>
 		/// Clears every saved field of this record and reloads its design values.
 		/// </summary>

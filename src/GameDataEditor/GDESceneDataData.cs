@@ -14,11 +14,6 @@ namespace GameDataEditor
 			_key = string.Empty;
 		}
 		
-		public GDESceneDataData (string key)
-		{
-			_key = key;
-		}
-		
 		public override void LoadFromDict (string dataKey, Dictionary<string, object> dict)
 		{
 			LoadFromSavedData (dataKey);

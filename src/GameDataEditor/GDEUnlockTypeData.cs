@@ -14,11 +14,6 @@ namespace GameDataEditor
 			_key = string.Empty;
 		}
 		
-		public GDEUnlockTypeData (string key)
-		{
-			_key = key;
-		}
-		
 		public override void LoadFromDict (string dataKey, Dictionary<string, object> dict)
 		{
 			LoadFromSavedData (dataKey);

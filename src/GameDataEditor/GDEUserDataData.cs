@@ -8,7 +8,7 @@ namespace GameDataEditor
 	/// and the key of the current Car record. Saved keys follow "&lt;_key&gt;_&lt;field name&gt;".
 	/// </summary>
 	[System.Serializable]
-	public class GDEUserDataData : IGDEData, IGDEPropertyDiamond, IGDEPropertyExp, IGDEPropertyMoney, IGDEPropertyNowcar, IGDEPropertyNowlevel
+	public class GDEUserDataData : IGDEData
 	{
 		[SerializeField]
 		int _money;
@@ -24,11 +24,6 @@ namespace GameDataEditor
 		public GDEUserDataData ()
 		{
 			_key = string.Empty;
-		}
-		
-		public GDEUserDataData (string key)
-		{
-			_key = key;
 		}
 		
 		static string moneyKey = "money";

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace GameDataEditor
 {
 	// One interface per design-data field: the property a generated GDE*Data class declares for it.
@@ -7,16 +5,10 @@ namespace GameDataEditor
 	public interface IGDEPropertyCoin { int coin { get; set; } }
 	public interface IGDEPropertyDescribleText { string DescribleText { get; set; } }
 	public interface IGDEPropertyDiamonOilAdd { float diamonOilAdd { get; set; } }
-	public interface IGDEPropertyDiamond { int diamond { get; set; } }
-	public interface IGDEPropertyExp { int exp { get; set; } }
 	public interface IGDEPropertyFactoryName { string FactoryName { get; set; } }
-	public interface IGDEPropertyFirdtDiamond { int firdtDiamond { get; set; } }
 	public interface IGDEPropertyFirstPurchaseIcon { string firstPurchaseIcon { get; set; } }
 	public interface IGDEPropertyFirstPurchaseListOrder { int firstPurchaseListOrder { get; set; } }
 	public interface IGDEPropertyFirstPurchaseUnlock { string firstPurchaseUnlock { get; set; } }
-	public interface IGDEPropertyG1st { float g1st { get; set; } }
-	public interface IGDEPropertyG2st { float g2st { get; set; } }
-	public interface IGDEPropertyG3st { float g3st { get; set; } }
 	public interface IGDEPropertyGiveUpCost { int GiveUpCost { get; set; } }
 	public interface IGDEPropertyGoodCount { int goodCount { get; set; } }
 	public interface IGDEPropertyHandl { float handl { get; set; } }
@@ -33,16 +25,12 @@ namespace GameDataEditor
 	public interface IGDEPropertyLogoPath { string LogoPath { get; set; } }
 	public interface IGDEPropertyMaxLevel { int MaxLevel { get; set; } }
 	public interface IGDEPropertyMissionName { string MissionName { get; set; } }
-	public interface IGDEPropertyMoney { int money { get; set; } }
 	public interface IGDEPropertyMoneyBuy { float moneyBuy { get; set; } }
 	public interface IGDEPropertyMoneyOilAdd { float moneyOilAdd { get; set; } }
 	public interface IGDEPropertyNormalWaitTime { int normalWaitTime { get; set; } }
 	public interface IGDEPropertyNowLevel { int nowLevel { get; set; } }
 	public interface IGDEPropertyNowSkillLevel { int NowSkillLevel { get; set; } }
-	public interface IGDEPropertyNowStars { int nowStars { get; set; } }
-	public interface IGDEPropertyNowcar { string nowcar { get; set; } }
 	public interface IGDEPropertyNowimage { GDEItemData nowimage { get; set; } }
-	public interface IGDEPropertyNowlevel { int nowlevel { get; set; } }
 	public interface IGDEPropertyNowpaint { GDEItemData nowpaint { get; set; } }
 	public interface IGDEPropertyNowwheel { GDEItemData nowwheel { get; set; } }
 	public interface IGDEPropertyNumber { int number { get; set; } }
@@ -56,11 +44,9 @@ namespace GameDataEditor
 	public interface IGDEPropertyOilForeverkey { string oilForeverkey { get; set; } }
 	public interface IGDEPropertyOilStart { int oilStart { get; set; } }
 	public interface IGDEPropertyOutletsPurchaseListOrder { int outletsPurchaseListOrder { get; set; } }
-	public interface IGDEPropertyPaintcolor { Color paintcolor { get; set; } }
 	public interface IGDEPropertyPurchaseId { string purchaseId { get; set; } }
 	public interface IGDEPropertyPurchaseWaitTime { int purchaseWaitTime { get; set; } }
 	public interface IGDEPropertyRemainCoin { int remainCoin { get; set; } }
-	public interface IGDEPropertyResouce { string resouce { get; set; } }
 	public interface IGDEPropertyReward { int Reward { get; set; } }
 	public interface IGDEPropertyRewardAdd { float RewardAdd { get; set; } }
 	public interface IGDEPropertyShowDuration { int showDuration { get; set; } }
@@ -73,7 +59,6 @@ namespace GameDataEditor
 	public interface IGDEPropertyTemppaint { GDEItemData temppaint { get; set; } }
 	public interface IGDEPropertyTempwheel { GDEItemData tempwheel { get; set; } }
 	public interface IGDEPropertyTextureID { int TextureID { get; set; } }
-	public interface IGDEPropertyTime { float Time { get; set; } }
 	public interface IGDEPropertyToshow { string toshow { get; set; } }
 	public interface IGDEPropertyTrailType { int TrailType { get; set; } }
 	public interface IGDEPropertyUnLockItem { GDEUnLockItemData unLockItem { get; set; } }

@@ -7,18 +7,12 @@ namespace milaTor.Widget
     /// Shows widgets by WidgetName, each made once from the prefab path the database gives it and
     /// kept under this object; the last pushed one is on top.
     /// </summary>
-    public class WidgetManager : MonoBehaviour
+    public class WidgetManager : wSingleton<WidgetManager>
     {
-        public static WidgetManager Instance;
         public WidgetDatabase database;
 
         List<Widget> stack = new List<Widget>();
         Dictionary<WidgetName, Widget> made = new Dictionary<WidgetName, Widget>();
-
-        void Awake()
-        {
-            Instance = this;
-        }
 
         /// <summary>
         /// The widget below is hidden unless lastActive (or the new one is a dialog), and keeps
