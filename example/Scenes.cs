@@ -89,16 +89,12 @@ public static class Scenes
     static T Trigger<T>(string name, GameObject parent, float x = 0, float y = 0, float z = 0) where T : Component
     {
         var c = Add<T>(name, parent, x, y, z);
-        c.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        c.gameObject.AddComponent<BoxCollider>();
         return c;
     }
 
     static T Node<T>(GameObject handle, string name, float x, float z) where T : MissionNode
-    {
-        var node = Add<T>(name, handle, x, 0, z);
-        node.nodeName = name;
-        return node;
-    }
+        => Add<T>(name, handle, x, 0, z);
 
     // A parking zone: its center trigger counts the car's ParkCube; the park bar comes from Resources.
     static ParkArea Area(GameObject parent, string name, string center)
@@ -304,7 +300,6 @@ public static class Scenes
         offer.persentPrice = Label(panel, "Discount");
         offer.unlockPanel = Ui("OfferBuy", panel).AddComponent<UnlockTypePanel>();
         offer.unlockPanel.priceText = Label(offer.unlockPanel.gameObject, "Price");
-        offer.layouts = new List<SpecialOffserScroll.ItemsLayout>();
         for (int n = 1; n <= 3; n++)
         {
             var root = Ui("Layout" + n, panel);
@@ -401,9 +396,7 @@ public static class Scenes
         Label(missions.itemTemplate, "Text");
 
         // The final parking point, shown once every stop's passengers are on board.
-        rule.finalPoint = Hidden(Go("FinalPoint", null, 0, 0, 60));
-        rule.finalPoint.AddComponent<BoxCollider>().isTrigger = true;
-        rule.finalPoint.AddComponent<EndTriger>();
+        rule.finalPoint = Hidden(Trigger<EndTriger>("FinalPoint", null, 0, 0, 60).gameObject);
         rule.finalPoint.AddComponent<MiniPointInMap>();
     }
 
@@ -435,7 +428,6 @@ public static class Scenes
         var day = Go("DayTime", root);
         var system = day.AddComponent<LanvozaDayTimeSystem>();
         day.AddComponent<DayTimeSystemClock>();
-        system.timeInitType = LanvozaDayTimeSystem.TimeInitType.LocalTime;
         system.sun = Add<Light>("Sun", day, 0, 50, 0);
         system.skyBox = new Material { name = "Sky" };
         system.water = new Material { name = "Water" };
@@ -444,11 +436,9 @@ public static class Scenes
 
         var map = Add<Map>("Map", root);
         for (int i = 0; i < 4; i++)
-            Go(i.ToString(), map.gameObject).AddComponent<MeshRenderer>();
-        var rest = Trigger<SavePoint>("RestStop", root, -20, 0, 20);
-        rest.pointInfo.time = 3;
+            Go(i.ToString(), map.gameObject);
+        Trigger<SavePoint>("RestStop", root, -20, 0, 20);
         var lamp = Add<LampCull>("Lamp", root, 5, 0, 5);
-        lamp.gameObject.AddComponent<MeshRenderer>();
         lamp.light = Add<Projector>("Glow", lamp.gameObject);
         Add<Light>("PartyLight", root, -5, 3, 0).gameObject.AddComponent<LightChange>();
         var beacon = Add<MeshRenderer>("Beacon", root, 0, 0, 75);
@@ -495,7 +485,7 @@ public static class Scenes
         look.wheel = new Material { name = key + "Wheel" };
         GDECarData car;
         Main.Sington().GetGameDate().TryGetCustom(key, out car);
-        int kinds = car == null ? 1 : car.wheel_list.Max(w => int.Parse(w.resouce.Remove(0, 6)));
+        int kinds = car.wheel_list.Max(w => int.Parse(w.resouce.Remove(0, 6)));
         look.wheelMeshes = Enumerable.Range(1, kinds).Select(i => new Mesh { name = "wheel_" + i }).ToList();
         look.wheelMaterial = Enumerable.Range(1, kinds).Select(i => new Material { name = "wheel_" + i }).ToList();
         look.wheels = new[] { "FL", "FR", "RL", "RR" }.Select(n => { var w = Go("Wheel" + n, bus); w.AddComponent<MeshFilter>(); w.AddComponent<MeshRenderer>(); return w; }).ToArray();
@@ -508,13 +498,10 @@ public static class Scenes
         Hidden(map3D.gameObject);
         bus.AddComponent<CarMachineCtrl>().mini3Dmap = map3D;
         Add<Animator>("Driver", parts.insideBusObject).gameObject.AddComponent<DriverMan>();
-        var cube = Add<BoxCollider>("ParkCube", bus);
-        cube.isTrigger = true;
-        cube.gameObject.tag = "Player";
+        Add<BoxCollider>("ParkCube", bus).gameObject.tag = "Player";
         Go("Connect", bus, 0, 0, -6);
         Go("All Audio Sources", bus);
         var cabCamera = bus.AddComponent<OverrideLanvozaCamera>();
-        cabCamera.cameraName = "FristCamera";
         cabCamera.cameraTarget = Go("Seat", bus, 0, 2, 3).transform;
         cabCamera.cameraData = new SmoothFollowData("FristCamera", 0.1f, 0, Vector3.zero, 0, 20);
         Add<MissionArrow>("Arrow", bus, 0, 4, 0).target = bus.transform;
@@ -570,7 +557,7 @@ public static class Scenes
             door.nextNodes = new MissionNode[] { pass };
             pass.nextNodes = new MissionNode[] { success };
         }
-        Trigger<DeadZone>("DeadZone", level, 30, 0, -20).color = Color.red;
+        Trigger<DeadZone>("DeadZone", level, 30, 0, -20);
         return level;
     }
 
@@ -597,7 +584,7 @@ public static class Scenes
     static GuidePointNode Guide(GuidePointNode node)
     {
         node.view = Add<FaceCamera>("View", node.gameObject).gameObject;
-        node.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        node.gameObject.AddComponent<BoxCollider>();
         var point = node.gameObject.AddComponent<MiniPointInMap>();
         point.enabled = false;
         node.gameObject.AddComponent<GuideNodeReward>().MiniPointInMap = point;
@@ -668,8 +655,6 @@ public static class Scenes
         skin.type = type;
         skin.skinList = Enumerable.Range(0, 4).Select(i => new ItemSkinMember
         {
-            skinName = type + i,
-            density = 1,
             skinList = new[] { Go(type + i + "a", skin.gameObject), Go(type + i + "b", skin.gameObject) },
         }).ToArray();
         return skin.gameObject;

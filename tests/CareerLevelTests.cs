@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -12,9 +11,6 @@ public class CareerLevelTests : World
     static CarParkGameRule Rule => CarParkGameRule.single;
     static GameObject Bus => Rule.userCar.gameObject;
     static GameObject Cube => Bus.transform.Find("ParkCube").gameObject;
-    static GDEUserDataData User => Main.Sington().GetUserData();
-    static string Txt(string path) => Find(path).GetComponent<Text>().text;
-    static bool Shown(string path) => Find(path).transform.localScale == Vector3.one;
     static void Tap() { EngineHost.PressMouseButton(0); EngineHost.Frame(); }
 
     // Career level n (unlocked) started from its icon; level 1's first tip is tapped away.

@@ -10,7 +10,11 @@ public class DataTests : World
 {
     readonly string prefs = Path.Combine(Path.GetTempPath(), "datatests-" + Guid.NewGuid().ToString("N") + ".json");
 
-    public DataTests() => Restart();
+    public DataTests()
+    {
+        EngineHost.PlayerPrefsFile = prefs;
+        Restart();
+    }
 
     public override void Dispose()
     {
@@ -18,15 +22,6 @@ public class DataTests : World
         File.Delete(prefs);
     }
 
-    // A new run of the game on the same saved PlayerPrefs file.
-    void Restart()
-    {
-        EngineHost.Reset();
-        EngineHost.PlayerPrefsFile = prefs;
-        Scenes.Register();
-    }
-
-    static GDEUserDataData User => Main.Sington().GetUserData();
     static GDEUnLockItemData Item(string key) => GDEDataExtensions.TryGetCustom<GDEUnLockItemData>(key);
     static int WorldScenes => UnityEngine.Object.FindObjectsOfType<SceneItem>().Length;
 

@@ -11,7 +11,7 @@ public class GarageShopTests : World
 {
     readonly System.IO.StringWriter log = new System.IO.StringWriter();
     readonly System.IO.TextWriter console = System.Console.Out;
-    public GarageShopTests() { SpecialOffserScroll.hasInit = false; System.Console.SetOut(log); }
+    public GarageShopTests() => System.Console.SetOut(log);
     public override void Dispose() { System.Console.SetOut(console); base.Dispose(); }
 
     // A button wired to a method of the object's components, as the example's click.
@@ -26,15 +26,11 @@ public class GarageShopTests : World
     }
     static void Click(string name, string method) => Click(Find(name).transform, method);
 
-    static void Restart() { EngineHost.Reset(); SpecialOffserScroll.hasInit = false; Scenes.Register(); }
     static T Data<T>(string key) where T : IGDEData, new() => GDEDataExtensions.TryGetCustom<T>(key);
-    static GDEUserDataData User => Main.Sington().GetUserData();
-    static bool Shown(string name) => Find(name) != null && Find(name).transform.localScale.x == 1;
     static LevelIcon Icon(int i) => Find("LevelIcon" + i).GetComponent<LevelIcon>();
     static ItemView View(string row, int i) => Find(row).GetComponent<ViewRoot>().itemAll[i];
     static ItemBuyButton Cell(string list, int i) => Find(list).GetComponent<ItemListCtrl>().list[i].GetComponent<ItemBuyButton>();
     static Color BusColor => Find<PartyBus>().body.GetColor("_Color");
-    static string Text(string path) => Find(path).GetComponent<Text>().text;
 
     // ---- job 5: level select ----
 
@@ -91,7 +87,7 @@ public class GarageShopTests : World
         var dots = Find("CarDots").GetComponent<PagePoint>().points;
         Assert.Equal(new[] { "chosen", "otherLocked" }, dots.Select(d => d.sprite.name));
         Click(View("PaintRow", 1), "OnClick");
-        Assert.Equal("200", Text("UnlockWindow/Price"));
+        Assert.Equal("200", Txt("UnlockWindow/Price"));
         Click("UnlockDialog", "OnBuyClick");
         Assert.Equal(800, User.money);
         Assert.True(Data<GDEItemData>("paint2").isunlcok);
@@ -112,7 +108,7 @@ public class GarageShopTests : World
         Click("UnlockDialog", "OnBuyClick");
         Assert.Equal(100, User.money);
         Assert.False(Data<GDEItemData>("paint2").isunlcok);
-        Assert.Equal("Not enough cash!\nDo you wanna buy some?", Text("InfoPanel/Info"));
+        Assert.Equal("Not enough cash!\nDo you wanna buy some?", Txt("InfoPanel/Info"));
         Click("InfoWindow", "OnOk");
         EngineHost.Step(0.5f);
         Assert.True(Shown("Shop"));
@@ -131,7 +127,7 @@ public class GarageShopTests : World
         Load("Garage");
         Click(View("ImageRow", 1), "OnClick");
         Click("UnlockDialog", "OnBuyClick");
-        Assert.Equal("Not enough diamond!", Text("InfoPanel/Info"));
+        Assert.Equal("Not enough diamond!", Txt("InfoPanel/Info"));
         Assert.Null(Find("InfoPanel/Cancel"));
         Assert.False(Data<GDEItemData>("image2").isunlcok);
         User.diamond = 10;
@@ -174,7 +170,7 @@ public class GarageShopTests : World
         Assert.Equal("car2", User.nowcar);
         Assert.True(View("PaintRow", 0).selected.activeSelf);
         Assert.Equal(Color.white, BusColor);
-        Assert.Equal("Speed 120/200", Text("Speed/Value"));
+        Assert.Equal("Speed 120/200", Txt("Speed/Value"));
         Load("ingame", 2f);
         Assert.Equal("car2", Find<PartyBus>().CarName);
     }
@@ -217,10 +213,9 @@ public class GarageShopTests : World
     // ---- job 16: ads ----
 
     [Fact]
-    public void FreeCoinsAdAddsCoinsAndShowsTheCooldownAfterTheThirdView()
+    public void FreeCoinsAdAddsCoins_TheCooldownAfterTheThirdViewOutlivesARestartAndEnds()
     {
         Load("Garage");
-        Click("TopBar", "OnCashClick");
         Click("FreeCoins", "OnWatchVideo");
         Assert.Equal(2000, User.money);
         Assert.True(Shown("WatchAd"));
@@ -229,18 +224,11 @@ public class GarageShopTests : World
         Assert.Equal(4000, User.money);
         Assert.True(Shown("Wait"));
         Assert.False(Shown("WatchAd"));
-        Assert.Equal("10", Text("Wait/Minutes"));
-    }
-
-    [Fact]
-    public void AdCooldownOutlivesARestartAndEnds()
-    {
-        Load("Garage");
-        for (int i = 0; i < 3; i++) Click("FreeCoins", "OnWatchVideo");
+        Assert.Equal("10", Txt("Wait/Minutes"));
         Restart();
         Load("Garage");
         Assert.True(Shown("Wait"));
-        Assert.Equal("10", Text("Wait/Minutes"));
+        Assert.Equal("10", Txt("Wait/Minutes"));
         PlayerPrefs.SetString("LastReTime", "" + (double.Parse(PlayerPrefs.GetString("LastReTime")) - 601));
         Load("Garage");
         Assert.True(Shown("WatchAd"));
@@ -290,11 +278,11 @@ public class GarageShopTests : World
         Click("Offer", "showSpecialOfferItems");
         EngineHost.Step(0.5f);
         Assert.True(Shown("OfferItems"));
-        Assert.Equal(new[] { "1000 coins", "Bus 2" }, new[] { Text("Layout2/Item1"), Text("Layout2/Item2") });
+        Assert.Equal(new[] { "1000 coins", "Bus 2" }, new[] { Txt("Layout2/Item1"), Txt("Layout2/Item2") });
         Assert.Null(Find("Layout1"));
-        Assert.Equal("$2.98", Text("OldPrice"));
-        Assert.Equal("67%", Text("Discount"));
-        Assert.Equal("$0.99", Text("OfferBuy/Price"));
+        Assert.Equal("$2.98", Txt("OldPrice"));
+        Assert.Equal("67%", Txt("Discount"));
+        Assert.Equal("$0.99", Txt("OfferBuy/Price"));
         Click("OfferBuy", "OnBuyClick");
         Assert.Equal(1000, User.money);
         SDKManager.PayBilling = true;
@@ -302,9 +290,9 @@ public class GarageShopTests : World
         Assert.Equal(2000, User.money);
         Assert.True(Data<GDECarData>("car2").isunlcok);
         Assert.Equal(0, Data<GDEUnLockItemData>("UnlockCar2").goodCount);
-        Assert.Equal("5000 coins", Text("Layout1/Item1"));
+        Assert.Equal("5000 coins", Txt("Layout1/Item1"));
         Assert.Null(Find("OfferTab"));
-        Assert.Equal("00:04:59", Text("NextOffer"));
+        Assert.Equal("00:04:59", Txt("NextOffer"));
     }
 
     [Fact]
@@ -339,6 +327,6 @@ public class GarageShopTests : World
         Assert.Equal("offer1", Find<SpecialOffserScroll>().currentOffsetData.Key);
         Main.SellUnlockItems(Data<GDEUnLockItemData>("UnlockCar2"));
         Click("Offer", "showSpecialOfferItems");
-        Assert.Equal("5000 coins", Text("Layout1/Item1"));
+        Assert.Equal("5000 coins", Txt("Layout1/Item1"));
     }
 }

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CnControls;
-using GameDataEditor;
 using milaTor.Widget;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets._2D;
-using UnityStandardAssets.Copy._2D;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -16,9 +14,7 @@ using Object = UnityEngine.Object;
 public class ModesWidgetsTests : World
 {
     static readonly Near near = new Near();
-    static GDEUserDataData User => Main.Sington().GetUserData();
     static void Mode(ModeInfo.ModeType m) => ModeInfo.GetSington().NowModeInfo = m;
-    static string Txt(string path) => Find(path).GetComponent<Text>().text;
     static void Enter(GameObject trigger) => EngineHost.TriggerEnter(trigger, Find("ParkCube"));
     static GameObject Node(string name) => Object.FindObjectsOfType<MissionNode>().First(n => n.nodeName == name).gameObject;
 
@@ -27,8 +23,6 @@ public class ModesWidgetsTests : World
     public override void Dispose()
     {
         base.Dispose();
-        MobileScreenshot.MobileScreenshotManager.Folder = null;
-        SceneChanger.index = 0;
         if (Directory.Exists(shots)) Directory.Delete(shots, true);
     }
 
@@ -129,28 +123,22 @@ public class ModesWidgetsTests : World
     // ---------- job 13: screenshot ----------
 
     [Fact]
-    public void Screenshot_WritesAPngFile()
+    public void Screenshot_WritesAPngFile_SkipsInactiveListedCameras()
     {
         Load("ingame", 1);
         MobileScreenshot.MobileScreenshotManager.Folder = shots;
-        CarParkGameRule.single.GetScreenshotWithCameraList();
+        var rule = CarParkGameRule.single;
+        rule.GetScreenshotWithCameraList();
         EngineHost.Step(0.1f);
         Assert.Single(Directory.GetFiles(shots, "*.png"));
-    }
-
-    [Fact]
-    public void Screenshot_SkipsInactiveListedCameras()
-    {
-        Load("ingame", 1);
-        MobileScreenshot.MobileScreenshotManager.Folder = shots;
-        var off = new GameObject("Off", typeof(Camera));
-        off.SetActive(false);
-        var rule = CarParkGameRule.single;
-        rule.cameraListShoot = new[] { off.GetComponent<Camera>() };
+        Directory.Delete(shots, true);
+        var off = new GameObject("Off").AddComponent<Camera>();
+        off.gameObject.SetActive(false);
+        rule.cameraListShoot = new[] { off };
         rule.GetScreenshotWithCameraList();
         EngineHost.Step(0.1f);
         Assert.False(Directory.Exists(shots));
-        rule.cameraListShoot = new[] { off.GetComponent<Camera>(), Find<Camera>() };
+        rule.cameraListShoot = new[] { off, Find<Camera>() };
         rule.GetScreenshotWithCameraList();
         EngineHost.Step(0.1f);
         Assert.Single(Directory.GetFiles(shots));
@@ -224,11 +212,10 @@ public class ModesWidgetsTests : World
 
     // ---------- job 21: UI widgets ----------
 
-    static T Make<T>(string name, GameObject parent = null) where T : Component
+    static T Make<T>(string name) where T : Component
     {
         var g = new GameObject(name);
         g.AddComponent<RectTransform>();
-        if (parent != null) g.transform.SetParent(parent.transform, false);
         return g.AddComponent<T>();
     }
 
@@ -241,12 +228,6 @@ public class ModesWidgetsTests : World
         EngineHost.Frame();
         Assert.Equal("Speed 50/200", Txt("Speed/Value"));
         Assert.Equal(0.253f, Find("Speed/Bar/Fill").GetComponent<Image>().fillAmount, 3);
-        var lerp = Make<FillLerp>("Lerp");
-        lerp.image = lerp.gameObject.AddComponent<Image>();
-        lerp.targetValue = 0.3f;
-        lerp.changeSpeed = 5;
-        EngineHost.Step(1);
-        Assert.Equal(0.3f, lerp.image.fillAmount, 2);
     }
 
     [Fact]
@@ -290,6 +271,15 @@ public class ModesWidgetsTests : World
         radio.StopPlay();
         EngineHost.Step(0.6f);
         Assert.All(radio.bars, b => Assert.Equal(new Vector2(15, 0), b.sizeDelta));
+
+        var set = CarParkGameRule.single.uiCtrl.infoPanel.GetComponent<GameObjectSet>();
+        set.ToggleActive();
+        Assert.NotNull(Find("Info"));
+        Time.timeScale = 0.5f;
+        set.DestroyRecovyTime();
+        EngineHost.Frame();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Null(Find("Info"));
     }
 
     [Fact]
@@ -303,6 +293,7 @@ public class ModesWidgetsTests : World
         Assert.Equal(1f, tip.color.a);
         EngineHost.Step(2);
         Assert.NotEqual(first, tip.text);
+        Assert.Equal(1f, Find("LoadingPanel/Bar").GetComponent<Image>().fillAmount, 2);
 
         var pages = Make<PageSelect>("Pages");
         pages.maxPage = 3;
@@ -314,20 +305,6 @@ public class ModesWidgetsTests : World
         EngineHost.Step(0.2f);
         Assert.Equal("off on off", string.Join(" ", dots.points.Select(p => p.sprite.name)));
         Assert.Equal(new Vector2(20, 0), dots.points[2].rectTransform.anchoredPosition);
-
-        var popup = Make<TipShow>("Popup");
-        popup.targetButton = Make<Button>("Ok", popup.gameObject);
-        popup.destroyButton = Make<Button>("Close", popup.gameObject);
-        EngineHost.Frame();
-        popup.targetButton.OnPointerClick(null);
-        EngineHost.Frame();
-        Assert.NotNull(Find("Popup"));
-        bool done = false;
-        popup.clickAction = () => done = true;
-        popup.targetButton.OnPointerClick(null);
-        EngineHost.Frame();
-        Assert.True(done);
-        Assert.Null(Find("Popup"));
     }
 
     [Fact]
@@ -348,15 +325,16 @@ public class ModesWidgetsTests : World
         Assert.Same(Find("Widgets").transform, widget.transform.parent);
         Assert.Equal(Vector3.one, widget.transform.localScale);
 
-        var set = Make<GameObjectSet>("Set");
-        set.ToggleActive();
-        Assert.Null(Find("Set"));
-        set.ToggleActive();
-        Time.timeScale = 0.5f;
-        set.DestroyRecovyTime();
+        var popup = Find("TipPopup").GetComponent<TipShow>();
+        popup.targetButton.OnPointerClick(null);
         EngineHost.Frame();
-        Assert.Equal(1f, Time.timeScale);
-        Assert.Null(Find("Set"));
+        Assert.NotNull(Find("TipPopup"));
+        bool done = false;
+        popup.clickAction = () => done = true;
+        popup.targetButton.OnPointerClick(null);
+        EngineHost.Frame();
+        Assert.True(done);
+        Assert.Null(Find("TipPopup"));
 
         help.GetComponent<HelpCtrl>().OnPlay();
         EngineHost.Step(1.5f);
@@ -512,14 +490,13 @@ public class ModesWidgetsTests : World
         Find("Lamp").SendMessage("OnBecameInvisible");
         Assert.False(glow.enabled);
 
-        new GameObject("Keeper").AddComponent<Dontde>();
+        var keeper = Find("PlaylistController");
         new GameObject("Tree");
         new GameObject("Tree");
-        EngineHost.Frame();
-        Find("Keeper").SendMessage("sas");
+        keeper.SendMessage("sas");
         Assert.Null(Find("Tree"));
         Load("Cover", 0.1f);
-        Assert.NotNull(Find("Keeper"));
+        Assert.Same(keeper, Find("PlaylistController"));
     }
 
     [Fact]
@@ -557,8 +534,8 @@ public class ModesWidgetsTests : World
     [Fact]
     public void Platformer_JumpPressedWhilePausedHappensWhenTimeRuns()
     {
-        var runner = new GameObject("Runner", typeof(Rigidbody2D), typeof(PlatformerCharacter2D));
-        runner.AddComponent<Platformer2DUserControl>();
+        Load("Loading");
+        var runner = Find("Runner");
         Time.timeScale = 0;
         EngineHost.PressButton("Jump");
         EngineHost.Step(0.1f);

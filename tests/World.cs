@@ -1,5 +1,7 @@
 using System;
+using GameDataEditor;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,18 +14,31 @@ public abstract class World : IDisposable
 {
     protected World()
     {
-        EngineHost.Reset();
         EngineHost.ResourcesFolder = Program.FindResources();
         EngineHost.PlayerPrefsFile = null;
         SDKManager.RewardAdReady = true;
         SDKManager.PayBilling = false;
-        Scenes.Register();
+        Restart();
     }
 
     public virtual void Dispose()
     {
         EngineHost.Reset();
         EngineHost.PlayerPrefsFile = null;
+    }
+
+    /// <summary>
+    /// A new run of the game on the same PlayerPrefs (read again from the file, where one is named):
+    /// the world and the game's statics as at the start.
+    /// </summary>
+    protected static void Restart()
+    {
+        EngineHost.Reset();
+        if (EngineHost.PlayerPrefsFile != null) EngineHost.PlayerPrefsFile = EngineHost.PlayerPrefsFile;
+        SpecialOffserScroll.hasInit = false;
+        SceneChanger.index = 0;
+        MobileScreenshot.MobileScreenshotManager.Folder = null;
+        Scenes.Register();
     }
 
     /// <summary>Loads a scene as its button does and runs frames for the given time.</summary>
@@ -37,4 +52,12 @@ public abstract class World : IDisposable
     protected static GameObject Find(string nameOrPath) => GameObject.Find(nameOrPath);
 
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    protected static GDEUserDataData User => Main.Sington().GetUserData();
+
+    /// <summary>The text of the Text on that object.</summary>
+    protected static string Txt(string path) => Find(path).GetComponent<Text>().text;
+
+    /// <summary>Whether that panel is shown (scale one) rather than hidden (scale zero).</summary>
+    protected static bool Shown(string path) => Find(path).transform.localScale == Vector3.one;
 }

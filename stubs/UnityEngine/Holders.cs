@@ -19,7 +19,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool isTrigger { get; set; }
     }
     public class BoxCollider : Collider { }
 
