@@ -20,6 +20,7 @@ public static class Program
                                  (not the SDK's callbacks BuySucceeded and OnRewardAdCompleted)
   mode career|free|mission       choose the game mode (ModeInfo.NowModeInfo)
   key <KeyCode>                  press a key for one frame (Mouse0 = left mouse button)
+  button <name>                  press an input button (e.g. Jump) for one frame
   axis <name> <value>            hold an input axis (e.g. Horizontal, Vertical) for one frame
   enter <trigger> <other>        the physics engine reports <other> entering <trigger>
   exit <trigger> <other>         ... and leaving it
@@ -88,7 +89,7 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
         float x = 0, y = 0, z = 0;
         bool ok = c switch
         {
-            "load" or "mode" or "key" or "wait" or "stop" => w.Length == 2,
+            "load" or "mode" or "key" or "button" or "wait" or "stop" => w.Length == 2,
             "click" => w.Length >= 3,
             "axis" => w.Length == 3 && float.TryParse(w[2], out x),
             "enter" or "exit" => w.Length == 3,
@@ -126,6 +127,7 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
                 EngineHost.PressKey(key);
                 if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse6) EngineHost.PressMouseButton(key - KeyCode.Mouse0);
                 break;
+            case "button": EngineHost.PressButton(w[1]); break;
             case "axis": EngineHost.SetAxis(w[1], x); break;
             case "enter": EngineHost.TriggerEnter(a, b); break;
             case "exit": EngineHost.TriggerExit(a, b); break;

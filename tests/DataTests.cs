@@ -58,8 +58,9 @@ public class DataTests : World
     [Fact]
     public void ResetAndResetAllBringBackDesignValuesForGood()
     {
-        User.money = 5;
-        User.diamond = 99;
+        var car = GDEDataExtensions.TryGetCustom<GDECarData>("car1");
+        car.nowLevel = 3;
+        car.oilCarNow = 7;
         var level = Main.Sington().GetNowLevelData(2);
         level.isunlcok = true;
         level.nowStars = 3;
@@ -68,16 +69,18 @@ public class DataTests : World
         pack.info = "sold";
         Restart();
 
-        User.Reset_money();
+        car = GDEDataExtensions.TryGetCustom<GDECarData>("car1");
+        car.Reset_nowLevel();
         level = Main.Sington().GetNowLevelData(2);
         level.ResetAll();
         pack = Item("FirstPurchasePack");
         pack.ResetAll();
-        Assert.Equal((1000, 99), (User.money, User.diamond));
+        Assert.Equal((0, 7), (car.nowLevel, car.oilCarNow));
         Assert.Equal((false, 0), (level.isunlcok, level.nowStars));
         Assert.Equal((1, "3000 coins and Bus 2", "ByDollar"), (pack.goodCount, pack.info, pack.unlockType.Key));
         Restart();
-        Assert.Equal((1000, 99), (User.money, User.diamond));
+        car = GDEDataExtensions.TryGetCustom<GDECarData>("car1");
+        Assert.Equal((0, 7), (car.nowLevel, car.oilCarNow));
         Assert.False(Main.Sington().GetNowLevelData(2).isunlcok);
         Assert.Equal(1, Item("FirstPurchasePack").goodCount);
     }

@@ -128,28 +128,5 @@ namespace GameDataEditor
 			_nowlevel = GDEDataManager.GetInt(_key + "_" + nowlevelKey, _nowlevel);
 			_nowcar = GDEDataManager.GetString(_key + "_" + nowcarKey, _nowcar);
 		}
-		public void Reset_money()
-		{
-			GDEDataManager.ResetToDefault(_key, moneyKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			dict.TryGetInt(moneyKey, out _money);
-		}
-		
-		/// <summary>
-		/// Clears every saved field of this record and reloads its design values.
-		/// </summary>
-		public void ResetAll ()
-		{
-			GDEDataManager.ResetToDefault(_key, moneyKey);
-			GDEDataManager.ResetToDefault(_key, diamondKey);
-			GDEDataManager.ResetToDefault(_key, expKey);
-			GDEDataManager.ResetToDefault(_key, nowlevelKey);
-			GDEDataManager.ResetToDefault(_key, nowcarKey);
-			Dictionary<string, object> dict;
-			GDEDataManager.Get(_key, out dict);
-			LoadFromDict (_key, dict);
-		}
-		
 	}
 }
