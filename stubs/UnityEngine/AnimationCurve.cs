@@ -17,8 +17,6 @@ namespace UnityEngine
     {
         readonly List<Keyframe> k = new List<Keyframe>();
 
-        public AnimationCurve() { }
-
         public Keyframe[] keys { get { return k.ToArray(); } }
 
         // Unity gives a key added by time and value smooth (auto) tangents.

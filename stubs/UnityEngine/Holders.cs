@@ -79,13 +79,11 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object> { ["_Color"] = Color.white };
-        public Material() { }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        void Set(string name, object v) { props[name] = v; }
-        public void SetColor(string name, Color value) { Set(name, value); }
+        public void SetColor(string name, Color value) { props[name] = value; }
         public Color GetColor(string name) => props.TryGetValue(name, out var v) && v is Color c ? c : default;
-        public void SetFloat(string name, float value) { Set(name, value); }
-        public void SetTexture(string name, Texture value) { Set(name, value); }
+        public void SetFloat(string name, float value) { props[name] = value; }
+        public void SetTexture(string name, Texture value) { props[name] = value; }
     }
 
     public class Texture : Object { }
@@ -94,14 +92,9 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect { get; set; }
-        public float pixelsPerUnit { get; private set; } = 100f;
-        public Sprite() { }
     }
 
-    public class Mesh : Object
-    {
-        public Mesh() { }
-    }
+    public class Mesh : Object { }
     public class MeshFilter : Component
     {
         public Mesh sharedMesh { get; set; }

@@ -49,10 +49,11 @@ namespace UnityEngine.UI
         // Reads back the override when set, else the sprite.
         public Sprite overrideSprite { get => over != null ? over : sprite; set => over = value; }
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
+        // Sprites here have 100 pixels per unit, the canvas's reference, so the native size is the sprite's rect.
         public void SetNativeSize()
         {
             Sprite s = overrideSprite;
-            if (s != null && rectTransform != null) rectTransform.sizeDelta = new Vector2(s.rect.width, s.rect.height) * (100f / s.pixelsPerUnit);
+            if (s != null && rectTransform != null) rectTransform.sizeDelta = new Vector2(s.rect.width, s.rect.height);
         }
     }
 
