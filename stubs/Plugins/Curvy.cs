@@ -40,26 +40,13 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        CurvySplineSegment TFToSegment(float tf, out float localF)
-        {
-            localF = 0f;
-            List<CurvySplineSegment> segs = Segments;
-            if (segs.Count == 0)
-            {
-                List<CurvySplineSegment> cps = ControlPoints;
-                return cps.Count > 0 ? cps[0] : null;
-            }
-            float f = Mathf.Clamp01(tf) * segs.Count;
-            int i = Mathf.Min((int)f, segs.Count - 1);
-            localF = f - i;
-            return segs[i];
-        }
-
         public Vector3 GetTangent(float tf)
         {
-            float localF;
-            CurvySplineSegment s = TFToSegment(tf, out localF);
-            return s == null ? Vector3.forward : s.GetTangent(localF);
+            List<CurvySplineSegment> segs = Segments;
+            if (segs.Count == 0) return Vector3.forward;
+            float f = Mathf.Clamp01(tf) * segs.Count;
+            int i = Mathf.Min((int)f, segs.Count - 1);
+            return segs[i].GetTangent(f - i);
         }
     }
 
@@ -81,17 +68,6 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        CurvySplineSegment PreviousControlPoint
-        {
-            get
-            {
-                if (Spline == null) return null;
-                List<CurvySplineSegment> cps = Spline.ControlPoints;
-                int i = cps.IndexOf(this) - 1;
-                return i >= 0 ? cps[i] : Spline.Closed && cps.Count > 1 ? cps[cps.Count - 1] : null;
-            }
-        }
-
         public Vector3 Interpolate(float localF)
         {
             CurvySplineSegment next = NextControlPoint;
@@ -101,12 +77,7 @@ namespace FluffyUnderware.Curvy
         public Vector3 GetTangent(float localF)
         {
             CurvySplineSegment next = NextControlPoint;
-            if (next == null)
-            {
-                CurvySplineSegment prev = PreviousControlPoint;
-                return prev == null ? Vector3.forward : prev.GetTangent(1f);
-            }
-            Vector3 d = next.transform.position - transform.position;
+            Vector3 d = next == null ? Vector3.zero : next.transform.position - transform.position;
             return d.sqrMagnitude > 0f ? d.normalized : Vector3.forward;
         }
 
