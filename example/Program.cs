@@ -35,7 +35,6 @@ of that name; ""quotes"" hold a name with spaces; a line starting with # is a co
     public static int Main(string[] args)
     {
         System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
-        output = Console.Out;
         Console.SetOut(log);
         Console.SetError(log);
         EngineHost.ResourcesFolder = FindResources();

@@ -22,7 +22,7 @@ public class DataTests : World
         File.Delete(prefs);
     }
 
-    static GDEUnLockItemData Item(string key) => GDEDataExtensions.TryGetCustom<GDEUnLockItemData>(key);
+    static GDEUnLockItemData Item(string key) => Data<GDEUnLockItemData>(key);
     static int WorldScenes => UnityEngine.Object.FindObjectsOfType<SceneItem>().Length;
 
     static string Errors(Action action)
@@ -58,7 +58,7 @@ public class DataTests : World
     [Fact]
     public void ResetAndResetAllBringBackDesignValuesForGood()
     {
-        var car = GDEDataExtensions.TryGetCustom<GDECarData>("car1");
+        var car = Data<GDECarData>("car1");
         car.nowLevel = 3;
         car.oilCarNow = 7;
         var level = Main.Sington().GetNowLevelData(2);
@@ -69,7 +69,7 @@ public class DataTests : World
         pack.info = "sold";
         Restart();
 
-        car = GDEDataExtensions.TryGetCustom<GDECarData>("car1");
+        car = Data<GDECarData>("car1");
         car.Reset_nowLevel();
         level = Main.Sington().GetNowLevelData(2);
         level.ResetAll();
@@ -79,7 +79,7 @@ public class DataTests : World
         Assert.Equal((false, 0), (level.isunlcok, level.nowStars));
         Assert.Equal((1, "3000 coins and Bus 2", "ByDollar"), (pack.goodCount, pack.info, pack.unlockType.Key));
         Restart();
-        car = GDEDataExtensions.TryGetCustom<GDECarData>("car1");
+        car = Data<GDECarData>("car1");
         Assert.Equal((0, 7), (car.nowLevel, car.oilCarNow));
         Assert.False(Main.Sington().GetNowLevelData(2).isunlcok);
         Assert.Equal(1, Item("FirstPurchasePack").goodCount);
@@ -93,7 +93,7 @@ public class DataTests : World
         Assert.False(Main.PayMoeny(1201));
         Assert.Equal(1200, User.money);
         Assert.True(Main.AdjustMoney(-1200, false));
-        Assert.Equal(0, GDEDataExtensions.TryGetCustom<GDEUserDataData>("UserData").money);
+        Assert.Equal(0, Data<GDEUserDataData>("UserData").money);
         Assert.Equal(new[] { "Buy", "Buy" }, MasterAudio.PlayedSounds);
     }
 

@@ -19,14 +19,13 @@ public class GarageShopTests : World
     {
         foreach (var c in target.GetComponents<Component>())
         {
-            var m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+            var m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public, null, System.Type.EmptyTypes, null);
             if (m != null) { m.Invoke(c, null); EngineHost.Frame(); return; }
         }
         Assert.Fail(target.name + " has no " + method);
     }
     static void Click(string name, string method) => Click(Find(name).transform, method);
 
-    static T Data<T>(string key) where T : IGDEData, new() => GDEDataExtensions.TryGetCustom<T>(key);
     static LevelIcon Icon(int i) => Find("LevelIcon" + i).GetComponent<LevelIcon>();
     static ItemView View(string row, int i) => Find(row).GetComponent<ViewRoot>().itemAll[i];
     static ItemBuyButton Cell(string list, int i) => Find(list).GetComponent<ItemListCtrl>().list[i].GetComponent<ItemBuyButton>();

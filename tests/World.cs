@@ -55,6 +55,9 @@ public abstract class World : IDisposable
 
     protected static GDEUserDataData User => Main.Sington().GetUserData();
 
+    /// <summary>The GDE record of that key.</summary>
+    protected static T Data<T>(string key) where T : IGDEData, new() => GDEDataExtensions.TryGetCustom<T>(key);
+
     /// <summary>The text of the Text on that object.</summary>
     protected static string Txt(string path) => Find(path).GetComponent<Text>().text;
 
