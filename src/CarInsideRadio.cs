@@ -16,7 +16,9 @@ public class CarInsideRadio : MonoBehaviour {
     {
         for (int i = 0; i < bars.Length; i++)
         {
-            // Each bar restarts from a random low height so the bars do not move in step.
+            // Each bar restarts from a random low height so the bars do not move in step; a loop
+            // still running from an earlier call is killed first.
+            bars[i].DOKill();
             bars[i].sizeDelta = new Vector2(15, Random.Range(0, 30));
             // Random heights and durations per bar; the tween loops forever, up and down, until
             // StopPlay kills it.

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Rider enter and exit trigger. V mounts and C dismounts; the state change happens later, in the
-/// method the fade broadcasts.
+/// Rider enter and exit trigger. V mounts and C dismounts while a collider is inside it; the state
+/// change happens later, in the method the fade broadcasts.
 /// </summary>
 public class GoUpTriger : MonoBehaviour 
 {
@@ -15,7 +15,7 @@ public class GoUpTriger : MonoBehaviour
            
 	void Update () 
 	{
-		if(Input.GetKeyDown(KeyCode.V))
+		if(havePeople && Input.GetKeyDown(KeyCode.V))
         {
             // DoRide is reached only by name through the fade's broadcast to this object and its
             // children. A renamed method is skipped silently (DontRequireReceiver).
@@ -23,7 +23,7 @@ public class GoUpTriger : MonoBehaviour
             DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride");
         }
 
-        if (Input.GetKeyDown(KeyCode.C))
+        if (havePeople && Input.GetKeyDown(KeyCode.C))
         {
             FadeEffect.DoFade(1.0f, gameObject, "DoUnRide");
             DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride");

@@ -128,7 +128,7 @@ public class LanvozaDayTimeSystem:MonoBehaviour
     {
         sington = this;
 
-         if (!isEditorMode)
+         if (!isEditorMode || !UnityEngine.Application.isEditor)
         {
             Init();
         }

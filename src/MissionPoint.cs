@@ -41,9 +41,8 @@ public class MissionPoint : MonoBehaviour {
 
     public void OnTriggerExit(Collider col)
     {
-        if (col.name == "ParkCube")
+        if (col.name == "ParkCube"&&MissionManager.single!=null)
         {
-            // No null check on the manager here, unlike on enter.
             MissionManager.single.enterMissionPoint = null;
         }
     }

@@ -52,10 +52,10 @@ public class ParkInfo : MonoBehaviour
 	{
 		isUpdate = true;
 		timer = 0;
-		// Game time keeps running for half a second before being paused.
+		// Game time keeps running for half a second before being paused, unless the bar is gone by then.
 		DOVirtual.DelayedCall(0.5f, () =>
 		{
-			TimeManager.scale = 0;
+			if (this != null) TimeManager.scale = 0;
 		});
 		timeDestroy = _time;
 	}

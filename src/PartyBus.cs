@@ -112,7 +112,7 @@ public class PartyBus : MonoBehaviour
 		if (aa != null)
 		{
 			Texture mian = Resources.Load("CarTex/" + aa.tempimage.resouce) as Texture;
-			body.SetTexture("_MainTex", mian);
+			body.SetTexture("_Detail", mian);
 		}
 	}
 

@@ -134,11 +134,18 @@ public class ShopWacthAd : SDKComponent
 
         lastTime = double.Parse(PlayerPrefs.GetString("LastReTime"));
 
-        // Shows Wait even when no cooldown started. Update only restores the buttons after a wait,
-        // or when an ad becomes ready and wait is false.
+        // Wait only while the cooldown runs, else no ad until Update sees the next one ready.
         UITween.SetTweenHide("WatchAd");
-        UITween.SetTweenHide("NoAdToWatch");
-        UITween.SetTweenTarget("Wait");
+        if (wait)
+        {
+            UITween.SetTweenHide("NoAdToWatch");
+            UITween.SetTweenTarget("Wait");
+        }
+        else
+        {
+            UITween.SetTweenTarget("NoAdToWatch");
+            UITween.SetTweenHide("Wait");
+        }
     }
 
     public void ChangeCoin(int count)

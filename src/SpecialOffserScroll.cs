@@ -261,7 +261,8 @@ public class SpecialOffserScroll : AnalyticsEvent
             // The saved deadline is in unscaled seconds from the current session.
             nextTargetTime = float.Parse(PlayerPrefs.GetString("futureTime_30min","0"));
             
-            currentOffsetData = GetNextAvailableData(preShowOffrerIndex);           
+            // The lookup starts at the saved offer itself, so it stays while it is available.
+            currentOffsetData = GetNextAvailableData(Mathf.Max(preShowOffrerIndex - 1, -1));           
 
             UpdateTimeValue(currentOffsetData);
 
@@ -332,6 +333,13 @@ public class SpecialOffserScroll : AnalyticsEvent
 
     public void SetTargetOfferData(GDESpecialOfferData offer,bool normalScrollTime = true)
     {
+        // No offer is available: the timer that opens the offer is hidden.
+        if (offer == null)
+        {
+            currentOffsetData = null;
+            ToggleSpecialOfferTimer(false);
+            return;
+        }
         unlockPanel.SetUnlockType(offer.unLockItem, OnBuySpecialOfferSuccess,true);
         SetItemLayout(offer);
         currentOffsetData = offer;
@@ -342,6 +350,7 @@ public class SpecialOffserScroll : AnalyticsEvent
 
     public void UpdateTimeValue(GDESpecialOfferData offer,bool normalScrollTime = true)
     {
+        if (offer == null) return;
         showTime = (offer.showDuration);
         waitTime = (normalScrollTime?offer.normalWaitTime:offer.purchaseWaitTime);
     }
@@ -352,7 +361,7 @@ public class SpecialOffserScroll : AnalyticsEvent
         if (showing)
         {
             hideSpecialOfferItems(true);
-            ToggleSpecialOfferTimer(true);
+            ToggleSpecialOfferTimer(currentOffsetData != null);
         }
         else
         {
@@ -374,6 +383,7 @@ public class SpecialOffserScroll : AnalyticsEvent
         if (!CheckAvailable(currentOffsetData))
         {
             ChangeToNextOfferData();
+            if (currentOffsetData == null) return;
         }
         specialItemsPanelRoot.GetComponent<UITween>().SetUIHideByName();
         specialItemsPanelRoot.GetComponent<UITween>().ShowAllThisName();    

@@ -111,6 +111,9 @@ public class ViewRoot : MonoBehaviour {
 	{
 		for(int i=0;i<itemAll.Count;i++)
 		{
+			// Views left over from a car with more items are hidden.
+			itemAll[i].gameObject.SetActive(i<itemDatas.Count);
+			if(i>=itemDatas.Count) continue;
 			itemAll[i].SetData(itemDatas[i]);
 			itemAll[i].viewRoot=this;
 			if(itemDatas[i].Key==targetSelectData.Key)

@@ -347,6 +347,9 @@ public class CareerLevelTests : World
         Assert.Equal(0.5f, bar.bar.fillAmount, 1);
         EngineHost.Step(1.1f);
         Assert.Equal((1f, (ParkInfo)null), (Time.timeScale, Find<ParkInfo>()));
+        ((GameObject)Object.Instantiate(Resources.Load("ParkInfo"))).GetComponent<ParkInfo>().SetStartByTime(0.2f);
+        EngineHost.Step(1f);
+        Assert.Equal((1f, (ParkInfo)null), (Time.timeScale, Find<ParkInfo>()));
     }
 
     // ---------- job 20: getting on and off ----------
@@ -366,6 +369,10 @@ public class CareerLevelTests : World
         var ear = Bus.AddComponent<Ear>();
         NotificationCenter.DefaultCenter.AddObserver(ear, "RideCar");
         NotificationCenter.DefaultCenter.AddObserver(ear, "UnRideCar");
+        EngineHost.PressKey(KeyCode.C);
+        EngineHost.Step(1.1f);
+        Assert.True(car.isCanUse);
+        EngineHost.TriggerEnter(Bus.transform.Find("Door").gameObject, Cube);
         EngineHost.PressKey(KeyCode.C);
         EngineHost.Step(0.9f);
         Assert.True(car.isCanUse);

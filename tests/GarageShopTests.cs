@@ -125,6 +125,8 @@ public class GarageShopTests : World
         User.diamond = 4;
         Load("Garage");
         Click(View("ImageRow", 1), "OnClick");
+        var body = Find<PartyBus>().body;
+        Assert.Equal(("image2", (Texture)null), (body.GetTexture("_Detail").name, body.GetTexture("_MainTex")));
         Click("UnlockDialog", "OnBuyClick");
         Assert.Equal("Not enough diamond!", Txt("InfoPanel/Info"));
         Assert.Null(Find("InfoPanel/Cancel"));
@@ -172,6 +174,19 @@ public class GarageShopTests : World
         Assert.Equal("Speed 120/200", Txt("Speed/Value"));
         Load("ingame", 2f);
         Assert.Equal("car2", Find<PartyBus>().CarName);
+    }
+
+    [Fact]
+    public void ACarWithFewerItemsHidesTheRowsLeftoverViews()
+    {
+        var car2 = Data<GDECarData>("car2");
+        car2.paint_list.RemoveAt(1);
+        car2.Set_paint_list();
+        Load("Garage");
+        Click("Garage", "NextCar");
+        Assert.Equal((true, false), (View("PaintRow", 0).selected.activeSelf, View("PaintRow", 1).gameObject.activeSelf));
+        Click("Garage", "PreviousCar");
+        Assert.True(View("PaintRow", 1).gameObject.activeSelf);
     }
 
     // ---- job 15: shop cells ----
@@ -319,6 +334,7 @@ public class GarageShopTests : World
         Assert.Equal("offer2", Find<SpecialOffserScroll>().currentOffsetData.Key);
         Assert.Null(Find("OfferTab"));
         Load("Garage");
+        Assert.Equal("offer2", Find<SpecialOffserScroll>().currentOffsetData.Key);
         Assert.Null(Find("OfferTab"));
         EngineHost.Step(60f);
         Assert.NotNull(Find("OfferTab"));
@@ -327,5 +343,14 @@ public class GarageShopTests : World
         Main.SellUnlockItems(Data<GDEUnLockItemData>("UnlockCar2"));
         Click("Offer", "showSpecialOfferItems");
         Assert.Equal("5000 coins", Txt("Layout1/Item1"));
+    }
+
+    [Fact]
+    public void WithNoOfferAvailableTheOfferTabStaysHidden()
+    {
+        Data<GDESpecialOfferData>("offer1").available = false;
+        Data<GDESpecialOfferData>("offer2").available = false;
+        Load("Garage");
+        Assert.Null(Find("OfferTab"));
     }
 }

@@ -84,6 +84,7 @@ namespace UnityEngine
         public Color GetColor(string name) => props.TryGetValue(name, out var v) && v is Color c ? c : default;
         public void SetFloat(string name, float value) { props[name] = value; }
         public void SetTexture(string name, Texture value) { props[name] = value; }
+        public Texture GetTexture(string name) => props.TryGetValue(name, out var v) ? v as Texture : null;
     }
 
     public class Texture : Object { }
