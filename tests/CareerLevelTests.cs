@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 6-8, 11, 12, 19 and 20: career level, trailer, losing, in-level controls, navigation, park wait bar, getting on and off.</summary>
+/// <summary>Tests of career level, trailer, losing, in-level controls, navigation, park wait bar, getting on and off.</summary>
 public class CareerLevelTests : World
 {
     static CarParkGameRule Rule => CarParkGameRule.single;
@@ -34,7 +34,7 @@ public class CareerLevelTests : World
         }
     }
 
-    // ---------- job 6: career level ----------
+    // ---------- career level ----------
 
     [Fact]
     public void CareerWin_PaysStarsAndGuideAndSavesProgress()
@@ -80,7 +80,7 @@ public class CareerLevelTests : World
         Assert.Null(Find("FinalPoint"));
     }
 
-    // ---------- job 7: trailer hook-up and release ----------
+    // ---------- trailer hook-up and release ----------
 
     [Fact]
     public void Trailer_JoinedAtTheHitchThenReleasedInItsZone()
@@ -102,7 +102,7 @@ public class CareerLevelTests : World
         Assert.Null(bus.nowConnetBody);
     }
 
-    // ---------- job 8: losing a level ----------
+    // ---------- losing a level ----------
 
     [Fact]
     public void Crash_ShowsTheFailScreenAfterTheDelays()
@@ -139,7 +139,7 @@ public class CareerLevelTests : World
         Assert.NotNull(Find("Canvas/Fail"));
     }
 
-    // ---------- job 11: in-level controls ----------
+    // ---------- in-level controls ----------
 
     [Fact]
     public void PauseAndCameraButtons_SetTimeScalePanelAndStoredCamera()
@@ -222,7 +222,7 @@ public class CareerLevelTests : World
         Assert.Equal(("Garage", 3, true, 1f), (Application.loadedLevelName, User.nowlevel, Main.isBackFromLevel, Time.timeScale));
     }
 
-    // ---------- job 12: navigation ----------
+    // ---------- navigation ----------
 
     [Fact]
     public void Navigation_RouteDrawnOnTheMinimapAndBusPutBackOnTheRoad()
@@ -283,7 +283,7 @@ public class CareerLevelTests : World
         Assert.Equal(Vector3.one, arrow.localScale);
     }
 
-    // ---------- job 19: park wait bar ----------
+    // ---------- park wait bar ----------
 
     [Fact]
     public void RestStop_PausesTimeFillsTheBarThenResumesTheClockMovedOn()
@@ -352,7 +352,7 @@ public class CareerLevelTests : World
         Assert.Equal((1f, (ParkInfo)null), (Time.timeScale, Find<ParkInfo>()));
     }
 
-    // ---------- job 20: getting on and off ----------
+    // ---------- getting on and off ----------
 
     sealed class Ear : MonoBehaviour
     {

@@ -5,7 +5,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-4: game data and progress, wallet and limited items, game mode, world scene loading.</summary>
+/// <summary>Tests of game data and progress, wallet and limited items, game mode, world scene loading.</summary>
 public class DataTests : World
 {
     readonly string prefs = Path.Combine(Path.GetTempPath(), "datatests-" + Guid.NewGuid().ToString("N") + ".json");
@@ -37,7 +37,7 @@ public class DataTests : World
     static void AddWorld2() => EngineHost.RegisterScene("scene2", () => new GameObject("scene2").AddComponent<SceneItem>().sceneName = "scene2");
 
     [Fact]
-    public void Job1_DesignDataLoadsAndSavedProgressSurvivesARestart()
+    public void DesignDataLoadsAndSavedProgressSurvivesARestart()
     {
         var main = Main.Sington();
         Assert.Equal((1000, 10, 1, "car1"), (User.money, User.diamond, User.nowlevel, User.nowcar));
@@ -86,7 +86,7 @@ public class DataTests : World
     }
 
     [Fact]
-    public void Job2_WalletEarnsAndChargesAndRefusesAChargeBeyondTheCash()
+    public void WalletEarnsAndChargesAndRefusesAChargeBeyondTheCash()
     {
         Main.EarnMoney(500);
         Assert.True(Main.PayMoeny(300));
@@ -117,7 +117,7 @@ public class DataTests : World
     }
 
     [Fact]
-    public void Job3_FirstRunIsCareerWithAllModesOpenAndTheChosenModePersists()
+    public void FirstRunIsCareerWithAllModesOpenAndTheChosenModePersists()
     {
         var mode = ModeInfo.GetSington();
         Assert.True(mode.IsInCareerMode());
@@ -133,7 +133,7 @@ public class DataTests : World
     }
 
     [Fact]
-    public void Job4_OneWorldSceneAtATimeKeptAcrossLevelsAndReplacedByAnotherName()
+    public void OneWorldSceneAtATimeKeptAcrossLevelsAndReplacedByAnotherName()
     {
         AddWorld2();
         Load("Cover");

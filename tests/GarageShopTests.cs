@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5, 14, 15, 16 and 17: level select, garage, shop cells, ads and special offers.</summary>
+/// <summary>Tests of level select, garage, shop cells, ads and special offers.</summary>
 public class GarageShopTests : World
 {
     readonly System.IO.StringWriter log = new System.IO.StringWriter();
@@ -31,7 +31,7 @@ public class GarageShopTests : World
     static ItemBuyButton Cell(string list, int i) => Find(list).GetComponent<ItemListCtrl>().list[i].GetComponent<ItemBuyButton>();
     static Color BusColor => Find<PartyBus>().body.GetColor("_Color");
 
-    // ---- job 5: level select ----
+    // ---- level select ----
 
     [Fact]
     public void LevelGridShowsLocksAndStarsAndStartsTheChosenLevel()
@@ -75,7 +75,7 @@ public class GarageShopTests : World
         Assert.Null(Find("UnlockAll"));
     }
 
-    // ---- job 14: garage ----
+    // ---- garage ----
 
     [Fact]
     public void GarageBuysAPaintWithCashAndPutsItOnTheBus()
@@ -189,7 +189,7 @@ public class GarageShopTests : World
         Assert.True(View("PaintRow", 1).gameObject.activeSelf);
     }
 
-    // ---- job 15: shop cells ----
+    // ---- shop cells ----
 
     [Fact]
     public void ShopCellsAreLaidOutBoughtAndApplied()
@@ -224,7 +224,7 @@ public class GarageShopTests : World
         Assert.Equal(3, cells.plane.GetComponentsInChildren<ItemBuyButton>(true).Length);
     }
 
-    // ---- job 16: ads ----
+    // ---- ads ----
 
     [Fact]
     public void FreeCoinsAdAddsCoins_TheCooldownAfterTheThirdViewOutlivesARestartAndEnds()
@@ -283,7 +283,7 @@ public class GarageShopTests : World
         Assert.Equal(1, User.nowlevel);
     }
 
-    // ---- job 17: special offers ----
+    // ---- special offers ----
 
     [Fact]
     public void SpecialOfferShowsItsPricesAndABoughtOfferRewardsItsItems()

@@ -10,7 +10,7 @@ using UnityStandardAssets._2D;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 9, 10, 13, 18 and 21-23: free and mission modes, screenshot, day and night, UI widgets, follow helpers, world pieces.</summary>
+/// <summary>Tests of free and mission modes, screenshot, day and night, UI widgets, follow helpers, world pieces.</summary>
 public class ModesWidgetsTests : World
 {
     static readonly Near near = new Near();
@@ -26,7 +26,7 @@ public class ModesWidgetsTests : World
         if (Directory.Exists(shots)) Directory.Delete(shots, true);
     }
 
-    // ---------- job 9: free mode ----------
+    // ---------- free mode ----------
 
     [Fact]
     public void FreeMode_ResultPaysOneDiamondPerGuide()
@@ -62,7 +62,7 @@ public class ModesWidgetsTests : World
         Assert.Null(Find("Canvas/Result"));
     }
 
-    // ---------- job 10: mission mode ----------
+    // ---------- mission mode ----------
 
     [Fact]
     public void MissionMode_DeliveredTrailerPaysTheRewardAndClearsTheMission()
@@ -120,7 +120,7 @@ public class ModesWidgetsTests : World
         Assert.Null(MissionManager.single.enterMissionPoint);
     }
 
-    // ---------- job 13: screenshot ----------
+    // ---------- screenshot ----------
 
     [Fact]
     public void Screenshot_WritesAPngFile_SkipsInactiveListedCameras()
@@ -144,7 +144,7 @@ public class ModesWidgetsTests : World
         Assert.Single(Directory.GetFiles(shots));
     }
 
-    // ---------- job 18: day and night ----------
+    // ---------- day and night ----------
 
     [Fact]
     public void DayTime_StartsAtLocalTime_SunAngleAndColoursAtNoon()
@@ -211,7 +211,7 @@ public class ModesWidgetsTests : World
         Assert.Equal(-45f, day.nowLightAngle.x, 3);
     }
 
-    // ---------- job 21: UI widgets ----------
+    // ---------- UI widgets ----------
 
     static T Make<T>(string name) where T : Component
     {
@@ -342,7 +342,7 @@ public class ModesWidgetsTests : World
         Assert.Equal("SceneSelect", Application.loadedLevelName);
     }
 
-    // ---------- job 22: follow and face helpers ----------
+    // ---------- follow and face helpers ----------
 
     [Fact]
     public void FollowHelpers_TrackTheirTarget()
@@ -373,7 +373,7 @@ public class ModesWidgetsTests : World
         Assert.Equal(new Vector3(5, 2, -10), follow.transform.position, near);
     }
 
-    // ---------- job 23: world pieces and editor tools ----------
+    // ---------- world pieces and editor tools ----------
 
     static string Nodes(MissionHandle h) => string.Join("; ", h.GetComponentsInChildren<MissionNode>(true)
         .Select(n => n.GetType().Name + " " + n.nodeName + " " + n.transform.position + " > " + string.Join(",", n.nextNodes.Select(x => x.nodeName))).OrderBy(x => x));
