@@ -6,7 +6,7 @@ public class EndTriger : MonoBehaviour {
 		// Any collider tagged Player completes the mission through a notification, with no check
 		// of mission progress.
 		if(other.gameObject.tag == "Player"){
-			NotificationCenter.DefaultCenter.PostNotification((Component)this, "MissionComplete");
+			NotificationCenter.DefaultCenter.PostNotification(this, "MissionComplete");
 		}
 	}
 }

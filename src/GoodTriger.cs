@@ -16,7 +16,7 @@ public class GoodTriger : MonoBehaviour {
 		//触发体名称是good表示为货物
 		if(other.gameObject.name=="good"){
 			totleGoods--;
-			NotificationCenter.DefaultCenter.PostNotification((Component)this, "GoodChange");
+			NotificationCenter.DefaultCenter.PostNotification(this, "GoodChange");
 		}
 	
 	}
@@ -24,7 +24,7 @@ public class GoodTriger : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if(other.gameObject.name=="good"){
 			totleGoods++;
-			NotificationCenter.DefaultCenter.PostNotification((Component)this, "GoodChange");
+			NotificationCenter.DefaultCenter.PostNotification(this, "GoodChange");
 		}
 	}
 }

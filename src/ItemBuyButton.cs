@@ -127,30 +127,30 @@ public class ItemBuyButton : MonoBehaviour
     /// </summary>
     void SetLock()
     {
-        Color tps = data.paintcolor*0.5f;
+        Color tint = data.paintcolor*0.5f;
         if (type == ItemType.paint)
         {
-            tps.a = 1;
-            paintColor.color = tps;  
+            tint.a = 1;
+            paintColor.color = tint;  
         }
 
         if (type == ItemType.wheel)
         {
-            tps = Color.white * 0.5f;
-            tps.a = 1;
+            tint = Color.white * 0.5f;
+            tint.a = 1;
             paintColor.sprite= Resources.Load<Sprite>("Icon/"+data.icon);
             paintColor.SetNativeSize();
         }
 
         if (type == ItemType.board)
         {
-            tps = Color.white * 0.5f;
-            tps.a = 1;
+            tint = Color.white * 0.5f;
+            tint.a = 1;
             paintColor.SetNativeSize();
         }
-        tps = Color.white * 0.5f;
-        tps.a = 1;
-        button.color = tps;
+        tint = Color.white * 0.5f;
+        tint.a = 1;
+        button.color = tint;
 
         carlock.gameObject.SetActive(true);
         needmoney.text = "" + data.money;

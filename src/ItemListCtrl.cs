@@ -28,14 +28,14 @@ public class ItemListCtrl : MonoBehaviour
         plane.sizeDelta = new Vector2(datas.Count*100,100);
         for (int i = 0; i < datas.Count; i++)
         {
-            GameObject tps=GameObject.Instantiate(copyobj) as GameObject;
-            tps.transform.SetParent(plane);
-            tps.transform.localScale = Vector3.one;
-            tps.SetActive(true);
-            tps.GetComponent<RectTransform>().anchoredPosition=new Vector2(50+i*59.5f,0);
-            tps.GetComponent<ItemBuyButton>().LoadData(datas[i]);
+            GameObject cell=GameObject.Instantiate(copyobj) as GameObject;
+            cell.transform.SetParent(plane);
+            cell.transform.localScale = Vector3.one;
+            cell.SetActive(true);
+            cell.GetComponent<RectTransform>().anchoredPosition=new Vector2(50+i*59.5f,0);
+            cell.GetComponent<ItemBuyButton>().LoadData(datas[i]);
 
-            list.Add(tps);
+            list.Add(cell);
         }
     }
 

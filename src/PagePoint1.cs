@@ -30,13 +30,12 @@ public class PagePoint1 : MonoBehaviour
         }
         for (int i = 0; i < selector.maxPage; i++)
         {
-            GameObject tps = new GameObject();
-            Image tp = tps.AddComponent<Image>();
-            tp.rectTransform.sizeDelta = Vector2.zero;
-            tps.name = "point" + i;
-            tps.transform.SetParent(transform);
-            tps.transform.localScale = Vector3.one;
-            points.Add(tps.GetComponent<Image>());
+            GameObject point = new GameObject();
+            point.AddComponent<Image>().rectTransform.sizeDelta = Vector2.zero;
+            point.name = "point" + i;
+            point.transform.SetParent(transform);
+            point.transform.localScale = Vector3.one;
+            points.Add(point.GetComponent<Image>());
         }
 
         FreashPosition();

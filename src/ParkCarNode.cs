@@ -44,11 +44,11 @@ public class ParkCarNode : MissionNode {
 	public void AutoStopCar()
 	{
 		GameObject car = CarParkGameRule.single.userCar.gameObject;
-		Rigidbody rel = CarParkGameRule.single.userCarRigidbody;
+		Rigidbody userCarRigidbody = CarParkGameRule.single.userCarRigidbody;
 		CarParkGameRule.single.userCar.canControl = false;
 
-		rel.velocity = Vector3.zero;
-		rel.isKinematic = true;
+		userCarRigidbody.velocity = Vector3.zero;
+		userCarRigidbody.isKinematic = true;
 		car.transform.DOMove(new Vector3(endPosition.transform.position.x, car.transform.position.y, endPosition.transform.position.z), 1.5f, false);
 
 		// A car facing more than 90° away is parked reversed, rotated 180° from the marker, rather

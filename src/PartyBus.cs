@@ -54,64 +54,64 @@ public class PartyBus : MonoBehaviour
 
     public void FreashPartyBusSurface()
 	{
-		GDECarData aa;
-		Main.Sington().GetGameDate().TryGetCustom(CarName, out aa);
-		if (aa != null)
+		GDECarData car;
+		Main.Sington().GetGameDate().TryGetCustom(CarName, out car);
+		if (car != null)
 		{
 			if (!useTexcture)
 			{
-				Texture mian = Resources.Load("CarTex/" + aa.nowimage.resouce) as Texture;
-				body.SetColor("_Color", aa.nowpaint.paintcolor);
+				Texture mian = Resources.Load("CarTex/" + car.nowimage.resouce) as Texture;
+				body.SetColor("_Color", car.nowpaint.paintcolor);
 				body.SetTexture("_Detail", mian);
 				// Drops the first six characters of the wheel resource name and parses the rest as
 				// a 1-based number, so a suffix of "3" selects list index 2.
-				ChangeWheel(int.Parse(aa.nowwheel.resouce.Remove(0, 6)) - 1);
+				ChangeWheel(int.Parse(car.nowwheel.resouce.Remove(0, 6)) - 1);
 			}
 			else
 			{
-				Texture mian = Resources.Load("CarTex/" + aa.nowpaint.resouce) as Texture;
+				Texture mian = Resources.Load("CarTex/" + car.nowpaint.resouce) as Texture;
 				body.SetTexture("_MainTex", mian);
-				mian = Resources.Load("CarTex/" + aa.nowimage.resouce) as Texture;
+				mian = Resources.Load("CarTex/" + car.nowimage.resouce) as Texture;
 				body.SetTexture("_Detail", mian);
-				ChangeWheel(int.Parse(aa.nowwheel.resouce.Remove(0, 6)) - 1);
+				ChangeWheel(int.Parse(car.nowwheel.resouce.Remove(0, 6)) - 1);
 			}
 			if (GetComponent<RCCCarControllerV2>() != null)
 			{
 				// Stats grow linearly with level, e.g. speed 100, speedAdd 5, level 2 gives 110;
 				// steering follows the same rule.
-				GetComponent<RCCCarControllerV2>().steerAngle = aa.handl + aa.nowLevel * aa.handlAdd;
-				GetComponent<RCCCarControllerV2>().maxspeed = aa.speed + aa.nowLevel * aa.speedAdd;
+				GetComponent<RCCCarControllerV2>().steerAngle = car.handl + car.nowLevel * car.handlAdd;
+				GetComponent<RCCCarControllerV2>().maxspeed = car.speed + car.nowLevel * car.speedAdd;
 			}
 		}
 	}
 
 	public void FreashPartyBusSurface_Temp_Wheel()
 	{
-		GDECarData aa;
-		Main.Sington().GetGameDate().TryGetCustom(CarName, out aa);
-		if (aa != null)
+		GDECarData car;
+		Main.Sington().GetGameDate().TryGetCustom(CarName, out car);
+		if (car != null)
 		{
-			Texture mian = Resources.Load("CarTex/" + aa.tempwheel.resouce) as Texture;
+			Texture mian = Resources.Load("CarTex/" + car.tempwheel.resouce) as Texture;
 			wheel.SetTexture("_MainTex", mian);
 		}
 	}
 
 	public void FreashPartyBusSurface_Temp_Color()
 	{
-		GDECarData aa;
-		Main.Sington().GetGameDate().TryGetCustom(CarName, out aa);
-		if (aa != null)
+		GDECarData car;
+		Main.Sington().GetGameDate().TryGetCustom(CarName, out car);
+		if (car != null)
 		{
-			body.SetColor("_Color", aa.temppaint.paintcolor);
+			body.SetColor("_Color", car.temppaint.paintcolor);
 		}
 	}
 	public void FreashPartyBusSurface_Temp_Image()
 	{
-		GDECarData aa;
-		Main.Sington().GetGameDate().TryGetCustom(CarName, out aa);
-		if (aa != null)
+		GDECarData car;
+		Main.Sington().GetGameDate().TryGetCustom(CarName, out car);
+		if (car != null)
 		{
-			Texture mian = Resources.Load("CarTex/" + aa.tempimage.resouce) as Texture;
+			Texture mian = Resources.Load("CarTex/" + car.tempimage.resouce) as Texture;
 			body.SetTexture("_Detail", mian);
 		}
 	}

@@ -9,7 +9,7 @@ public class SuccessNode : MissionNode {
 	public override void MissionStart () {
 		base.MissionStart ();
 		// Only posts the notification; nothing here calls MissionComplete.
-		NotificationCenter.DefaultCenter.PostNotification((Component)this, "MissionComplete");
+		NotificationCenter.DefaultCenter.PostNotification(this, "MissionComplete");
 	}
 
 	public override void MissionComplete ()
