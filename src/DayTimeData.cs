@@ -103,8 +103,7 @@ public class SunLightDirectionRange
     /// </summary>
     public float GetAngle(float nowTime)
     {
-        float result = Mathf.Lerp(angleLimit.x, angleLimit.y, (nowTime - timeRange.x) / (timeRange.y - timeRange.x));
-        return result;
+        return Mathf.Lerp(angleLimit.x, angleLimit.y, (nowTime - timeRange.x) / (timeRange.y - timeRange.x));
     }
 
 

@@ -6,7 +6,7 @@ public class Dontde : MonoBehaviour {
 		DontDestroyOnLoad (gameObject);
 	}
 	[ContextMenu("fgfgd")]
-	void sas(){
+	void DestroyAllTrees(){
 		// Editor-only helper that removes every object named "Tree" in the open scene.
 		while(GameObject.Find("Tree")!=null){
 			DestroyImmediate(GameObject.Find("Tree"));

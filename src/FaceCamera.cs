@@ -12,8 +12,8 @@ public class FaceCamera : MonoBehaviour {
             Vector3 forward = Camera.main.transform.position - gameObject.transform.position;
             // Scaling y by offsetY flattens the tilt, e.g. 0.5 halves it and 0 keeps the object
             // upright.
-            Vector3 position = new Vector3(forward.x, forward.y * offsetY, forward.z).normalized;
-            gameObject.transform.forward = position;
+            Vector3 direction = new Vector3(forward.x, forward.y * offsetY, forward.z).normalized;
+            gameObject.transform.forward = direction;
         }
       
     }

@@ -28,10 +28,10 @@ public class LevelCreator : MonoBehaviour
         {
             missionlist.RemoveAt(Random.Range(0, missionlist.Count));
         }
-        int tps = Random.Range(0, missionlist.Count);
+        int startIndex = Random.Range(0, missionlist.Count);
 
-        startpoint.position = missionlist[tps].transform.position;
-        startpoint.rotation = missionlist[tps].transform.rotation;
+        startpoint.position = missionlist[startIndex].transform.position;
+        startpoint.rotation = missionlist[startIndex].transform.rotation;
         finallist.RemoveAt(Random.Range(0, finallist.Count));
 
         startpoint.Translate(0, 2.5f, 0);

@@ -22,9 +22,7 @@ public class LevelEditor : MonoBehaviour
     {
         // Children are destroyed from last to first because each removal shifts the later indices
         // down.
-        int index = transform.childCount;
-       
-        for (int i = index-1; i >=0; i--)
+        for (int i = transform.childCount-1; i >=0; i--)
         {
             // DestroyImmediate is used because deferred Destroy does not work outside play mode.
             DestroyImmediate(transform.GetChild(i).gameObject);

@@ -119,10 +119,10 @@ public class Main : MonoBehaviour
     {
         if (mainSington == null)
         {
-            GameObject tps = new GameObject();
-            tps.name=("Main");
-            DontDestroyOnLoad(tps);
-            mainSington = tps.AddComponent<Main>();
+            GameObject mainObject = new GameObject();
+            mainObject.name=("Main");
+            DontDestroyOnLoad(mainObject);
+            mainSington = mainObject.AddComponent<Main>();
             return mainSington;
         }
 

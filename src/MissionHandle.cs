@@ -33,7 +33,7 @@ public class MissionHandle : MonoBehaviour {
 			foreach(MissionNode n in node.nextNodes)
 				next.Add(n.nodeName);
 			sb.Append(node.GetType().Name).Append('|').Append(node.nodeName).Append('|')
-				.Append(V(node.transform.position)).Append('|').Append(V(node.transform.eulerAngles)).Append('|')
+				.Append(FormatVector(node.transform.position)).Append('|').Append(FormatVector(node.transform.eulerAngles)).Append('|')
 				.Append(string.Join(",", next.ToArray())).Append(node==firstNode ? "|first" : "").Append('\n');
 		}
 		string path = LevelPath();
@@ -64,8 +64,8 @@ public class MissionHandle : MonoBehaviour {
 				node.nodeName = f[1];
 				nodes[f[1]] = node;
 			}
-			node.transform.position = P(f[2]);
-			node.transform.eulerAngles = P(f[3]);
+			node.transform.position = ParseVector(f[2]);
+			node.transform.eulerAngles = ParseVector(f[3]);
 			if(f.Length>5)
 				firstNode = node;
 		}
@@ -77,11 +77,11 @@ public class MissionHandle : MonoBehaviour {
 		}
 	}
 
-	static string V (Vector3 v) {
+	static string FormatVector (Vector3 v) {
 		return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", v.x, v.y, v.z);
 	}
 
-	static Vector3 P (string s) {
+	static Vector3 ParseVector (string s) {
 		string[] p = s.Split(',');
 		return new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture));
 	}

@@ -49,7 +49,7 @@ public class WidgetDatabase : ScriptableObject
     /// </summary>
     public WidgetData GameUI(int index)
     {
-        return database.ElementAt<WidgetData>(index);
+        return database.ElementAt(index);
     }
 
     public void SortAlphabeticallyAtoZ()

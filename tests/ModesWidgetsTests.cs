@@ -495,7 +495,7 @@ public class ModesWidgetsTests : World
         var keeper = Find("PlaylistController");
         new GameObject("Tree");
         new GameObject("Tree");
-        keeper.SendMessage("sas");
+        keeper.SendMessage("DestroyAllTrees");
         Assert.Null(Find("Tree"));
         Load("Cover", 0.1f);
         Assert.Same(keeper, Find("PlaylistController"));
